@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using UnityStandardAssets.ImageEffects;
 
 public partial class InShip_LevelManager : MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using System;
-using TickedPriorityQueue;
 using UnityEngine;
 
 public partial class Bridge_Manager : MonoBehaviour

@@ -5,9 +5,8 @@ using System.Xml;
 using System.Collections.Generic;
 
 
-public class Bridge_Manager : MonoBehaviour 
+public partial class Bridge_Manager : MonoBehaviour 
 {
-    public Bridge_ButtonManager ButtonMng;  
    
     public void ShipItemApply(int ShipSlotNum, int itemNum)
     {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using System.Xml;
 using System.Xml.Serialization;
-using XmlSaveLoad;
+using static XmlSaveLoad;
 
 public partial class Bridge_ButtonManager : MonoBehaviour {
 

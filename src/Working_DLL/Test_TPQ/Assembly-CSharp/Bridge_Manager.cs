@@ -4,6 +4,7 @@ using UnityEngine;
 
 public partial class Bridge_Manager : MonoBehaviour
 {
+	private static Dictionary<string, int> agh;
 	public void EventChoice()
 	{
 		XmlSaveLoad.Game_Data.CurrentWarpCount++;

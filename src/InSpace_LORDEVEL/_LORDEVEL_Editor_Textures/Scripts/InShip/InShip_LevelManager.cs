@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using TickedPriorityQueue;
 
 public partial class InShip_LevelManager : MonoBehaviour
 {

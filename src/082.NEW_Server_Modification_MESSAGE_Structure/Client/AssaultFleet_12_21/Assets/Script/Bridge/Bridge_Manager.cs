@@ -1,5 +1,5 @@
 using UnityEngine;
-using XmlSaveLoad;
+using static XmlSaveLoad;
 using System;
 
 public partial class Bridge_Manager : MonoBehaviour {
