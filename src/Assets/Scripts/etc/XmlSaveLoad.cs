@@ -1,0 +1,469 @@
+using UnityEngine;
+using System.IO;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+using System.Collections.Generic;
+
+// The game's save/load and text layer: the game in progress (Game_Data), the settings and record (Status_Data),
+// the text tables (XML/Text/Resource_String_*) and the event scripts of the Bridge. One instance lives for the whole run.
+public class XmlSaveLoad : MonoBehaviour {
+
+	public static XmlSaveLoad XmlScript;
+	public static GameSaveData Game_Data;
+	public static StatusSaveData Status_Data;
+
+	public static bool InfinityModeCheck;
+	public static bool InfiSettingCheck;
+	public static bool GameEndCheck;
+
+	public List<EventScript> EventScriptList = new List<EventScript>();
+	public bool EventScriptInjectionCheck;
+
+	const string GameFileName = "GameSaveData.xml";
+	const string InfinityGameFileName = "Infinite_GameSaveData.xml";
+	const string StatusFileName = "StatusSaveData.xml";
+
+	// New game: the hero ship Chindy and the three founders (the indexes the game's code checks).
+	static readonly string[] StartShipIndex = { "10101" };
+	static readonly string[] StartUnitIndex = { "2000101", "2000102", "2000103" };
+
+	// Tables of the UI label keys, and of every key StringConvert(key) may be given.
+	static readonly string[] LabelTables = { "Resource_String_Main", "Resource_String_Bridge", "Resource_String_Game" };
+	static readonly string[] KeyTables = { "Resource_String_Game", "Resource_String_Main", "Resource_String_Bridge", "Resource_String_Tooltip",
+		"Resource_String_Ingame_Dialogue", "Resource_String_Inship_Dialogue",
+		"Resource_String_Event_Script_01", "Resource_String_Event_Script_02", "Resource_String_Event_Script_03",
+		"Resource_String_Event_Script_04", "Resource_String_Event_Script_05" };
+
+	private Dictionary<string, Dictionary<string, XmlNode>> TextTables = new Dictionary<string, Dictionary<string, XmlNode>>();
+	private GameObject CurrentBGM;
+
+	void Awake ()
+	{
+		if(XmlScript != null && XmlScript != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		XmlScript = this;
+		DontDestroyOnLoad(gameObject);
+
+		Status_Data = LoadFile<StatusSaveData>(StatusFileName);
+		if(Status_Data == null)
+		{
+			Status_Data = new StatusSaveData();
+		}
+		DataLoad(GameFileName);
+		EventScriptLoad();
+	}
+
+	#region[Save / Load]
+	public void GameData_Save ()
+	{
+		if(InfinityModeCheck)
+		{
+			SaveFile(InfinityGameFileName, Game_Data);
+		}
+		else
+		{
+			SaveFile(GameFileName, Game_Data);
+		}
+		StatusData_Save();
+	}
+
+	public void DataLoad (string FileName)
+	{
+		Game_Data = LoadFile<GameSaveData>(FileName);
+		if(Game_Data == null)
+		{
+			Game_Data = new GameSaveData();
+		}
+		EventScriptReset();
+	}
+
+	public void DataReset ()
+	{
+		// Data without a fleet is a fresh game: the Bridge calls this after it has set the level and the events on it, which stay.
+		if(Game_Data == null || Game_Data.ShipInfo.Count != 0)
+		{
+			Game_Data = new GameSaveData();
+		}
+		Game_Data.UnitInfo = new List<UnitInfomation>();
+
+		for(int i = 0; i < StartShipIndex.Length; i++)
+		{
+			Game_Data.ShipInfo.Add(new ShipInfomation(StartShipIndex[i]));
+		}
+		for(int i = 0; i < StartUnitIndex.Length; i++)
+		{
+			Game_Data.UnitInfo.Add(new UnitInfomation(StartUnitIndex[i]));
+		}
+		EventScriptReset();
+	}
+
+	void StatusData_Save ()
+	{
+		SaveFile(StatusFileName, Status_Data);
+	}
+
+	T LoadFile<T> (string FileName) where T : class
+	{
+		string FilePath = Application.persistentDataPath + "/" + FileName;
+		if(!File.Exists(FilePath))
+		{
+			return null;
+		}
+		XmlSerializer xs = new XmlSerializer(typeof(T));
+		using(StreamReader Reader = new StreamReader(FilePath, Encoding.UTF8))
+		{
+			return (T)xs.Deserialize(Reader);
+		}
+	}
+
+	void SaveFile<T> (string FileName, T Data)
+	{
+		XmlSerializer xs = new XmlSerializer(typeof(T));
+		using(StreamWriter Writer = new StreamWriter(Application.persistentDataPath + "/" + FileName, false, new UTF8Encoding(false)))
+		{
+			xs.Serialize(Writer, Data);
+		}
+	}
+	#endregion
+
+	#region[Text]
+	public string StringConvert (string Table, string Key)
+	{
+		XmlNode Node;
+		if(TextTable(Table).TryGetValue(Key, out Node))
+		{
+			return Node.Attributes[Status_Data.GameLanguage].InnerText;
+		}
+		return Key;
+	}
+
+	public string StringConvert (string Key)
+	{
+		for(int i = 0; i < KeyTables.Length; i++)
+		{
+			XmlNode Node;
+			if(TextTable(KeyTables[i]).TryGetValue(Key, out Node))
+			{
+				return Node.Attributes[Status_Data.GameLanguage].InnerText;
+			}
+		}
+		return Key;
+	}
+
+	// Every label below Root named after a text key gets its text; names starting with 'D' are dynamic and left alone.
+	public void TextUIConvert (GameObject Root)
+	{
+		UILabel[] LabelList = Root.GetComponentsInChildren<UILabel>(true);
+
+		for(int k = 0; k < LabelList.Length; k++)
+		{
+			string Key = LabelList[k].gameObject.name;
+			if(Key[0] == 'D') { continue; }
+
+			for(int i = 0; i < LabelTables.Length; i++)
+			{
+				XmlNode Node;
+				if(TextTable(LabelTables[i]).TryGetValue(Key, out Node))
+				{
+					LabelList[k].text = Node.Attributes[Status_Data.GameLanguage].InnerText;
+					break;
+				}
+			}
+		}
+	}
+
+	public string EnterString (string Text)
+	{
+		return Text.Replace("$", "\n");
+	}
+
+	Dictionary<string, XmlNode> TextTable (string Table)
+	{
+		Dictionary<string, XmlNode> Nodes;
+		if(!TextTables.TryGetValue(Table, out Nodes))
+		{
+			Nodes = new Dictionary<string, XmlNode>();
+			TextAsset TextFile = Resources.Load("XML/Text/" + Table) as TextAsset;
+			XmlDocument Doc = new XmlDocument();
+			Doc.LoadXml(TextFile.text);
+			foreach(XmlNode xn in Doc.LastChild.ChildNodes)
+			{
+				if(!Nodes.ContainsKey(xn.InnerXml))
+				{
+					Nodes.Add(xn.InnerXml, xn);
+				}
+			}
+			TextTables.Add(Table, Nodes);
+		}
+		return Nodes;
+	}
+	#endregion
+
+	#region[Event Script]
+	// Every event script of XML/Bridge/Bridge_Event_List_01, _02 ..., titles and descriptions in Kor and Eng.
+	void EventScriptLoad ()
+	{
+		EventScriptList = new List<EventScript>();
+
+		for(int FileNum = 1; FileNum < 10; FileNum++)
+		{
+			TextAsset EventFile = Resources.Load("XML/Bridge/Bridge_Event_List_0" + FileNum) as TextAsset;
+			if(EventFile == null || EventFile.text == string.Empty)
+			{
+				break;
+			}
+			XmlDocument Doc = new XmlDocument();
+			Doc.LoadXml(EventFile.text);
+
+			foreach(XmlNode xn in Doc.GetElementsByTagName("EventList"))
+			{
+				EventScript Script = new EventScript(xn);
+				XmlNode Node;
+
+				if(TextTable("Resource_String_Event_Title").TryGetValue(Script.Title, out Node))
+				{
+					Script.Title = Node.Attributes["Kor"].InnerText;
+					Script.Title_Eng = Node.Attributes["Eng"].InnerText;
+				}
+				if(TextTable("Resource_String_Event_List_0" + Script.Description[0]).TryGetValue(Script.Description, out Node))
+				{
+					Script.Description = Node.Attributes["Kor"].InnerText;
+					Script.Description_Eng = Node.Attributes["Eng"].InnerText;
+				}
+				EventScriptList.Add(Script);
+			}
+		}
+		EventScriptInjectionCheck = false;
+	}
+
+	// The Bridge injects the select scripts of the current mode once; a new or reloaded game asks for it again.
+	void EventScriptReset ()
+	{
+		for(int i = 0; i < EventScriptList.Count; i++)
+		{
+			EventScript Script = EventScriptList[i];
+			Script.SelectScriptNum = new List<SelectScript>();
+			EventScriptList[i] = Script;
+		}
+		EventScriptInjectionCheck = false;
+	}
+	#endregion
+
+	#region[Sound]
+	public void MusicVolumeControl (GameObject BGM)
+	{
+		if(BGM != null)
+		{
+			CurrentBGM = BGM;
+		}
+		if(CurrentBGM == null)
+		{
+			CurrentBGM = GameObject.Find("BGM");
+		}
+		CurrentBGM.GetComponent<AudioSource>().volume = Status_Data.MusicVolume;
+		StatusData_Save();
+	}
+
+	public void EffectVolumeControl ()
+	{
+		NGUITools.soundVolume = Status_Data.EffectSoundVolume;
+		StatusData_Save();
+	}
+	#endregion
+
+	#region[Infinity Mode]
+	// The infinity tray of the main menu opens: the infinity save, and its buttons as Main shows the normal ones.
+	public void InfinityMode (Transform MainMenu)
+	{
+		DataLoad(InfinityGameFileName);
+
+		Transform Tray = MainMenu.FindChild("Bottom/ModeTray/InfinityTray");
+		GameObject NewGameLabel = Tray.FindChild("InfinityNewGame/Frame").GetComponentInChildren<UILabel>(true).gameObject;
+		GameObject ContinueLabel = Tray.FindChild("InfinityContinueGame/Frame").GetComponentInChildren<UILabel>(true).gameObject;
+
+		if(Game_Data.ShipInfo.Count != 0)
+		{
+			NewGameLabel.name = "MAIN_COMMON_TEXT_NEWGAME_DESCRIPTION_02";
+			ContinueLabel.name = "MAIN_COMMON_TEXT_CONTINUE_DESCRIPTION_03";
+
+			Tray.FindChild("InfinityContinueGame/TITLE_INFINITE_BUTTON_NEWGAME").GetComponent<UILabel>().color = Color.white;
+			Tray.FindChild("InfinityContinueGame").GetComponent<UISprite>().color = Color.red;
+			Tray.FindChild("InfinityContinueGame/Icon").GetComponent<UISprite>().color = Color.white;
+		}
+		else
+		{
+			NewGameLabel.name = "MAIN_COMMON_TEXT_NEWGAME_DESCRIPTION_01";
+			ContinueLabel.name = "MAIN_COMMON_TEXT_CONTINUE_DESCRIPTION_01";
+
+			Tray.FindChild("InfinityContinueGame/TITLE_INFINITE_BUTTON_NEWGAME").GetComponent<UILabel>().color = new Color(110f/255, 110f/255, 110f/255);
+			Color Temp = new Color(100f/255, 100f/255, 100f/255);
+			Tray.FindChild("InfinityContinueGame").GetComponent<UISprite>().color = Temp;
+			Tray.FindChild("InfinityContinueGame/Icon").GetComponent<UISprite>().color = Temp;
+		}
+
+		TextUIConvert(Tray.FindChild("InfinityNewGame").gameObject);
+		TextUIConvert(Tray.FindChild("InfinityContinueGame").gameObject);
+	}
+
+	public void InfinityModeBack ()
+	{
+		DataLoad(GameFileName);
+	}
+
+	// An infinity game starts (new when InfiSettingCheck is set): its cost rewards count from the first grade again.
+	public void InfinityModeStart ()
+	{
+		InfinityModeCheck = true;
+		if(InfiSettingCheck)
+		{
+			Status_Data.InfinityRewardGrade = 0;
+			StatusData_Save();
+		}
+		EventScriptReset();
+	}
+
+	public void AccountReset ()
+	{
+		Status_Data.InfinityCost = 0;
+		Status_Data.InfinityRewardGrade = 0;
+		Status_Data.InfinityResearchLevel = new int[12] {1,1,1,1,1,1,1,1,1,1,1,1};
+		Status_Data.InfinityShipUnLock = new bool[0];
+		Status_Data.InfinityUnitUnLock = new bool[0];
+
+		Status_Data.UpgradeUnitHealth = 0;
+		Status_Data.UpgradeUnitDamage = 0;
+		Status_Data.UpgradeUnitDodge = 0;
+		Status_Data.UpgradeUnitCritical = 0;
+		Status_Data.UpgradeUnitMoveDistance = 0;
+		Status_Data.UpgradeShipHealth = 0;
+		Status_Data.UpgradeShipEnergyRecovery = 0;
+		Status_Data.UpgradeShipCannonDamage = 0;
+		Status_Data.UpgradeShipMissileDamage = 0;
+		Status_Data.UpgradeShipDroneDamage = 0;
+		Status_Data.UpgradeShipDroneTime = 0;
+		StatusData_Save();
+	}
+
+	// The company to pick from: every unit of Infinite_UnitSelect with the account's upgrades,
+	// and the gold and particles of the account's first two researches.
+	public void Infinity_DataReset ()
+	{
+		List<UnitInfomation> UnitList = new List<UnitInfomation>();
+		List<string> IndexList = InfinitySelectIndex(false);
+
+		for(int i = 0; i < IndexList.Count; i++)
+		{
+			UnitInfomation Unit = new UnitInfomation(IndexList[i]);
+			Unit.UnitMaxHealth += Status_Data.UpgradeUnitHealth;
+			Unit.UnitCurrentHealth += Status_Data.UpgradeUnitHealth;
+			Unit.DefaultDamage += Status_Data.UpgradeUnitDamage;
+			Unit.DefaultDodge += Status_Data.UpgradeUnitDodge;
+			Unit.DefaultCritical += Status_Data.UpgradeUnitCritical;
+			Unit.UnitMoveRange += Status_Data.UpgradeUnitMoveDistance;
+			UnitList.Add(Unit);
+		}
+		Game_Data.UnitInfo = UnitList;
+		Game_Data.FinalUnit = new int[3] {-1,-1,-1};
+
+		if(Status_Data.InfinityUnitUnLock.Length < UnitList.Count)
+		{
+			System.Array.Resize(ref Status_Data.InfinityUnitUnLock, UnitList.Count);
+		}
+
+		TextAsset Tex = Resources.Load("XML/Infinity/Infinite_User_Research") as TextAsset;
+		XmlDocument Doc = new XmlDocument();
+		Doc.LoadXml(Tex.text);
+		XmlNodeList ResearchList = Doc.GetElementsByTagName("Research");
+
+		if(Status_Data.InfinityResearchLevel[0] > 1)
+		{
+			Game_Data.Gold = ResearchValue(ResearchList[0], Status_Data.InfinityResearchLevel[0]);
+		}
+		if(Status_Data.InfinityResearchLevel[1] > 1)
+		{
+			Game_Data.Particles = ResearchValue(ResearchList[1], Status_Data.InfinityResearchLevel[1]);
+		}
+		StatusData_Save();
+	}
+
+	// The fleet to pick from: every ship of Infinite_UnitSelect with the account's upgrades.
+	public void Infinity_ShipDataReset ()
+	{
+		List<ShipInfomation> ShipList = new List<ShipInfomation>();
+		List<string> IndexList = InfinitySelectIndex(true);
+
+		for(int i = 0; i < IndexList.Count; i++)
+		{
+			ShipInfomation Ship = new ShipInfomation(IndexList[i]);
+			Ship.ShipMaxHealth += Status_Data.UpgradeShipHealth;
+			Ship.ShipCurrentHealth += Status_Data.UpgradeShipHealth;
+			Ship.ShipEnergyRecovery += Status_Data.UpgradeShipEnergyRecovery;
+
+			for(int j = 0; j < Ship.ShipSkill.Count; j++)
+			{
+				ShipSkillInfo Skill = Ship.ShipSkill[j];
+
+				if(Skill.SkillWeaponIndex != null && Skill.SkillWeaponIndex.Length > 4)
+				{
+					// Weapon index [4]: 1 main weapon (cannon), 3 guided missile
+					if(Skill.SkillWeaponIndex[4] == '1')
+					{
+						Skill.SkillWeaponInfo.Weapon_Damage += Status_Data.UpgradeShipCannonDamage;
+					}
+					else if(Skill.SkillWeaponIndex[4] == '3')
+					{
+						Skill.SkillWeaponInfo.Weapon_Damage += Status_Data.UpgradeShipMissileDamage;
+					}
+					Skill.WeaponDamage = (int)Skill.SkillWeaponInfo.Weapon_Damage;
+				}
+				else if(Skill.SkillObjectIndex != null && Skill.SkillObjectIndex != "0")
+				{
+					Skill.SkillObjInfo.UseDamage += Status_Data.UpgradeShipDroneDamage;
+					Skill.SkillObjInfo.LifeTime += Status_Data.UpgradeShipDroneTime;
+					Skill.WeaponDamage = (int)Skill.SkillObjInfo.UseDamage;
+					Skill.ObjectDamage = Skill.WeaponDamage;
+				}
+				Ship.ShipSkill[j] = Skill;
+			}
+			ShipList.Add(Ship);
+		}
+		Game_Data.ShipInfo = ShipList;
+		Game_Data.FinalShip = new int[3] {-1,-1,-1};
+
+		if(Status_Data.InfinityShipUnLock.Length < ShipList.Count)
+		{
+			System.Array.Resize(ref Status_Data.InfinityShipUnLock, ShipList.Count);
+		}
+		StatusData_Save();
+	}
+
+	// Indexes of Infinite_UnitSelect: a 5-character index is a ship, any other a unit (as the lounge products tell them apart).
+	List<string> InfinitySelectIndex (bool Ship)
+	{
+		List<string> IndexList = new List<string>();
+
+		TextAsset Tex = Resources.Load("XML/Infinity/Infinite_UnitSelect") as TextAsset;
+		XmlDocument Doc = new XmlDocument();
+		Doc.LoadXml(Tex.text);
+
+		foreach(XmlNode xn in Doc.GetElementsByTagName("UnitSelect"))
+		{
+			if((xn["UnitIndex"].InnerText.Length == 5) == Ship)
+			{
+				IndexList.Add(xn["UnitIndex"].InnerText);
+			}
+		}
+		return IndexList;
+	}
+
+	// The value of an infinity research at a level, as the Bridge computes it when it is bought.
+	int ResearchValue (XmlNode xn, int Level)
+	{
+		return int.Parse(xn["DefaultValue01"].InnerText) + int.Parse(xn["IncreaseValue01"].InnerText) * (Level - 2);
+	}
+	#endregion
+}
