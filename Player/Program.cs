@@ -50,6 +50,13 @@ public static class Program
 				else target.SendMessage(words[2], SendMessageOptions.DontRequireReceiver);
 				UnityHost.RunFrames(1);
 				break;
+			case "slide":
+				if (words.Count < 3) { Console.WriteLine("usage: slide PATH VALUE"); break; }
+				GameObject slider = Scenes.Find(words[1]);
+				if (slider == null) { Console.WriteLine("no object " + words[1]); break; }
+				slider.GetComponent<UIProgressBar>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+				UnityHost.RunFrames(1);
+				break;
 			case "key":
 				if (words.Count < 2) { Console.WriteLine("usage: key NAME"); break; }
 				UnityHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
@@ -78,7 +85,7 @@ public static class Program
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("commands: send PATH METHOD [ARGPATH] | key NAME | wait SECONDS | show [PATH] | scene | load SCENE | quit");
+				Console.WriteLine("commands: send PATH METHOD [ARGPATH] | slide PATH VALUE | key NAME | wait SECONDS | show [PATH] | scene | load SCENE | quit");
 				break;
 		}
 		return !UnityHost.QuitRequested;

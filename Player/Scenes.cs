@@ -58,12 +58,16 @@ public static partial class Scenes
 		foreach (string frame in new[] { "SensitiveFrame", "MusicFrame", "EffectSoundFrame" })
 			Child(option.gameObject, "GameObject/" + frame + "/ProgressBar").AddComponent<UISlider>().onChange.Add(new EventDelegate(option, "Slider_Change"));
 		Child(option.gameObject, "GameObject").AddComponent<TweenScale>();
+		// Only the chosen level's and language's check marks show; Awake sets them from the status data.
+		foreach (string check in new[] { "LowCheck", "MiddleCheck", "HighCheck" })
+			Child(option.gameObject, "GameObject/GraphicFrame/" + check + "/Check").SetActive(false);
 		foreach (string flag in new[] { "Flag_US", "Flag_KR", "Flag_CH", "Flag_RU" })
 		{
 			GameObject button = Child(option.gameObject, "GameObject/" + flag + "/Background");
 			button.AddComponent<UIButtonMessage>().functionName = "LangueOption";
 			button.GetComponent<UIButtonMessage>().target = option.gameObject;
 			button.AddComponent<BoxCollider>();
+			Child(button, "Check").SetActive(false);
 		}
 		return option;
 	}
@@ -75,9 +79,26 @@ public static partial class Scenes
 		Main_Button_Manager main = ui.AddComponent<Main_Button_Manager>();
 		main.S_AppVersion = "1.0";
 		Child(ui, "BGM").AddComponent<AudioSource>();
+		// The buttons whose names the handlers test (the clicked object a button message carries).
+		foreach (string button in new[] { "FirstGame", "NewGame", "ContinueGame", "InfinityMode" })
+			Child(ui, "Bottom/ModeTray/NormalTray/" + button);
+		foreach (string button in new[] { "InfinityNewGame", "InfinityContinueGame", "InfinityReset", "Back" })
+			Child(ui, "Bottom/ModeTray/InfinityTray/" + button);
 		Child(ui, "Bottom/ModeTray").AddComponent<TweenPosition>();
+		Child(ui, "Bottom/Creator");
+		Child(ui, "Bottom/Exit");
+		foreach (string button in new[] { "Confirm", "Cancel" })
+			Child(ui, "ConfirmPanel/Frame/" + button);
+		foreach (string button in new[] { "Easy", "Original", "Cancel" })
+			Child(ui, "DifficultPanel/Frame/" + button);
+		Child(ui, "CreatorPanel/Close");
+		Child(ui, "CreatorPanel").SetActive(false);
+		Child(ui, "Panel/TooltipLabel").AddComponent<UILabel>();
+		Child(ui, "Panel").SetActive(false);
 		Child(ui, "EXITGamePanel/Frame").AddComponent<TweenScale>();
 		Child(ui, "EXITGamePanel/Frame/Buttons").AddComponent<GameQuitPopup>();
+		foreach (string button in new[] { "Confirm", "Cancel" })
+			Child(ui, "EXITGamePanel/Frame/Buttons/" + button);
 		Child(ui, "HowPanel").AddComponent<HowToPlayScript>();
 		foreach (string page in new[] { "01_Bridge", "02_Fleet", "03_Army", "04_Station", "05_InshipBat", "06_UnitBat" })
 			Child(ui, "HowPanel/" + page + "/Page");
@@ -85,6 +106,7 @@ public static partial class Scenes
 			Child(ui, "Bottom/ModeTray/NormalTray/" + button + "/Frame/DynamicLabel").AddComponent<UILabel>();
 		foreach (string button in new[] { "InfinityNewGame", "InfinityContinueGame" })
 			Child(ui, "Bottom/ModeTray/InfinityTray/" + button + "/Frame/DynamicLabel").AddComponent<UILabel>();
+		Child(ui, "Bottom/ModeTray/InfinityTray/InfinityContinueGame/TITLE_INFINITE_BUTTON_NEWGAME").AddComponent<UILabel>();
 		Option(ui);
 	}
 

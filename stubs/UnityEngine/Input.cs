@@ -25,7 +25,7 @@ namespace UnityEngine
 		}
 		internal static void ResetState() { pending.Clear(); down.Clear(); up.Clear(); }
 
-		public static Vector3 mousePosition { get; set; }
+		public static Vector3 mousePosition { get; internal set; }
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return new Touch[0]; } }

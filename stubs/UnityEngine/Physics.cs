@@ -6,48 +6,19 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 	[Flags]
 	public enum RigidbodyConstraints
 	{
 		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
 		FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
 	}
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
 
 	public struct LayerMask
 	{
-		static readonly Dictionary<string, int> layers = new Dictionary<string, int>
-		{
-			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }
-		};
 		int mask;
 		public int value { get { return mask; } set { mask = value; } }
 		public static implicit operator int(LayerMask m) { return m.mask; }
 		public static implicit operator LayerMask(int i) { return new LayerMask { mask = i }; }
-		// Layers the project named in its settings are not written; a new name gets the next free user layer.
-		public static int NameToLayer(string layerName)
-		{
-			int l;
-			if (layers.TryGetValue(layerName, out l)) return l;
-			if (string.IsNullOrEmpty(layerName)) return -1;
-			l = Math.Max(8, layers.Count + 3);
-			if (l > 31) return -1;
-			layers[layerName] = l;
-			return l;
-		}
-		public static string LayerToName(int layer)
-		{
-			foreach (var kv in layers) if (kv.Value == layer) return kv.Key;
-			return "";
-		}
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-			return m;
-		}
 	}
 
 	public struct RaycastHit
@@ -81,12 +52,6 @@ namespace UnityEngine
 					b.Encapsulate(t.TransformPoint(new Vector3((i & 1) != 0 ? mx.x : mn.x, (i & 2) != 0 ? mx.y : mn.y, (i & 4) != 0 ? mx.z : mn.z)));
 				return b;
 			}
-		}
-		public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
-		public Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Physics.Intersect(this, ray, 0f, maxDistance, out hitInfo);
 		}
 	}
 
@@ -123,7 +88,6 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
 		internal override Bounds LocalBox()
 		{
 			Mesh m = sharedMesh;
@@ -142,39 +106,12 @@ namespace UnityEngine
 		public float maxAngularVelocity { get; set; } = 7f;
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
-		public bool freezeRotation { get; set; }
-		public bool detectCollisions { get; set; } = true;
 		public RigidbodyConstraints constraints { get; set; }
-		public RigidbodyInterpolation interpolation { get; set; }
-		public CollisionDetectionMode collisionDetectionMode { get; set; }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode) { velocity += Change(force, mode); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
 		public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
 		public void AddTorque(Vector3 torque, ForceMode mode) { angularVelocity += Change(torque, mode); }
-		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
-		public void AddRelativeTorque(Vector3 torque) { AddTorque(transform.TransformDirection(torque)); }
-		public void AddRelativeTorque(Vector3 torque, ForceMode mode) { AddTorque(transform.TransformDirection(torque), mode); }
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force); }
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force); }
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
-		{
-			Vector3 d = transform.position - explosionPosition;
-			float dist = d.magnitude;
-			if (explosionRadius > 0f && dist > explosionRadius) return;
-			float f = explosionRadius > 0f ? explosionForce * (1f - dist / explosionRadius) : explosionForce;
-			AddForce((d.sqrMagnitude > 0 ? d.normalized : Vector3.up) * f + Vector3.up * upwardsModifier, mode);
-		}
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion r) { transform.rotation = r; }
-		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
-		public bool IsSleeping() { return velocity == Vector3.zero && angularVelocity == Vector3.zero; }
 
 		Vector3 Change(Vector3 f, ForceMode mode)
 		{
@@ -197,7 +134,6 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
 			if (v != Vector3.zero) transform.position += v * dt;
 			Vector3 w = angularVelocity;
-			if (freezeRotation) w = Vector3.zero;
 			if ((constraints & RigidbodyConstraints.FreezeRotationX) != 0) w.x = 0;
 			if ((constraints & RigidbodyConstraints.FreezeRotationY) != 0) w.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezeRotationZ) != 0) w.z = 0;
@@ -208,18 +144,12 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
-		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-		public static bool queriesHitTriggers { get; set; } = true;
+		const int DefaultRaycastLayers = -5;
 
 		static HashSet<long> touching = new HashSet<long>();
 		static readonly Dictionary<long, KeyValuePair<Collider, Collider>> pairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 		internal static void ResetState() { touching.Clear(); pairs.Clear(); }
 
-		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
 
 		// One fixed step: move rigidbodies, then send trigger enter/stay/exit for bounds that start/keep/stop overlapping.
 		internal static void Step(float dt)
@@ -310,13 +240,12 @@ namespace UnityEngine
 			return true;
 		}
 
-		static List<RaycastHit> Cast(Ray ray, float radius, float maxDistance, int layerMask, QueryTriggerInteraction q)
+		static List<RaycastHit> Cast(Ray ray, float radius, float maxDistance, int layerMask)
 		{
 			var hits = new List<RaycastHit>();
-			bool triggers = q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
 			foreach (var c in UnityHost.colliders)
 			{
-				if (!c.Active || (layerMask & (1 << c.go.layer)) == 0 || (c.isTrigger && !triggers)) continue;
+				if (!c.Active || (layerMask & (1 << c.go.layer)) == 0) continue;
 				RaycastHit h;
 				if (Intersect(c, ray, radius, maxDistance, out h)) hits.Add(h);
 			}
@@ -330,8 +259,7 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(origin, direction, out hitInfo, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction q) { return First(Cast(new Ray(origin, direction), 0f, maxDistance, layerMask, q), out hitInfo); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return First(Cast(new Ray(origin, direction), 0f, maxDistance, layerMask), out hitInfo); }
 		public static bool Raycast(Ray ray) { return Raycast(ray.origin, ray.direction); }
 		public static bool Raycast(Ray ray, float maxDistance) { return Raycast(ray.origin, ray.direction, maxDistance); }
 		public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, maxDistance, layerMask); }
@@ -344,7 +272,7 @@ namespace UnityEngine
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask); }
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return RaycastAll(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) { return RaycastAll(origin, direction, maxDistance, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return Cast(new Ray(origin, direction), 0f, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal).ToArray(); }
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return Cast(new Ray(origin, direction), 0f, maxDistance, layerMask).ToArray(); }
 
 		public static bool Linecast(Vector3 start, Vector3 end) { return Linecast(start, end, DefaultRaycastLayers); }
 		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { RaycastHit h; return Linecast(start, end, out h, layerMask); }
@@ -357,12 +285,11 @@ namespace UnityEngine
 
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo) { return SphereCast(origin, radius, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return SphereCast(origin, radius, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return First(Cast(new Ray(origin, direction), radius, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal), out hitInfo); }
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return First(Cast(new Ray(origin, direction), radius, maxDistance, layerMask), out hitInfo); }
 		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance) { return SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
 		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask) { return SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask); }
-		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask) { return Cast(new Ray(origin, direction), radius, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal).ToArray(); }
 
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
+		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, -1); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
 			var list = new List<Collider>();
@@ -370,7 +297,5 @@ namespace UnityEngine
 				if (c.Active && (layerMask & (1 << c.go.layer)) != 0 && c.bounds.SqrDistance(position) <= radius * radius) list.Add(c);
 			return list.ToArray();
 		}
-		public static bool CheckSphere(Vector3 position, float radius) { return OverlapSphere(position, radius).Length > 0; }
-		public static bool CheckSphere(Vector3 position, float radius, int layerMask) { return OverlapSphere(position, radius, layerMask).Length > 0; }
 	}
 }

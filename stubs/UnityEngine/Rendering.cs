@@ -40,7 +40,7 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		List<Vector3> points = new List<Vector3>();
+		List<Vector3> points = new List<Vector3> { Vector3.zero, Vector3.zero };	// Unity's default: two positions
 		public void SetVertexCount(int count)
 		{
 			while (points.Count < count) points.Add(Vector3.zero);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources and the assets it gives (TextAsset, Texture, AudioClip, Material, Shader, Mesh).
+// Stand-in for the Unity engine: Resources and the assets it gives (TextAsset, Texture, AudioClip, Material, Mesh).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +9,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+		internal static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
 		internal static void ResetCache() { cache.Clear(); }
 
 		static string FileFor(string path)
@@ -37,8 +38,13 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			string key = path + "|" + (systemTypeInstance == null ? "" : systemTypeInstance.FullName);
 			Object o;
+			if (registered.TryGetValue(path, out o) && !Object.IsNull(o))
+			{
+				if (systemTypeInstance == null || systemTypeInstance.IsInstanceOfType(o)) return o;
+				if (o is GameObject rg && typeof(Component).IsAssignableFrom(systemTypeInstance)) return rg.GetComponent(systemTypeInstance);
+			}
+			string key = path + "|" + (systemTypeInstance == null ? "" : systemTypeInstance.FullName);
 			if (cache.TryGetValue(key, out o) && !Object.IsNull(o)) return o;
 			string file = FileFor(path);
 			Type t = systemTypeInstance;

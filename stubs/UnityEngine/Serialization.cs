@@ -119,7 +119,7 @@ namespace UnityEngine
 					GameObject pg = o as GameObject ?? (o as Component)?.gameObject;
 					if (pg != null && srcOwner.ownedPlaceholders.Contains(pg))
 					{
-						var clone = Cloner.CloneHierarchy(pg, map, pg.inScene);
+						var clone = Cloner.CloneHierarchy(pg, map, dstOwner.go.inScene);
 						clone.hidden = true;
 						(dstOwner.ownedPlaceholders ?? (dstOwner.ownedPlaceholders = new List<GameObject>())).Add(clone);
 						Cloner.AwakenTree(clone);
@@ -143,6 +143,14 @@ namespace UnityEngine
 			}
 			if (t.IsGenericType && (t.GetGenericTypeDefinition() == typeof(Dictionary<,>) || t.GetGenericTypeDefinition() == typeof(HashSet<>)))
 				return Activator.CreateInstance(t, v);
+			// The game's own [Serializable] classes are copied by value, as Unity's serializer does for a clone.
+			if (t.IsClass && IsGameType(t) && t.IsDefined(typeof(SerializableAttribute), false))
+			{
+				object copy = RuntimeHelpers.GetUninitializedObject(t);
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					f.SetValue(copy, CopyValue(f.GetValue(v), map, srcOwner, dstOwner));
+				return copy;
+			}
 			return v;
 		}
 

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public static partial class UnityHost
+	public static class UnityHost
 	{
 		// ---- public host API ----
 		public static readonly List<string> CallbackErrors = new List<string>();
@@ -22,6 +22,27 @@ namespace UnityEngine
 		{
 			return objects.Where(g => !g.destroyed && g.tr.parentTr == null && !g.hidden).ToList();
 		}
+
+		// Makes a built object a prefab asset, as a scene's prefab would be: a root kept outside the scene (not updated,
+		// not found, not destroyed by scene loads) that Instantiate clones into the scene. Scripts added to it inside a
+		// scene builder (or before they are added) never get Awake; the template itself is never awoken.
+		public static GameObject MakePrefab(GameObject go)
+		{
+			if (go.tr.parentTr != null) go.tr.SetParent(null, false);
+			bool was = go.activeInHierarchy;
+			SetInScene(go, false);
+			if (was) ActivationChanged(go, false);
+			var list = new List<GameObject>();
+			CollectAll(go, list);
+			foreach (var g in list)
+				foreach (var c in g.components)
+					if (c is MonoBehaviour mb && mb.ownedPlaceholders != null)
+						foreach (var ph in mb.ownedPlaceholders) SetInScene(ph, false);
+			return go;
+		}
+
+		// What Resources.Load(path) gives for that path (a prefab made by MakePrefab, or any asset); kept by Reset.
+		public static void RegisterResource(string path, Object asset) { Resources.registered[path] = asset; }
 
 		// ---- registry ----
 		static readonly List<GameObject> objects = new List<GameObject>();
@@ -530,6 +551,7 @@ namespace UnityEngine
 		}
 
 		// ---- frame loop ----
+		static float fixedAccum;
 		public static void Step()
 		{
 			Input.BeginFrame();
@@ -537,9 +559,15 @@ namespace UnityEngine
 			else if (pendingLoad != null) pendingLoad.Progress(0.9f);
 
 			RunStarts();
-			foreach (var mb in behaviours.ToArray()) if (Live(mb)) CallCached(mb, "FixedUpdate");
-			Physics.Step(Time.fixedDeltaTime * Time.timeScale);
-			RunCoroutines(Phase.Fixed);
+			// Fixed steps follow scaled time: one a frame at timeScale 1 (fixedDeltaTime = deltaTime), none while paused.
+			fixedAccum += Time.deltaTime;
+			for (int n = 0; n < 8 && fixedAccum >= Time.fixedDeltaTime - 1e-6f; n++)
+			{
+				fixedAccum -= Time.fixedDeltaTime;
+				foreach (var mb in behaviours.ToArray()) if (Live(mb)) CallCached(mb, "FixedUpdate");
+				Physics.Step(Time.fixedDeltaTime);
+				RunCoroutines(Phase.Fixed);
+			}
 			RunStarts();
 			foreach (var mb in behaviours.ToArray()) if (Live(mb)) CallCached(mb, "Update");
 			float dt = Time.deltaTime;
@@ -590,7 +618,6 @@ namespace UnityEngine
 		{
 			foreach (var go in objects.ToArray())
 				if (!go.destroyed && go.tr.parentTr == null && !go.dontDestroy && !go.hidden) DestroyNow(go);
-			destroyQueue.Clear();
 			Compact();
 			loadedScene = name;
 			Time.levelLoadTime = Time.time;
@@ -614,7 +641,7 @@ namespace UnityEngine
 			foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			objects.Clear(); behaviours.Clear(); engineComponents.Clear(); colliders.Clear(); rigidbodies.Clear();
 			destroyQueue.Clear(); delayedDestroys.Clear(); coroutines.Clear(); invokes.Clear(); pendingAwake.Clear();
-			pendingLoad = null; deferAwake = 0; dirty = false;
+			pendingLoad = null; deferAwake = 0; dirty = false; fixedAccum = 0f;
 			loadedScene = "";
 			CallbackErrors.Clear();
 			QuitRequested = false;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Xml;
 
-// 함선 스킬 기본 정보. XML/Ship/Inship_Vessel_Skill 의 VesselSkill 노드를 SkillFunction 과 같은 방식으로 읽는다.
+// 함선 스킬 기본 정보. XML/Ship/Inship_Vessel_Skill 의 VesselSkill 노드를 SkillFunction 으로 읽어 그 값을 담는다.
 public struct SkillMainInfo
 {
 	public int indexCode;
@@ -70,183 +70,60 @@ public struct SkillMainInfo
 
 	public SkillMainInfo(XmlNode _SkillNode)
 	{
-		indexCode = 0;
+		SkillFunction Skill = new SkillFunction(_SkillNode);
 
-		conjunctCondition = false;
-		reuseCheck = true;
-		ResearchType = false;
-		skillUseName = null;
-		skillName = null;
-		skillDescription = null;
+		indexCode = Skill.indexCode;
+		conjunctCondition = Skill.conjunctCondition;
+		reuseCheck = Skill.reuseCheck;
+		ResearchType = Skill.ResearchType;
+		skillUseName = Skill.skillUseName;
+		skillName = Skill.skillName;
+		skillDescription = Skill.skillDescription;
 		skillUseName_Eng = null;
 		skillName_Eng = null;
 		skillDescription_Eng = null;
-		weaponType = null;
-		colorType = 0;
-		OnEffectText = null;
-		OffEffectText = null;
-
-		toggleType = false;
-		toggleCondition = true;
-		chargeType = false;
-
-		coolTime = 0;
-		coolTimeInterval = 0;
-
-		powerCheck = false;
-		usePower = 0;
-		usePowerInterval = 0;
-		usePowerTime = 0;
-		usePowerTimeInterval = 0;
-		useRange = 0;
-		useAngle = 0;
-		effRange = 0;
-		waitTime = 0;
-		waitTimeInterval = 0;
-		effSpeed = 0;
-
-		useTarget = 0;
-		effTarget = 0;
-
-		channalCheck = false;
-		channalTime = 0;
-		channalTimeInterval = 0;
-		channalTimeRate = 0;
-		durationTime = 0;
-		durationTimeInterval = 0;
-
-		effType01 = 0;
-		effValue01 = 0;
-		effTime01 = 0;
-		effTimeInterval01 = 0;
-
-		effType02 = 0;
-		effValue02 = 0;
-		effTime02 = 0;
-		effTimeInterval02 = 0;
-
-		effType03 = 0;
-		effValue03 = 0;
-		effTime03 = 0;
-		effTimeInterval03 = 0;
-
-		ObjectIndex = null;
-		ObjectMaxCount = 0;
-		ObjectChargeTimeInterval = 0;
-
-		for (int i = 0; i < _SkillNode.ChildNodes.Count; i++)
-		{
-			switch (_SkillNode.ChildNodes[i].Name)
-			{
-				case "Index":
-					indexCode = int.Parse(_SkillNode["Index"].InnerText);
-					break;
-				case "ResearchType":
-					ResearchType = bool.Parse(_SkillNode["ResearchType"].InnerText);
-					break;
-				case "SkillUseName":
-					skillUseName = _SkillNode["SkillUseName"].InnerText;
-					break;
-				case "SkillName":
-					skillName = _SkillNode["SkillName"].InnerText;
-					break;
-				case "Description":
-					skillDescription = _SkillNode["Description"].InnerText;
-					break;
-				case "DefaultWeaponType":
-					weaponType = _SkillNode["DefaultWeaponType"].InnerText;
-					break;
-				case "UIColorType":
-					colorType = int.Parse(_SkillNode["UIColorType"].InnerText);
-					break;
-				case "OnEffectText":
-					OnEffectText = _SkillNode["OnEffectText"].InnerText;
-					break;
-				case "OffEffectText":
-					OffEffectText = _SkillNode["OffEffectText"].InnerText;
-					break;
-				case "ToggleType":
-					toggleType = bool.Parse(_SkillNode["ToggleType"].InnerText);
-					break;
-				case "Power":
-					usePower = int.Parse(_SkillNode["Power"].InnerText);
-					break;
-				case "PowerUseTime":
-					usePowerTimeInterval = float.Parse(_SkillNode["PowerUseTime"].InnerText);
-					break;
-				case "PowerUse":
-					usePowerInterval = int.Parse(_SkillNode["PowerUse"].InnerText);
-					break;
-				case "CoolTime":
-					coolTimeInterval = float.Parse(_SkillNode["CoolTime"].InnerText);
-					break;
-				case "ChargeType":
-					chargeType = bool.Parse(_SkillNode["ChargeType"].InnerText);
-					break;
-				case "AimTime":
-					channalTimeInterval = float.Parse(_SkillNode["AimTime"].InnerText);
-					break;
-				case "SkillUseRange":
-					useRange = float.Parse(_SkillNode["SkillUseRange"].InnerText);
-					break;
-				case "SkillUseAngle":
-					useAngle = float.Parse(_SkillNode["SkillUseAngle"].InnerText);
-					break;
-				case "SkillEffectRange":
-					effRange = float.Parse(_SkillNode["SkillEffectRange"].InnerText);
-					break;
-				case "SkillTime":
-					waitTimeInterval = float.Parse(_SkillNode["SkillTime"].InnerText);
-					break;
-				case "SkillEffectSpeed":
-					effSpeed = float.Parse(_SkillNode["SkillEffectSpeed"].InnerText);
-					break;
-				case "SkillUseTarget":
-					useTarget = int.Parse(_SkillNode["SkillUseTarget"].InnerText);
-					break;
-				case "SkillEffectTarget":
-					effTarget = int.Parse(_SkillNode["SkillEffectTarget"].InnerText);
-					break;
-				case "SkillDurationTime":
-					durationTimeInterval = float.Parse(_SkillNode["SkillDurationTime"].InnerText);
-					break;
-				case "SkillEffect01":
-					effType01 = int.Parse(_SkillNode["SkillEffect01"].InnerText);
-					break;
-				case "Value01":
-					effValue01 = float.Parse(_SkillNode["Value01"].InnerText);
-					break;
-				case "ValueTime01":
-					effTimeInterval01 = float.Parse(_SkillNode["ValueTime01"].InnerText);
-					break;
-				case "SkillEffect02":
-					effType02 = int.Parse(_SkillNode["SkillEffect02"].InnerText);
-					break;
-				case "Value02":
-					effValue02 = float.Parse(_SkillNode["Value02"].InnerText);
-					break;
-				case "ValueTime02":
-					effTimeInterval02 = float.Parse(_SkillNode["ValueTime02"].InnerText);
-					break;
-				case "SkillEffect03":
-					effType03 = int.Parse(_SkillNode["SkillEffect03"].InnerText);
-					break;
-				case "Value03":
-					effValue03 = float.Parse(_SkillNode["Value03"].InnerText);
-					break;
-				case "ValueTime03":
-					effTimeInterval03 = float.Parse(_SkillNode["ValueTime03"].InnerText);
-					break;
-				case "SkillObjectIndex":
-					ObjectIndex = _SkillNode["SkillObjectIndex"].InnerText;
-					break;
-				case "SkillObjectMaxCount":
-					ObjectMaxCount = float.Parse(_SkillNode["SkillObjectMaxCount"].InnerText);
-					break;
-				case "SkillObjectChargeTime":
-					ObjectChargeTimeInterval = float.Parse(_SkillNode["SkillObjectChargeTime"].InnerText);
-					break;
-			}
-		}
+		weaponType = Skill.weaponType;
+		colorType = Skill.colorType;
+		OnEffectText = Skill.OnEffectText;
+		OffEffectText = Skill.OffEffectText;
+		toggleType = Skill.toggleType;
+		toggleCondition = Skill.toggleCondition;
+		chargeType = Skill.chargeType;
+		coolTime = Skill.coolTime;
+		coolTimeInterval = Skill.coolTimeInterval;
+		powerCheck = Skill.powerCheck;
+		usePower = Skill.usePower;
+		usePowerInterval = Skill.usePowerInterval;
+		usePowerTime = Skill.usePowerTime;
+		usePowerTimeInterval = Skill.usePowerTimeInterval;
+		useRange = Skill.useRange;
+		useAngle = Skill.useAngle;
+		effRange = Skill.effRange;
+		waitTime = Skill.waitTime;
+		waitTimeInterval = Skill.waitTimeInterval;
+		effSpeed = Skill.effSpeed;
+		useTarget = Skill.useTarget;
+		effTarget = Skill.effTarget;
+		channalCheck = Skill.channalCheck;
+		channalTime = Skill.channalTime;
+		channalTimeInterval = Skill.channalTimeInterval;
+		channalTimeRate = Skill.channalTimeRate;
+		durationTime = Skill.durationTime;
+		durationTimeInterval = Skill.durationTimeInterval;
+		effType01 = Skill.effType01;
+		effValue01 = Skill.effValue01;
+		effTime01 = Skill.effTime01;
+		effTimeInterval01 = Skill.effTimeInterval01;
+		effType02 = Skill.effType02;
+		effValue02 = Skill.effValue02;
+		effTime02 = Skill.effTime02;
+		effTimeInterval02 = Skill.effTimeInterval02;
+		effType03 = Skill.effType03;
+		effValue03 = Skill.effValue03;
+		effTime03 = Skill.effTime03;
+		effTimeInterval03 = Skill.effTimeInterval03;
+		ObjectIndex = Skill.ObjectIndex;
+		ObjectMaxCount = Skill.ObjectMaxCount;
+		ObjectChargeTimeInterval = Skill.ObjectChargeTimeInterval;
 	}
 }

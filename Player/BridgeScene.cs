@@ -1,0 +1,130 @@
+// The Bridge scenes ("04_Bridge" and "04_Bridge Tutorial"): one UI root holding Bridge_Manager and Bridge_ButtonManager,
+// with the UI roots the two scripts look up as its children and the links their inspectors set.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static partial void RegisterBridge()
+	{
+		UnityHost.RegisterScene("04_Bridge", Bridge);
+		UnityHost.RegisterScene("04_Bridge Tutorial", BridgeTutorial);
+	}
+
+	static void Bridge()
+	{
+		BridgeRoot();
+	}
+
+	// The same Bridge, with Bridge_Tutorial on the child "Tutorial" and its dialogue frame "DialogueUI" beside it.
+	static void BridgeTutorial()
+	{
+		GameObject ui = BridgeRoot();
+		Bridge_Tutorial tutorial = Child(ui, "Tutorial").AddComponent<Bridge_Tutorial>();
+		tutorial.DialogueFrame = Child(ui, "DialogueUI");
+		Child(ui, "DialogueUI/DialogueLabel").AddComponent<TypewriterEffect>();
+		Child(ui, "Tutorial/ToolTipFrame").AddComponent<BoxCollider>();
+		Child(ui, "Tutorial/ToolTipFrame").SetActive(false);
+		Child(ui, "Tutorial/ToolTipFrame/Unhappy").SetActive(false);
+		Child(ui, "Tutorial/SceneChange").SetActive(false);
+		for (int i = 0; i < 12; i++) Child(ui, "Tutorial/" + i.ToString("00") + "_BG").SetActive(false);
+		foreach (string frame in new[] { "02_BG/FocusFrame01", "02_BG/FocusFrame02", "07_BG/FocusFrame" }) Child(ui, "Tutorial/" + frame).SetActive(false);
+		Child(ui, "Root UI 01 WarpListUI/Scroll View/CurrentSpace/08_BG").SetActive(false);
+		Child(ui, "Root UI 01 WarpListUI/Scroll View/01_WarpEvent/09_BG").SetActive(false);
+	}
+
+	static GameObject BridgeRoot()
+	{
+		SoldierModels();
+		Root("light_01");
+		Root("light_02");
+		GameObject ui = Root("UI Root");
+		Bridge_Manager bridge = ui.AddComponent<Bridge_Manager>();
+		Bridge_ButtonManager buttons = ui.AddComponent<Bridge_ButtonManager>();
+		bridge.ButtonMng = buttons;
+		buttons.BridgeMng = bridge;
+		bridge.ConvertString = new string[30];
+		for (int i = 0; i < 30; i++) bridge.ConvertString[i] = "BRIDGE_CONVERT_TEXT_" + i.ToString("00");
+
+		buttons.BridgeBasic_UI = Child(ui, "Root UI 00 BridgeUI");
+		buttons.WarpBasic_UI = Child(ui, "Root UI 01 WarpListUI");
+		buttons.WarpDialogue_UI = Panel(ui, "Root UI 02 WarpDialogueUI");
+		buttons.Event_Dialogue_UI = Panel(ui, "Root UI 03 EventDialogueUI");
+		buttons.FleetInformation_UI = Panel(ui, "Root UI 04 FleetInfoUI");
+		buttons.ShipInfomation_UI = Panel(ui, "Root UI 05 ShipInfoUI");
+		buttons.ShipRepair_UI = Panel(ui, "Root UI 06 ShipRepairUI");
+		buttons.ShipUpgrade_UI = Panel(ui, "Root UI 06 ShipUpgradeUI");
+		buttons.CompanyInformation_UI = Panel(ui, "Root UI 07 CompanyInfoUI");
+		buttons.UnitInformation_UI = Panel(ui, "Root UI 08 UnitInfoUI");
+		buttons.UnitCure_UI = Panel(ui, "Root UI 09 UnitCureUI");
+		buttons.UnitTraning_UI = Panel(ui, "Root UI 09 UnitTraningUI");
+		buttons.UnitItemSlot_UI = Panel(ui, "Root UI 99 UnitItemUI");
+		buttons.ShipItemSlot_UI = Panel(ui, "Root UI 99 ShipItemUI");
+		buttons.Station_UI = Panel(ui, "Root UI 10 StationUI");
+		buttons.Lounge_UI = Panel(ui, "Root UI 11 LoungeUI");
+		buttons.ServiceCenter_UI = Panel(ui, "Root UI 12 ServiceCenterUI");
+		buttons.Store_UI = Panel(ui, "Root UI 13 StoreUI");
+		buttons.Reward_UI = Panel(ui, "Root UI 99 SelectReward");
+		buttons.ItemDelete_UI = Panel(ui, "Root UI 99 ItemDeleteUI");
+		buttons.UnitDelete_UI = Panel(ui, "Root UI 99 UnitDeleteUI");
+		buttons.ShipDelete_UI = Panel(ui, "Root UI 99 ShipDeleteUI");
+		buttons.WarpStart_UI = Panel(ui, "Root UI 20 WarpStartUI");
+		buttons.WarpEnd_UI = Panel(ui, "Root UI 21 WarpEndUI");
+		buttons.ShipChoice_UI = Panel(ui, "Root UI 30 ShipChoiceUI");
+		buttons.UnitChoice_UI = Panel(ui, "Root UI 31 UnitChoiceUI");
+		buttons.Fade_UI = Child(ui, "Fade").AddComponent<TweenAlpha>();
+		buttons.Chindy = Resources.Load<Texture>("New UI/Bridge/01_Dialogue_Chindy");
+		buttons.Gray = Resources.Load<Texture>("New UI/Bridge/02_Dialogue_Grey");
+		buttons.Unhappy = Resources.Load<Texture>("New UI/Bridge/03_Dialogue_Unhappy");
+		buttons.Current_Button = Child(buttons.BridgeBasic_UI, "BottomLine/BridgeButton");
+		buttons.Current_UI = buttons.WarpBasic_UI;
+
+		Child(ui, "UICamera").AddComponent<Camera>();
+		Child(ui, "BGM").AddComponent<AudioSource>();
+		Child(buttons.WarpStart_UI, "Sound").AddComponent<AudioSource>();
+		Child(buttons.WarpEnd_UI, "Sound").AddComponent<AudioSource>();
+		Child(buttons.Event_Dialogue_UI, "DialogueFrame").AddComponent<BoxCollider>();
+		Child(buttons.Event_Dialogue_UI, "DialogueFrame/DialogueLabel").AddComponent<TypewriterEffect>();
+		Child(buttons.WarpDialogue_UI, "DialogueObject/DialogueLabel").AddComponent<TypewriterEffect>();
+		for (int i = 1; i <= 3; i++) Child(buttons.Event_Dialogue_UI, "Select_0" + i).SetActive(false);
+		Option(ui).gameObject.SetActive(false);
+		foreach (string popup in new[] { "LoadingPanel", "Root UI 99 ItemInfoUI", "Root UI 99 ResourceEmpty", "Root UI 99 ResearchComplete",
+			"Root UI 99 RewardCost", "Root UI 99 DeadShip", "Root UI 80 InfinityResearchUI", "Root UI 80 InfinityUnitSelectUI",
+			"Root UI 80 InfinityShipSelectUI" })
+			Child(ui, popup).SetActive(false);
+		Child(buttons.BridgeBasic_UI, "ResearchCompleteBG").SetActive(false);
+		return ui;
+	}
+
+	// The soldiers' Bridge models (Prefab/Bridge/Bridge Model/<UnitIndex>): the rig, child 0, carries ModelWeapon holding
+	// the pistol on the spine bone; ships and event models are blank placeholders.
+	static bool soldierModels;
+	static void SoldierModels()
+	{
+		if (soldierModels) return;
+		soldierModels = true;
+		for (int i = 1; i <= 12; i++)
+		{
+			string index = "20001" + i.ToString("00");
+			GameObject model = new GameObject(index);
+			GameObject rig = Child(model, "Rig");
+			rig.AddComponent<Animator>();
+			ModelWeapon weapon = rig.AddComponent<ModelWeapon>();
+			string spine = "Bip002/Bip002 Pelvis/Bip002 Spine/Bip002 Spine1/";
+			weapon.WeaponObject = Child(rig, spine + "1000101");
+			weapon.WeaponLeft = Child(rig, spine + "1000101/Left").transform;
+			weapon.WeaponRight = Child(rig, spine + "1000101/Right").transform;
+			weapon.WeaponPosition = Child(rig, spine + "1000101_DPosition").transform;
+			Child(rig, spine + "Bip002 Neck/Bip002 Head");
+			UnityHost.RegisterResource("Prefab/Bridge/Bridge Model/" + index, UnityHost.MakePrefab(model));
+		}
+	}
+
+	// An inspector UI root that the scene holds hidden until a button opens it.
+	static GameObject Panel(GameObject ui, string name)
+	{
+		GameObject panel = Child(ui, name);
+		panel.SetActive(false);
+		return panel;
+	}
+}
