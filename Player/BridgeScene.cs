@@ -1,6 +1,5 @@
 // The Bridge scenes ("04_Bridge" and "04_Bridge Tutorial"): one UI root holding Bridge_Manager and Bridge_ButtonManager,
 // with the UI roots the two scripts look up as its children and the links their inspectors set.
-using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -78,15 +77,30 @@ public static partial class Scenes
 		buttons.Unhappy = Resources.Load<Texture>("New UI/Bridge/03_Dialogue_Unhappy");
 		buttons.Current_Button = Child(buttons.BridgeBasic_UI, "BottomLine/BridgeButton");
 		buttons.Current_UI = buttons.WarpBasic_UI;
+		buttons.Current_StationButton = null;
+		buttons.CurrentSkillObj = null;
+		buttons.StoreSlot = null;
+		buttons.TraySprite = null;
 
+		// The soldier page shows the model it finds under its own name (the engine stand-in's Find never gives null).
+		for (int i = 1; i <= 12; i++)
+		{
+			GameObject model = SoldierModel("20001" + i.ToString("00"));
+			model.transform.parent = buttons.UnitInformation_UI.transform;
+			model.SetActive(false);
+		}
 		Child(ui, "UICamera").AddComponent<Camera>();
-		Child(ui, "BGM").AddComponent<AudioSource>();
+		Child(ui, "BGM").AddComponent<AudioSource>().clip = bridge.Main;
 		Child(buttons.WarpStart_UI, "Sound").AddComponent<AudioSource>();
 		Child(buttons.WarpEnd_UI, "Sound").AddComponent<AudioSource>();
 		Child(buttons.Event_Dialogue_UI, "DialogueFrame").AddComponent<BoxCollider>();
 		Child(buttons.Event_Dialogue_UI, "DialogueFrame/DialogueLabel").AddComponent<TypewriterEffect>();
 		Child(buttons.WarpDialogue_UI, "DialogueObject/DialogueLabel").AddComponent<TypewriterEffect>();
 		for (int i = 1; i <= 3; i++) Child(buttons.Event_Dialogue_UI, "Select_0" + i).SetActive(false);
+		// Buttons whose colour the handlers read back (green = usable): their hover tweens rest until played.
+		foreach (string button in new[] { "Root UI 80 InfinityUnitSelectUI/Button", "Root UI 80 InfinityShipSelectUI/Button",
+			"Root UI 12 ServiceCenterUI/Button", "Root UI 12 ServiceCenterUI/PerfectButton" })
+			Child(ui, button).AddComponent<TweenColor>().enabled = false;
 		Option(ui).gameObject.SetActive(false);
 		foreach (string popup in new[] { "LoadingPanel", "Root UI 99 ItemInfoUI", "Root UI 99 ResourceEmpty", "Root UI 99 ResearchComplete",
 			"Root UI 99 RewardCost", "Root UI 99 DeadShip", "Root UI 80 InfinityResearchUI", "Root UI 80 InfinityUnitSelectUI",
@@ -104,20 +118,22 @@ public static partial class Scenes
 		if (soldierModels) return;
 		soldierModels = true;
 		for (int i = 1; i <= 12; i++)
-		{
-			string index = "20001" + i.ToString("00");
-			GameObject model = new GameObject(index);
-			GameObject rig = Child(model, "Rig");
-			rig.AddComponent<Animator>();
-			ModelWeapon weapon = rig.AddComponent<ModelWeapon>();
-			string spine = "Bip002/Bip002 Pelvis/Bip002 Spine/Bip002 Spine1/";
-			weapon.WeaponObject = Child(rig, spine + "1000101");
-			weapon.WeaponLeft = Child(rig, spine + "1000101/Left").transform;
-			weapon.WeaponRight = Child(rig, spine + "1000101/Right").transform;
-			weapon.WeaponPosition = Child(rig, spine + "1000101_DPosition").transform;
-			Child(rig, spine + "Bip002 Neck/Bip002 Head");
-			UnityHost.RegisterResource("Prefab/Bridge/Bridge Model/" + index, UnityHost.MakePrefab(model));
-		}
+			UnityHost.RegisterResource("Prefab/Bridge/Bridge Model/20001" + i.ToString("00"), UnityHost.MakePrefab(SoldierModel("20001" + i.ToString("00"))));
+	}
+
+	static GameObject SoldierModel(string index)
+	{
+		GameObject model = new GameObject(index);
+		GameObject rig = Child(model, "Rig");
+		rig.AddComponent<Animator>();
+		ModelWeapon weapon = rig.AddComponent<ModelWeapon>();
+		string spine = "Bip002/Bip002 Pelvis/Bip002 Spine/Bip002 Spine1/";
+		weapon.WeaponObject = Child(rig, spine + "1000101");
+		weapon.WeaponLeft = Child(rig, spine + "1000101/Left").transform;
+		weapon.WeaponRight = Child(rig, spine + "1000101/Right").transform;
+		weapon.WeaponPosition = Child(rig, spine + "1000101_DPosition").transform;
+		Child(rig, spine + "Bip002 Neck/Bip002 Head");
+		return model;
 	}
 
 	// An inspector UI root that the scene holds hidden until a button opens it.

@@ -57,6 +57,12 @@ public static class Program
 				slider.GetComponent<UIProgressBar>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
 				UnityHost.RunFrames(1);
 				break;
+			case "point":
+				if (words.Count < 4) { Console.WriteLine("usage: point X Y Z"); break; }
+				Vector3 world = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
+				UnityHost.MoveMouse(Camera.main.WorldToScreenPoint(world));
+				UnityHost.RunFrames(1);
+				break;
 			case "key":
 				if (words.Count < 2) { Console.WriteLine("usage: key NAME"); break; }
 				UnityHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
@@ -85,7 +91,7 @@ public static class Program
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("commands: send PATH METHOD [ARGPATH] | slide PATH VALUE | key NAME | wait SECONDS | show [PATH] | scene | load SCENE | quit");
+				Console.WriteLine("commands: send PATH METHOD [ARGPATH] | slide PATH VALUE | point X Y Z | key NAME | wait SECONDS | show [PATH] | scene | load SCENE | quit");
 				break;
 		}
 		return !UnityHost.QuitRequested;

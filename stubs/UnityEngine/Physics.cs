@@ -128,6 +128,9 @@ namespace UnityEngine
 		internal void Move(float dt)
 		{
 			if (isKinematic || destroyed || !go.activeInHierarchy) return;
+			// Drag slows the body as Unity's does each step.
+			velocity *= Mathf.Clamp01(1f - drag * dt);
+			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
 			Vector3 v = velocity;
 			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;

@@ -55,6 +55,8 @@ namespace UnityEngine
 		public float time { get; set; } = 5f;
 	}
 
+	// As in Unity, a particle system comes with its renderer.
+	[RequireComponent(typeof(Renderer))]
 	public class ParticleSystem : Component
 	{
 		bool playing;

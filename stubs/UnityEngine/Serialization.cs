@@ -70,10 +70,11 @@ namespace UnityEngine
 				asset.name = fieldName;
 				return asset;
 			}
-			if (nest < 7 && ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && !IsLibraryType(ft)
-				&& ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+			if (nest < 7 && ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && !IsLibraryType(ft))
 			{
-				object inst = Activator.CreateInstance(ft, true);
+				// As Unity's serializer: the parameterless constructor when there is one, else a blank instance.
+				object inst = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+					? Activator.CreateInstance(ft, true) : RuntimeHelpers.GetUninitializedObject(ft);
 				ApplyDefaults(inst, ft, depth, owner, nest + 1);
 				return inst;
 			}

@@ -18,14 +18,16 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 		public static void PressKey(KeyCode key) { Input.Press(key); }
+		// The pointer has no device either: the Player places it (screen pixels, as Camera.WorldToScreenPoint gives them).
+		public static void MoveMouse(Vector3 screenPosition) { Input.mousePosition = screenPosition; }
 		public static IEnumerable<GameObject> RootObjects()
 		{
 			return objects.Where(g => !g.destroyed && g.tr.parentTr == null && !g.hidden).ToList();
 		}
 
 		// Makes a built object a prefab asset, as a scene's prefab would be: a root kept outside the scene (not updated,
-		// not found, not destroyed by scene loads) that Instantiate clones into the scene. Scripts added to it inside a
-		// scene builder (or before they are added) never get Awake; the template itself is never awoken.
+		// not found, not destroyed by scene loads) that Instantiate clones into the scene. Scripts added inside a scene
+		// builder, or after MakePrefab, never get Awake on the template; its clones get Awake, OnEnable and Start.
 		public static GameObject MakePrefab(GameObject go)
 		{
 			if (go.tr.parentTr != null) go.tr.SetParent(null, false);

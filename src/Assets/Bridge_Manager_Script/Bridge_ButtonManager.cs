@@ -225,6 +225,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 			Lounge_UI.transform.FindChild("Frame/DLabel").GetComponent<UILabel>().text = BridgeMng.CurrentStation.LoungeBuyDialogue_Eng[Random.Range(0,2)];
 		
 		BridgeMng.CurrentLoungeProductList.RemoveAt(CurrentSelectLoungeSlotNum);
+		XmlSaveLoad.Game_Data.SpaceLoungeProduct.RemoveAt(CurrentSelectLoungeSlotNum);
 		CurrentSelectLoungeSlotNum = -1;
 		
 		for(int i=0;i<12;i++)	// 숙소 리셋.

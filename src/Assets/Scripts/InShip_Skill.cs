@@ -453,10 +453,10 @@ public class InShip_Skill : MonoBehaviour {
 			case 54204://회생-4 자폭
 				A_SkillChargeTypeUseControl(skillNum);
 				break;
-			case 54105://회생-5 기체 수리
+			case 54205://회생-5 기체 수리
 				A_SkillRepairHullToggleUseControl(skillNum);
 				break;
-			case 54106://회생-6 기체 강화
+			case 54206://회생-6 기체 강화
 				A_SkillMaxHullBuffToggleUseControl(skillNum);
 				break;
 			case 55101://자보-1 보강된 시스템

@@ -91,9 +91,9 @@ class Enemy_Pistol : Enemy_Weapon
             Bullet.StartPosition = Bullet.transform.position;
 
             Bullet.transform.rotation = AttackObj.rotation * Quaternion.Euler(ranMinAngle, ranAngle, 0.0f);
-            Bullet.Panic += StatusEffect[0];
-            Bullet.Fracture += StatusEffect[1];
-            Bullet.Bleed += StatusEffect[2];
+            Bullet.Panic = StatusEffect[0];
+            Bullet.Fracture = StatusEffect[1];
+            Bullet.Bleed = StatusEffect[2];
             Bullet.Damage = Damage;
             Bullet.Distance = Distance;
             Bullet.MotherObj = anim.transform.root.gameObject;

@@ -8,7 +8,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour
           || (Button.name == "FleetButton" && CurrentUIName == "Fleet") 
           || (Button.name == "SoldierButton" && CurrentUIName == "Soldier")
           || (Button.name == "ResearchButton" && CurrentUIName == "Research")
-          || (Button.name == "StationButton" && CurrentUIName == "Station"))
+          || (Button.name == "StationButton" && CurrentUIName == "SpaceStation"))
         {
             return;
         }
@@ -101,7 +101,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour
                     }
                     break;
                 case "StationButton":
-                    if (CurrentUIName != "Station")
+                    if (CurrentUIName != "SpaceStation")
                     {
                         Current_UI.SetActive(false);
                         Lounge_UI.SetActive(false);

@@ -98,6 +98,9 @@ public class XmlSaveLoad : MonoBehaviour {
 		{
 			Game_Data.UnitInfo.Add(new UnitInfomation(StartUnitIndex[i]));
 		}
+		// The starting fleet and company stand in the sortie lineup (the ground tutorial sends FinalUnit[0]).
+		Game_Data.FinalShip = new int[3] {0,-1,-1};
+		Game_Data.FinalUnit = new int[3] {0,1,2};
 		EventScriptReset();
 	}
 
@@ -134,7 +137,7 @@ public class XmlSaveLoad : MonoBehaviour {
 	public string StringConvert (string Table, string Key)
 	{
 		XmlNode Node;
-		if(TextTable(Table).TryGetValue(Key, out Node))
+		if(Key != null && TextTable(Table).TryGetValue(Key, out Node))
 		{
 			return Node.Attributes[Status_Data.GameLanguage].InnerText;
 		}
@@ -146,7 +149,7 @@ public class XmlSaveLoad : MonoBehaviour {
 		for(int i = 0; i < KeyTables.Length; i++)
 		{
 			XmlNode Node;
-			if(TextTable(KeyTables[i]).TryGetValue(Key, out Node))
+			if(Key != null && TextTable(KeyTables[i]).TryGetValue(Key, out Node))
 			{
 				return Node.Attributes[Status_Data.GameLanguage].InnerText;
 			}

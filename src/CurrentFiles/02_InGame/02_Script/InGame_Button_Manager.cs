@@ -2968,7 +2968,7 @@ public class InGame_Button_Manager : MonoBehaviour
 
                 {
 
-                    lbl.text = "" + (((val * (steps - 1)) + 1) * 2);
+                    lbl.text = "" + Mathf.RoundToInt(((val * (steps - 1)) + 1) * 2);
 
                 }
 
@@ -2976,14 +2976,14 @@ public class InGame_Button_Manager : MonoBehaviour
 
                 {
 
-                    lbl.text = "" + (((val * (steps - 1)) + 1) * 2);
+                    lbl.text = "" + Mathf.RoundToInt(((val * (steps - 1)) + 1) * 2);
 
                 }
 
                 else
                 {
 
-                    lbl.text = "" + ((val * (steps - 1)) + 1);
+                    lbl.text = "" + Mathf.RoundToInt((val * (steps - 1)) + 1);
 
                 }
 

@@ -66,12 +66,12 @@ public partial class Bridge_Manager : MonoBehaviour
                 if (CurrentEventScript.SelectScriptNum[SelectedSlotNumber].RequireResource[j] == "10101") //골드
                 {
                     XmlSaveLoad.Game_Data.Gold -= Mathf.Abs(CurrentEventScript.SelectScriptNum[SelectedSlotNumber].RequireValue[j]);
-                    break;
+                    GoldParticleRefresh();
                 }
                 else if (CurrentEventScript.SelectScriptNum[SelectedSlotNumber].RequireResource[j] == "10102") //파티클
                 {
                     XmlSaveLoad.Game_Data.Particles -= Mathf.Abs(CurrentEventScript.SelectScriptNum[SelectedSlotNumber].RequireValue[j]);
-                    break;
+                    GoldParticleRefresh();
                 }
                 else
                     GoldParticleRefresh();

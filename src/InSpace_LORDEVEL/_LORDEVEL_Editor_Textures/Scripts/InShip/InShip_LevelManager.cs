@@ -612,7 +612,7 @@ public partial class InShip_LevelManager : MonoBehaviour
 
                 Vector3 BoxSlidePos = this.ResultItemSlot.transform.localPosition;
 
-                for (int SCount = 0; SCount < XmlSaveLoad.Game_Data.RewardShipIndex.Count; ++SCount)
+                for (int SCount = 0; SCount < InShip_ComboMissionData.CMD.LoadData.RewardShipInfoList.Count; ++SCount)
                 {
                     Transform RewardShip =  NGUITools.AddChild(this.ScrollRoot.gameObject, this.ResultItemSlot).transform;
                     this.S_RewardTray.Add( RewardShip.GetComponent<UISprite>());
@@ -622,7 +622,7 @@ public partial class InShip_LevelManager : MonoBehaviour
                         if(eChild.name == "ShipIcon" )
                         {
                             RewardShip.gameObject.SetActive(true);
-                            eChild.GetComponent<UISprite>().spriteName = XmlSaveLoad.Game_Data.RewardShipIndex[SCount].ToString();
+                            eChild.GetComponent<UISprite>().spriteName = InShip_ComboMissionData.CMD.LoadData.RewardShipInfoList[SCount].ShipIndex;
                             eChild.gameObject.SetActive(true);
                         }
                     }

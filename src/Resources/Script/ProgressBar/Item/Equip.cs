@@ -56,6 +56,7 @@ public struct Equip
         XmlDoc.LoadXml(XmlText.text);
         XmlNodeList WeaponNodes = XmlDoc.GetElementsByTagName("Weapon");
         XmlText = (TextAsset)Resources.Load ("XML/Text/Resource_String_Unit_Item");
+        XmlDoc = new XmlDocument();
         XmlDoc.LoadXml (XmlText.text);
         XmlNodeList TextNode = XmlDoc.LastChild.ChildNodes;
         foreach (XmlNode WeaponNode in WeaponNodes)
@@ -149,6 +150,7 @@ public struct Equip
         XmlDoc.LoadXml(XmlText.text);
         XmlNodeList WeaponNodes = XmlDoc.GetElementsByTagName("Weapon");
         XmlText = (TextAsset)Resources.Load ("XML/Text/Resource_String_Unit_Item");
+        XmlDoc = new XmlDocument();
         XmlDoc.LoadXml (XmlText.text);
         XmlNodeList TextNode = XmlDoc.LastChild.ChildNodes;
         foreach (XmlNode WeaponNode in WeaponNodes)

@@ -58,7 +58,7 @@ class MBreaker : Player_Weapon
         CurrentBaseState = PU.anim.GetCurrentAnimatorStateInfo(0);
         WeaponTimer += Time.deltaTime;
 
-        if (WeaponTimer >= CurrentAimtime + BulletSpeed * FireBullet)
+        if (FireBullet < Bullet && WeaponTimer >= CurrentAimtime + BulletSpeed * FireBullet)
         {
             if(FireBullet == 0)
             {
