@@ -213,6 +213,7 @@ public static partial class Scenes
 		foreach (string index in AllyShipIndexes) allies.Add(new InShip_LevelManager.ShipOBJAttribute(index, ShipPrefab(prefabs, index, "Player")));
 		List<InShip_LevelManager.ShipOBJAttribute> enemies = new List<InShip_LevelManager.ShipOBJAttribute>();
 		foreach (string index in EnemyShipIndexes) enemies.Add(new InShip_LevelManager.ShipOBJAttribute(index, ShipPrefab(prefabs, index, "Enemy_Ship")));
+		lm.shipOBJsData.missionOBJs = new[] { new InShip_LevelManager.ShipOBJAttribute("010110101", MissionZonePrefab(prefabs)) };
 		lm.shipOBJsData.allyShips = allies.ToArray();
 		lm.shipOBJsData.enemyShips = enemies.ToArray();
 
@@ -312,6 +313,14 @@ public static partial class Scenes
 		info.hullCount = Node(go, "Hull/HullCount").AddComponent<UILabel>();
 		info.hullUI = Node(go, "Hull/HullBar").AddComponent<UISprite>();
 		info.powerUI = Node(go, "Hull/PowerBar").AddComponent<UISprite>();
+		// The mission object's gauge (what is left of it, shown while a ship draws on it).
+		GameObject mission = Node(go, "MissionStatus");
+		info.MissionStatusCaseTP = new[] { Node(mission, "CaseLeft").AddComponent<TweenPosition>(), Node(mission, "CaseRight").AddComponent<TweenPosition>() };
+		info.MissionStatusIcon = Node(mission, "Icon").AddComponent<UISprite>();
+		info.MissionStatusIconTP = info.MissionStatusIcon.gameObject.AddComponent<TweenPosition>();
+		info.MissionStatusLabel = Node(mission, "Label").AddComponent<UILabel>();
+		info.LastMissionStatusLabel = Node(mission, "LastLabel").AddComponent<UILabel>();
+		mission.SetActive(false);
 		return go;
 	}
 
@@ -333,7 +342,6 @@ public static partial class Scenes
 		if (team == "Player") body.AddComponent<User_Ship>(); else body.AddComponent<Enemy_Ship>();
 		status.shipBody = body;
 		move.shipScale = Node(go, "ShipScale");
-		move.mainTargetInfo = new ShipMoveControl.TargetInfo(null, null);
 		for (int i = 1; i <= 2; i++)
 		{
 			GameObject slot = Node(body, "WeaponSlot0" + i);
@@ -362,6 +370,31 @@ public static partial class Scenes
 				break;
 		}
 		go.GetComponent<InShip_Skill>().skillOBJs.skillOBJ = skillOBJ;
+		return go;
+	}
+
+	// A mission object, named by its mission type, object type and object index ("01"+"01"+"10101": the shield
+	// healing zone): the status scripts on the root, Mission_OBJ on the body (tag "Mission") with its range "Quad",
+	// and the zone's effect as the second status effect.
+	static GameObject MissionZonePrefab(GameObject prefabs)
+	{
+		GameObject go = Node(prefabs, "Zone_010110101");
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<Rigidbody>();
+		InShip_Status status = go.AddComponent<InShip_Status>();
+		go.AddComponent<ShipMoveControl>().shipScale = Node(go, "ShipScale");
+		go.AddComponent<InShip_Skill>();
+		InShip_EFFControl eff = go.AddComponent<InShip_EFFControl>();
+		GameObject heal = Node(go, "HealEffect");
+		heal.AddComponent<ParticleSystem>();
+		eff.statusEff = new[] { Node(go, "Effect"), heal };
+		GameObject body = Node(go, "Mobility/Body");
+		body.tag = "Mission";
+		body.AddComponent<MeshFilter>().mesh = new Mesh { name = "Zone", vertices = new[] { new Vector3(-20f, -5f, -20f), new Vector3(20f, 5f, 20f) } };
+		body.AddComponent<Mission_OBJ>();
+		Node(body, "Quad").AddComponent<MeshRenderer>();
+		Node(body, "Quad").SetActive(false);
+		status.shipBody = body;
 		return go;
 	}
 

@@ -286,6 +286,31 @@ public class InShipTests
 	}
 
 	[Fact]
+	public void HoldingTheSupplyZoneCountsTowardTheMissionButNotFromOutsideItsRange()
+	{
+		Open("2010101103");
+		ToBattle();
+		Calm();
+		InShip_Status zone = Level.missionListData[0].shipStatus;
+		Assert.Equal("010110101", zone.name);
+		Assert.Equal("Hold the supply zone", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
+		Assert.NotEqual("", Game.Label("Load DB/UI Root/Basic/Mission/WinCondition"));
+		// Out of the zone's range: nothing is counted.
+		Ally.transform.position = zone.transform.position + new Vector3(400, 0, 0);
+		Ally.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		int count = Level.LevelMissionDB.MissionDB.SuccessObjectValueCount;
+		Game.Wait(3);
+		Assert.Equal(count, Level.LevelMissionDB.MissionDB.SuccessObjectValueCount);
+		// Within it, the ship draws on it until the mission's count is reached: a win.
+		Ally.transform.position = zone.transform.position + new Vector3(100, 0, 0);
+		Ally.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 1, 20));
+		Assert.True(Level.LevelMissionDB.MissionDB.SuccessObjectValueCount >= Level.LevelMissionDB.MissionDB.SuccessValue);
+		Assert.True(zone.SC.varPower < zone.SC.maxPower);
+		Game.NoErrors();
+	}
+
+	[Fact]
 	public void AWinSavesTheFleetShowsTheRewardsAndReturnsToTheBridge()
 	{
 		Open();
