@@ -2,7 +2,7 @@ using System.Xml;
 using UnityEngine;
 using System;
 
-// 스킬 오브젝트 정보 (XML/Ship/Inship_Vessel_SkillObject 의 SkilllObject 노드). SkillFunction.ObjectStatus 로 쓰인다.
+// 스킬 오브젝트 정보 (XML/Ship/Inship_Vessel_SkillObject 의 SkilllObject 노드를 SkillObjInfo 로 읽은 값). SkillFunction.ObjectStatus 로 쓰인다.
 public class SkillOBJ
 {
 	public string Index;
@@ -33,22 +33,23 @@ public class SkillOBJ
 
 	public SkillOBJ(XmlNode _OBJNode)
 	{
-		Index = _OBJNode["Index"].InnerText;
-		NameKor = _OBJNode["NameKor"].InnerText;
-		LifeTime = float.Parse(_OBJNode["LifeTime"].InnerText);
-		Speed = float.Parse(_OBJNode["Speed"].InnerText);
-		Height = float.Parse(_OBJNode["Height"].InnerText);
-		MinHeight = float.Parse(_OBJNode["MinHeight"].InnerText);
-		MaxHeight = float.Parse(_OBJNode["MaxHeight"].InnerText);
-		AimTime = float.Parse(_OBJNode["AimTime"].InnerText);
-		WeaponBulletSpeed = float.Parse(_OBJNode["WeaponBulletSpeed"].InnerText);
-		WeaponTime = float.Parse(_OBJNode["WeaponTime"].InnerText);
-		UseDamage = float.Parse(_OBJNode["UseDamage"].InnerText);
-		ViewRange = float.Parse(_OBJNode["ViewRange"].InnerText);
-		MaxAngle = float.Parse(_OBJNode["MaxAngle"].InnerText);
-		BulletSpeed = float.Parse(_OBJNode["BulletSpeed"].InnerText);
-		BreakeType01 = float.Parse(_OBJNode["BreakeType01"].InnerText);
-		BreakeType02 = float.Parse(_OBJNode["BreakeType02"].InnerText);
-		BreakeType03 = float.Parse(_OBJNode["BreakeType03"].InnerText);
+		SkillObjInfo Info = new SkillObjInfo(_OBJNode);
+		Index = Info.Index;
+		NameKor = Info.NameKor;
+		LifeTime = Info.LifeTime;
+		Speed = Info.Speed;
+		Height = Info.Height;
+		MinHeight = Info.MinHeight;
+		MaxHeight = Info.MaxHeight;
+		AimTime = Info.AimTime;
+		WeaponBulletSpeed = Info.WeaponBulletSpeed;
+		WeaponTime = Info.WeaponTime;
+		UseDamage = Info.UseDamage;
+		ViewRange = Info.ViewRange;
+		MaxAngle = Info.MaxAngle;
+		BulletSpeed = Info.BulletSpeed;
+		BreakeType01 = Info.BreakeType01;
+		BreakeType02 = Info.BreakeType02;
+		BreakeType03 = Info.BreakeType03;
 	}
 }

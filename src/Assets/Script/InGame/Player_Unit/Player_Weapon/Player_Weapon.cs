@@ -28,6 +28,36 @@ public abstract class Player_Weapon
     public SoundStatus FIreOffSoundStatus;              // 동시 사운드가 팍팍 발생했을때 팍팍 발생되지 못하게 조절
     public AudioSource SoundPlay;                       // 사운드 플레이 정보를 위한 오디오 소스
 
+    protected Player_Weapon() { }
+
+    // 장비 데이터에서 무기 값을 읽는다
+    protected Player_Weapon(Equip equip)
+    {
+        Index = equip.EquipIndex;
+        if (XmlSaveLoad.Status_Data.GameLanguage == "Kor")
+        {
+            Name = equip.EquipName;
+        }
+        else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
+        {
+            Name = equip.EquipName_Eng;
+        }
+        MaxMagazine = RemainMaxMagazine = equip.EquipMaxMagazine;
+        Magazine = equip.EquipMagazine;
+        CurrentAimtime = equip.EquipCurrentAimtime;
+        ReloadTime = equip.EquipReloadTime;
+        BulletSpeed = equip.EquipBulletSpeed;
+        MinAngle = equip.EquipMinAngle;
+        CurrentAngle = equip.EquipCurrentAngle;
+        Distance = equip.EquipDistance;
+        Damage = equip.EquipDamage;
+        Effect = equip.EquipBasicEffect;
+        Passive = equip.Passive;
+        FireOnSoundIndex = equip.FireOnSound;
+        FireStartSoundIndex = equip.FireStartSound;
+        FireOffSoundIndex = equip.FireEndSound;
+    }
+
     public virtual bool WeaponChange(WeaponAIM AimScript)
     {
         return false;

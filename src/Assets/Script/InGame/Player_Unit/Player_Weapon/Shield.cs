@@ -2,31 +2,8 @@ using UnityEngine;
 
 class Shield : Player_Weapon
 {
-    public Shield(Equip equip, Transform T)
+    public Shield(Equip equip, Transform T) : base(equip)
     {
-        Index = equip.EquipIndex;
-        if (XmlSaveLoad.Status_Data.GameLanguage == "Kor")
-        {
-            Name = equip.EquipName;
-        }
-        else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
-        {
-            Name = equip.EquipName_Eng;
-        }
-        MaxMagazine = RemainMaxMagazine = equip.EquipMaxMagazine;
-        Magazine = equip.EquipMagazine;
-        CurrentAimtime = equip.EquipCurrentAimtime;
-        ReloadTime = equip.EquipReloadTime;
-        BulletSpeed = equip.EquipBulletSpeed;
-        MinAngle = equip.EquipMinAngle;
-        CurrentAngle = equip.EquipCurrentAngle;
-        Distance = equip.EquipDistance;
-        Damage = equip.EquipDamage;
-        Effect = equip.EquipBasicEffect;
-        Passive = equip.Passive;
-        FireOnSoundIndex = equip.FireOnSound;
-        FireStartSoundIndex = equip.FireStartSound;
-        FireOffSoundIndex = equip.FireEndSound;
     }
 
     public override bool WeaponChange(WeaponAIM AimScript)

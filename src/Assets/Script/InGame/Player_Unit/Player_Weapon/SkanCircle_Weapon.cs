@@ -3,33 +3,9 @@ using UnityEngine;
 // 스캔 서클(드론)의 보조무기 - 탄창 수치가 한 번에 훑을 수 있는 각도이다
 class SkanCircle_Weapon : Player_Weapon
 {
-    public SkanCircle_Weapon(Equip equip, Transform T)
+    public SkanCircle_Weapon(Equip equip, Transform T) : base(equip)
     {
         Muzzle = T.FindChild("Skan_Circle_Body").GetComponentsInChildren<ParticleSystem>();
-
-        Index = equip.EquipIndex;
-        if (XmlSaveLoad.Status_Data.GameLanguage == "Kor")
-        {
-            Name = equip.EquipName;
-        }
-        else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
-        {
-            Name = equip.EquipName_Eng;
-        }
-        MaxMagazine = RemainMaxMagazine = equip.EquipMaxMagazine;
-        Magazine = equip.EquipMagazine;
-        CurrentAimtime = equip.EquipCurrentAimtime;
-        ReloadTime = equip.EquipReloadTime;
-        BulletSpeed = equip.EquipBulletSpeed;
-        MinAngle = equip.EquipMinAngle;
-        CurrentAngle = equip.EquipCurrentAngle;
-        Distance = equip.EquipDistance;
-        Damage = equip.EquipDamage;
-        Effect = equip.EquipBasicEffect;
-        Passive = equip.Passive;
-        FireOnSoundIndex = equip.FireOnSound;
-        FireStartSoundIndex = equip.FireStartSound;
-        FireOffSoundIndex = equip.FireEndSound;
     }
 
     public override bool WeaponChange(WeaponAIM AimScript)
