@@ -15,8 +15,8 @@ public static partial class Scenes
 	}
 
 	// Ship indexes the battle spawns (data_indexes.md): player ships 1xxxx, enemy ships 2xxxx.
-	static readonly string[] AllyShipIndexes = { "10101", "10102", "10103" };
-	static readonly string[] EnemyShipIndexes = { "20101", "20102" };
+	static readonly string[] AllyShipIndexes = { "10101", "10102", "10103", "10104" };
+	static readonly string[] EnemyShipIndexes = { "20101", "20102", "20103" };
 
 	static void InShip(bool tutorial)
 	{
@@ -213,7 +213,11 @@ public static partial class Scenes
 		foreach (string index in AllyShipIndexes) allies.Add(new InShip_LevelManager.ShipOBJAttribute(index, ShipPrefab(prefabs, index, "Player")));
 		List<InShip_LevelManager.ShipOBJAttribute> enemies = new List<InShip_LevelManager.ShipOBJAttribute>();
 		foreach (string index in EnemyShipIndexes) enemies.Add(new InShip_LevelManager.ShipOBJAttribute(index, ShipPrefab(prefabs, index, "Enemy_Ship")));
-		lm.shipOBJsData.missionOBJs = new[] { new InShip_LevelManager.ShipOBJAttribute("010110101", MissionZonePrefab(prefabs)) };
+		// The NPCs' fixed points, named by their create points: start and exit of the escort (102xx) and the escape (105xx).
+		List<InShip_LevelManager.ShipOBJAttribute> missionOBJs = new List<InShip_LevelManager.ShipOBJAttribute>();
+		missionOBJs.Add(new InShip_LevelManager.ShipOBJAttribute("010110101", MissionZonePrefab(prefabs)));
+		foreach (string index in new[] { "10201", "10202", "10501", "10502" }) missionOBJs.Add(new InShip_LevelManager.ShipOBJAttribute(index, Node(prefabs, "Point_" + index)));
+		lm.shipOBJsData.missionOBJs = missionOBJs.ToArray();
 		lm.shipOBJsData.allyShips = allies.ToArray();
 		lm.shipOBJsData.enemyShips = enemies.ToArray();
 

@@ -311,6 +311,49 @@ public class InShipTests
 	}
 
 	[Fact]
+	public void TheTransportFliesFromItsStartToTheExitAndWarpsOutForAWinButItsLossFailsTheEscort()
+	{
+		Open("2010101104");
+		ToBattle();
+		Calm();
+		InShip_Status transport = Level.allyNpcListData[0].shipStatus;
+		Assert.Equal("Escort the transport", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
+		Assert.True(Vector3.Distance(transport.transform.position, Game.Find("Load DB/InShipParentOBJ/MissionEnvironment/10201").transform.position) < 200);
+		transport.ChangedHull(-100000);
+		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 2, 5));
+
+		Open("2010101104");
+		ToBattle();
+		Calm();
+		transport = Level.allyNpcListData[0].shipStatus;
+		Assert.True(WaitFor(() => Level.missionEndListData.Count == 1, 60));
+		Assert.True(Vector3.Distance(transport.transform.position, Game.Find("Load DB/InShipParentOBJ/MissionEnvironment/10202").transform.position) < 200);
+		Assert.Empty(Level.allyNpcListData);
+		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 1, 5));
+		Game.NoErrors();
+	}
+
+	[Fact]
+	public void TheBlockadeRunnerEscapingFailsTheMissionAndDestroyingItWins()
+	{
+		Open("2010101105");
+		ToBattle();
+		Calm();
+		InShip_Status runner = Level.enemyNpcListData[0].shipStatus;
+		runner.IsAutoMove = true;
+		Assert.True(Vector3.Distance(runner.transform.position, Game.Find("Load DB/InShipParentOBJ/MissionEnvironment/10501").transform.position) < 200);
+		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 2, 60));
+		Assert.Single(Level.missionEndListData);
+
+		Open("2010101105");
+		ToBattle();
+		Level.enemyNpcListData[0].shipStatus.ChangedHull(-100000);
+		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 1, 5));
+		Assert.Empty(Level.missionEndListData);
+		Game.NoErrors();
+	}
+
+	[Fact]
 	public void AWinSavesTheFleetShowsTheRewardsAndReturnsToTheBridge()
 	{
 		Open();

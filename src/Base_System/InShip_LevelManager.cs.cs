@@ -461,7 +461,7 @@ public partial class InShip_LevelManager : MonoBehaviour {
                 MissionProceedText[1] = MissionProceedCount[1].ToString() + " / " + MissionDB.FailValue.ToString();
 
                 EnemyListTemp = LM.WarpShipStack.EnemyNpcWarpReadyCount + LM.enemyNpcListData.Count;
-                if (MissionProceedCount[0] == LM.stageLevel.eventEnemyLevel.Count && EnemyListTemp == 0) {
+                if (MissionProceedCount[0] == LM.stageLevel.eventEnemyLevel.Count && EnemyListTemp == 0 && MissionProceedCount[1] < MissionDB.FailValue) {
                         print("Success Type : " + MissionType);
                         return 1;
                 }
