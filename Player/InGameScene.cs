@@ -1,5 +1,5 @@
 // The ground battle (InGame): one setup for every scene named by a mission index starting with '1' ("11001101",
-// "19201101", the tutorial "10005101N"). It builds what the scene file would hold: the camera with GameMng, the floor,
+// "19201101", the bosses' "19101103" and "19201103", the tutorial "10005101N"). It builds what the scene file would hold: the camera with GameMng, the floor,
 // the starting points and order markers, the enemies, the bullet pool, the UI root with InGame_Button_Manager, and the
 // prefab templates the scripts load by path (the units, the enemies of the waves).
 using System;
@@ -8,7 +8,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	// The ground missions of the data (XML/Unit/Ingame_Mission); any other name starting with '1' is built the same way.
-	static readonly string[] GroundMissions = { "11001101", "11002101", "19201101", "19201103", "10005101N" };
+	static readonly string[] GroundMissions = { "11001101", "11002101", "19201101", "19201103", "19101103", "10005101N" };
 	// Every unit the data knows (XML/Unit/Ingame_User_Status): each has its prefab "Prefab/InGame/Player/<Index>".
 	static readonly string[] GroundUnits = { "2000101", "2000102", "2000103", "2000104", "2000105", "2000106", "2000107",
 		"2000108", "2000109", "2000110", "2000111", "2000112" };
@@ -32,7 +32,8 @@ public static partial class Scenes
 	static void InGame()
 	{
 		bool tutorial = Application.loadedLevelName == "10005101N";
-		bool boss = Application.loadedLevelName == "19201103";
+		bool boss = Application.loadedLevelName == "19101103";
+		bool colossus = Application.loadedLevelName == "19201103";
 		GroundPrefabs();
 
 		// The world: the floor the pointer rays hit, the places the scripts find by name.
@@ -65,7 +66,7 @@ public static partial class Scenes
 		GameObject spots = Root("EnemyMng");
 		for (int i = 0; i < 4; i++) Child(spots, "Spot_" + i).transform.position = new Vector3(-15 + 10 * i, 0, 35);
 		spots.AddComponent<EnemyMng>();
-		string[] enemies = tutorial ? new[] { "5000011", "5000011", "5000011" } : boss ? new string[0] : new[] { "5000111", "5000112" };
+		string[] enemies = tutorial ? new[] { "5000011", "5000011", "5000011" } : boss ? new string[0] : colossus ? new[] { "5000811" } : new[] { "5000111", "5000112" };
 		GameObject[] placed = new GameObject[enemies.Length];
 		for (int i = 0; i < enemies.Length; i++)
 		{
@@ -73,7 +74,7 @@ public static partial class Scenes
 			placed[i].GetComponent<Enemy_Unit>().Index = enemies[i];
 		}
 
-		// The final battle: the Kappa boss and its generators.
+		// The Kappa boss and its generators.
 		KappaGenerator[] generators = new KappaGenerator[0];
 		if (boss)
 		{
@@ -100,6 +101,10 @@ public static partial class Scenes
 				box.size = new Vector3(3, 4, 3);
 				foreach (string part in new[] { "Generator/Generator_Wreck", "Generator/Kappa_G_Normal", "Generator/Kappa_G_PowerTop", "Generator/Turret_Damaged", "Generator/Turret_Explosion", "Generator/Generator_Fine/RED_Color" })
 					Child(generator, part).SetActive(false);
+				// What its rise out of the floor and its fall play: the body's slide, the gates and the legs.
+				Child(generator, "Generator").AddComponent<TweenPosition>();
+				foreach (string part in new[] { "Generator/Generator_Fine/Gate_01", "Generator/Generator_Fine/Gate_02", "Leg_01", "Leg_02", "Leg_03", "Leg_04" })
+					Child(generator, part).AddComponent<TweenRotation>();
 				generators[i] = generator.AddComponent<KappaGenerator>();
 				generators[i].EK = script;
 				generators[i].SlotNum = i;
@@ -143,6 +148,21 @@ public static partial class Scenes
 		gm.CameraMinX = gm.CameraMinZ = -100;
 		gm.CameraMaxX = gm.CameraMaxZ = 100;
 		gm.WavePrefab.Add(EnemyWavePrefab);
+
+		// The final battle: the Iota Colossus, its chest guns' shot points and the lens laser on its chest (made once the
+		// camera is there: ColossusLaser reads GameMng as it wakes).
+		if (colossus)
+		{
+			foreach (string shot in new[] { "BulletShoot_1", "BulletShoot_2" }) Child(placed[0], Spine + shot);
+			GameObject lens = Child(placed[0], "Lens");
+			lens.transform.localPosition = new Vector3(0, 5.5f, 1.5f);
+			lens.AddComponent<Animator>();
+			lens.AddComponent<AudioSource>();
+			GameObject beam = Child(lens, "Laser Particle");
+			beam.AddComponent<LineRenderer>();
+			beam.AddComponent<Ingame_LaserScript>().laserSpeed = 5f;
+			lens.AddComponent<ColossusLaser>();
+		}
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject point = Root("WavePoint_" + i);

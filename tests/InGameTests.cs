@@ -41,7 +41,7 @@ public class InGameTests
 			Game.Send("UI Root", "DialogueClick");
 			Game.Wait(0.5f);
 		}
-		for (int i = 0; i < 20 && !Mng.CameraMovingCheck; i++) Game.Wait(0.5f);
+		for (int i = 0; i < 100 && !Mng.CameraMovingCheck; i++) Game.Wait(0.5f);
 	}
 
 	// The pointer over a point of the world, pressed there (down one frame, up the next).
@@ -298,7 +298,7 @@ public class InGameTests
 		Assert.True(wounded < before);
 		Game.NoErrors();
 
-		Battle("19201103");
+		Battle("19101103");
 		Talk();
 		Enemy_Kappa kappa = Mng.EBoss[0];
 		Assert.Equal(500, kappa.MaxHealth);
@@ -310,6 +310,36 @@ public class InGameTests
 		foreach (Player_Unit unit in Mng.PU) after += unit.CurrentHealth;
 		Assert.True(after < health);
 		Assert.True(Mng.KappaGenerator[0].Turn > 0);
+		Game.NoErrors();
+	}
+
+	[Fact]
+	public void TheColossusFiresItsChestGunsAndItsLensLaserAndItsDeathWinsTheFinalBattle()
+	{
+		Battle("19201103");
+		Talk();
+		Enemy_Unit colossus = Mng.EU[0];
+		Assert.Equal("Colossus", colossus.name);
+		Ingame_LaserScript lens = colossus.GetComponentInChildren<Ingame_LaserScript>();
+		foreach (Player_Unit unit in Mng.PU) unit.CurrentHealth = unit.MaxHealth = 100000;
+		// The action phases: the chest guns fire at the nearest unit; the lens picks a unit in front of it, then lasers it.
+		bool lasered = false;
+		int wounds = 0;
+		for (int turn = 0; turn < 4 && !(lasered && wounds > 0); turn++)
+		{
+			int count = Mng.TurnCount;
+			Game.Send("UI Root", "Ready", "UI Root/00_BasicFrame/TurnEndButton");
+			for (float t = 0; t < 25 && Mng.TurnCount == count; t += 0.1f) { Game.Wait(0.1f); lasered |= lens.laserOn; }
+			wounds = 0;
+			foreach (Player_Unit unit in Mng.PU) wounds += unit.MaxHealth - unit.CurrentHealth;
+		}
+		Assert.True(lasered);
+		Assert.True(wounds > 0);
+		colossus.CurrentHealth = 0;
+		for (int i = 0; i < 50 && Mng.MissionEndCheck == ""; i++) Game.Wait(0.5f);
+		Assert.Equal("Success", Mng.MissionEndCheck);
+		Assert.Equal(1, Mng.IotaKill);
+		Assert.False(colossus.GetComponentInChildren<ColossusLaser>().enabled);
 		Game.NoErrors();
 	}
 
