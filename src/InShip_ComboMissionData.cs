@@ -51,7 +51,7 @@ public class InShip_ComboMissionData : MonoBehaviour {
     public void ComboStatusLoad()
     {
         for (int i = 0; i < LoadData.RefISList.Count; i++) {
-            if (i < ShipHullList.Count) {
+            if (i < ShipHullList.Count && LoadData.RefISList[i] != null) {
                 LoadData.RefISList[i].SC.varHull = ShipHullList[i];
             }
         }

@@ -14,12 +14,13 @@ public class InShipTests
 	static InShip_Status Ally { get { return Level.allyListData[0].shipStatus; } }
 	static InShip_Status Enemy(int i) { return Level.stageLevel.enemyLevel[0].shipDatas[i].shipStatus; }
 
-	// A new game whose first ship is in the sortie for MISSION, as the Bridge's sortie leaves the save; then the battle.
-	static void Open(string mission = "2010101101")
+	// A new game whose first ship is in the sortie (or the SORTIE slots) for MISSION, as the Bridge's sortie leaves the
+	// save; then the battle.
+	static void Open(string mission = "2010101101", params int[] sortie)
 	{
 		Game.Open("01_Main");
 		XmlSaveLoad.XmlScript.DataReset();
-		XmlSaveLoad.Game_Data.FinalShip = new int[] { 0, -1, -1 };
+		XmlSaveLoad.Game_Data.FinalShip = sortie.Length > 0 ? sortie : new int[] { 0, -1, -1 };
 		XmlSaveLoad.Game_Data.InShipMissionNumber = mission;
 		Random.InitState(7);
 		UnityHost.LoadScene("02_InShip");
@@ -378,9 +379,9 @@ public class InShipTests
 	}
 
 	[Fact]
-	public void LosingTheHeroShipIsGameOverAndGoesToTheMenu()
+	public void LosingTheHeroShipIsGameOverAndGoesToTheMenuEvenInAStageOfACombo()
 	{
-		Open();
+		Open("2049999101");
 		ToBattle();
 		Calm();
 		Ally.ChangedHull(-100000);
@@ -453,7 +454,7 @@ public class InShipTests
 	[Fact]
 	public void AWonStageOfAComboMissionGoesOnToTheNextStageWithTheFleetsHull()
 	{
-		Open("2049999101");
+		Open("2049999101", -1, 0, -1);	// the sortie's first slot left empty
 		ToBattle();
 		Calm();
 		Ally.ChangedHull(-300);

@@ -349,7 +349,7 @@ public partial class InShip_LevelManager : MonoBehaviour {
 					strEvent = "998_InshipEnding";
 				}
 				
-				if(strEvent == string.Empty){strEvent = LevelMissionDB.MissionDB.NextStageIndex;}
+				if(strEvent == string.Empty && InShip_ComboMissionData.CMD.LoadData.EndType == 1){strEvent = LevelMissionDB.MissionDB.NextStageIndex;}
 				
 				if(strEvent == "0"){strEvent = string.Empty;}
 			
