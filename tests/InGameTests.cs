@@ -10,7 +10,8 @@ public class InGameTests
 
 	static GameMng Mng { get { return Camera.main.GetComponent<GameMng>(); } }
 
-	// A saved game whose sortie party is these units (the founders, or units hired beside them), then SCENE opened on it.
+	// A saved game whose sortie party is these units (the founders, or units hired beside them; null leaves a slot
+	// empty), then SCENE opened on it.
 	static void Party(string scene, params string[] units)
 	{
 		Game.Open("01_Main");
@@ -18,6 +19,7 @@ public class InGameTests
 		XmlSaveLoad.Game_Data.FinalUnit = new[] { -1, -1, -1 };
 		for (int i = 0; i < units.Length; i++)
 		{
+			if (units[i] == null) continue;
 			int slot = Array.FindIndex(XmlSaveLoad.Game_Data.UnitInfo.ToArray(), u => u.UnitIndex == units[i]);
 			if (slot < 0)
 			{
@@ -356,11 +358,15 @@ public class InGameTests
 		}
 		EndTurn();
 		Assert.Equal(XmlSaveLoad.XmlScript.StringConvert("INGAME_MISSION_TITLE_TEXT_01_03") + "3", Game.Label("UI Root/00_BasicFrame/DMissionTitle/DMissionLoseCondition"));
+		Game.Send("UI Root", "SlowButton", "UI Root/00_BasicFrame/SlowButton");
 		for (int k = 0; k < 3; k++)
 		{
 			Game.Send("Generator_" + (k + 1), "Activate", "MissionActiveButton(Clone)");
 			Assert.Equal(k + 1, Mng.MissionCount);
 			Game.Wait(12);
+			if (k > 0) continue;
+			Assert.Equal(0.4f, Time.timeScale);	// slow motion outlasts the camera's look at the generator
+			Game.Send("UI Root", "SlowButton", "UI Root/00_BasicFrame/SlowButton");
 		}
 		Game.Wait(4);
 		Assert.Equal("Success", Mng.MissionEndCheck);
@@ -368,6 +374,31 @@ public class InGameTests
 		Assert.Equal("", XmlSaveLoad.Game_Data.InShipMissionNumber);
 		Game.Send("UI Root", "BridgeBack");
 		Assert.True(Game.WaitScene("04_Bridge"));
+		Game.NoErrors();
+	}
+
+	[Fact]
+	public void AUnitAloneInTheLastSortieSlotIsPickedFromItsTrayAndPlaysItsTurnWithItsResearch()
+	{
+		Party("11001101", null, null, "2000101");
+		for (int k = 0; k < XmlSaveLoad.Game_Data.UnitInfo[0].UnitSkillList.Count; k++)
+		{
+			var research = XmlSaveLoad.Game_Data.UnitInfo[0].UnitSkillList[k];
+			research.ResearchCompleteCheck = true;
+			XmlSaveLoad.Game_Data.UnitInfo[0].UnitSkillList[k] = research;
+		}
+		XmlSaveLoad.XmlScript.GameData_Save();
+		Game.Open("11001101", true);
+		Talk();
+		Assert.Single(Mng.PU);
+		Select(3);
+		Assert.Equal(0, Mng.SelectUnitNum);
+		Vector3 start = Mng.PU[0].transform.position;
+		Game.Send("UI Root", "Move");
+		Click(start + new Vector3(0, 0, 6));
+		EndTurn();
+		Assert.Equal(2, Mng.TurnCount);
+		Assert.True(Vector3.Distance(start, Mng.PU[0].transform.position) > 3);
 		Game.NoErrors();
 	}
 
@@ -380,6 +411,7 @@ public class InGameTests
 		for (int i = 0; i < 12 && Mng.MissionEndCheck == ""; i++) EndTurn();
 		Game.Wait(3);
 		Assert.Equal("Fail", Mng.MissionEndCheck);
+		Assert.Equal(Mng.MissionFailTimer + 1, Mng.TurnCount);	// every turn the label counted down was played
 		Assert.True(Game.Find("UI Root/05_Result/LoseFrame").activeInHierarchy);
 		Game.NoErrors();
 	}
@@ -423,11 +455,14 @@ public class InGameTests
 	{
 		Battle("19201103");
 		Talk();
+		foreach (Player_Unit unit in Mng.PU) unit.CurrentHealth = 5;
+		XmlSaveLoad.Game_Data.Score = 777;
 		for (int i = 0; i < 4 && Mng.MissionEndCheck == ""; i++) EndTurn();
 		Assert.Equal("GameOver", Mng.MissionEndCheck);
 		Game.Wait(3);
 		Assert.True(Game.Find("UI Root/05_Result/GameOverFrame").activeInHierarchy);
 		Assert.Null(XmlSaveLoad.Game_Data.InShipMissionNumber);
+		Assert.True(XmlSaveLoad.Status_Data.GameHighScore >= 777);	// the lost run still counts for the record
 		Game.Send("UI Root", "BridgeBack");
 		Assert.True(Game.WaitScene("01_Main"));
 		Game.NoErrors();

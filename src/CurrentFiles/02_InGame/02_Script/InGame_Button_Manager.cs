@@ -793,7 +793,7 @@ public class InGame_Button_Manager : MonoBehaviour
 
         int num = int.Parse(Obj.name[9].ToString()) - 1;
 
-        if (XmlSaveLoad.Game_Data.FinalUnit[1] == -1 && (int.Parse(Obj.name[9].ToString()) - 1) == 2 || XmlSaveLoad.Game_Data.FinalUnit[0] == -1 && (int.Parse(Obj.name[9].ToString()) - 1) == 2)
+        if ((XmlSaveLoad.Game_Data.FinalUnit[1] == -1 && (int.Parse(Obj.name[9].ToString()) - 1) == 2 || XmlSaveLoad.Game_Data.FinalUnit[0] == -1 && (int.Parse(Obj.name[9].ToString()) - 1) == 2) && XmlSaveLoad.Game_Data.FinalUnit[0] != XmlSaveLoad.Game_Data.FinalUnit[1])
 
         {
 

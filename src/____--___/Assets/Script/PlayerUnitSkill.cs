@@ -291,7 +291,7 @@ public class PlayerUnitSkill : MonoBehaviour
 				switch (TempSkill.ResearchIndex.Substring(5, 2))
 				{
 					case "01":
-						for (int i = 0; i < 3; i++)
+						for (int i = 0; i < IngameMng.PU.Count; i++)
 						{
 							if (!IngameMng.PU[i].Dead)
 							{
@@ -315,7 +315,7 @@ public class PlayerUnitSkill : MonoBehaviour
 					case "01":
 						if (!SkillCheck[0])
 						{
-							for (int i = 0; i < 3; i++)
+							for (int i = 0; i < IngameMng.PU.Count; i++)
 							{
 								if (!IngameMng.PU[i].Dead)
 								{
@@ -341,7 +341,7 @@ public class PlayerUnitSkill : MonoBehaviour
 					case "01":
 						if (!SkillCheck[0])
 						{
-							for (int i = 0; i < 3; i++)
+							for (int i = 0; i < IngameMng.PU.Count; i++)
 							{
 								if (!IngameMng.PU[i].Dead)
 								{

@@ -1418,10 +1418,10 @@ public class GameMng : MonoBehaviour
 						XmlSaveLoad.Game_Data.UnitInfo[i].UnitIndex == "2000102" || 
 						XmlSaveLoad.Game_Data.UnitInfo[i].UnitIndex == "2000103")
 					{
-						XmlSaveLoad.Game_Data = new GameSaveData();
 						XmlSaveLoad.Status_Data.GameLoseCount ++;
 						if(XmlSaveLoad.Status_Data.GameHighScore < XmlSaveLoad.Game_Data.Score)
 							XmlSaveLoad.Status_Data.GameHighScore = XmlSaveLoad.Game_Data.Score;
+						XmlSaveLoad.Game_Data = new GameSaveData();
 						
 						if(Directory.Exists(Application.persistentDataPath))
 						{
@@ -1992,7 +1992,7 @@ public class GameMng : MonoBehaviour
 			yield return null;
 		} while(timer <= 6f);
 		CameraMovingCheck = true;
-		Time.timeScale = 1;
+		Time.timeScale = SlowCheck ? 0.4f : 1;
 	}
 	
 	void MissionSuccessFailJudge()
@@ -2069,7 +2069,7 @@ public class GameMng : MonoBehaviour
 		switch(MissionFailIndex)
 		{
 		case 201012:
-			if(TurnCount >= MissionFailTimer)
+			if(TurnCount > MissionFailTimer)
 			{
 				MissionEndCheck = "Fail";
 			}
