@@ -1,7 +1,7 @@
 // The ground battle (InGame): one setup for every scene named by a mission index starting with '1' ("11001101",
-// "19201101", the bosses' "19101103" and "19201103", the tutorial "10005101N"). It builds what the scene file would hold: the camera with GameMng, the floor,
-// the starting points and order markers, the enemies, the bullet pool, the UI root with InGame_Button_Manager, and the
-// prefab templates the scripts load by path (the units, the enemies of the waves).
+// "19201101", the bosses' "19101103" and "19201103", the tutorial "10005101N"). It builds what the scene file would
+// hold: the camera with GameMng, the floor, the starting points and order markers, the enemies, the bullet pool, the UI
+// root with InGame_Button_Manager, and the prefab templates the scripts load by path (the units, the wave enemies).
 using System;
 using UnityEngine;
 
