@@ -52,61 +52,7 @@ class SkanCircle_Weapon : Player_Weapon
                 DMG *= 2;
             }
 
-            for (int i = 0; i < IngameMng.EU.Count; i++)
-            {
-                float Dist = Vector3.Distance(PU.transform.position, IngameMng.EU[i].transform.position);
-                if (!IngameMng.EU[i].Dead && Dist <= Distance)
-                {
-                    if (Vector3.Angle(PU.transform.forward, Vector3.Normalize(IngameMng.EU[i].transform.position - PU.transform.position)) <= Bullet / 2f)
-                    {
-                        IngameMng.EU[i].EnemyUI.GetComponent<HUDText>().Add("-" + DMG, Color.red, 0f);
-                        if (IngameMng.EU[i].CurrentHealth <= DMG)
-                        {
-                            IngameMng.EU[i].ItemDropBuff = PU.ItemDrop;
-                            foreach (var item in IngameMng.EU[i].gameObject.GetComponentsInChildren(typeof(Rigidbody)))
-                                (item as Rigidbody).isKinematic = false;
-                            IngameMng.EU[i].transform.GetComponent<Collider>().enabled = false;
-                            IngameMng.EU[i].transform.GetComponent<Animator>().enabled = false;
-                            IngameMng.EU[i].RewardGold += Mathf.RoundToInt(IngameMng.EU[i].RewardGold * PU.GetGoldBuff * 0.01f);
-                            IngameMng.EU[i].RewardParticle += Mathf.RoundToInt(IngameMng.EU[i].RewardParticle * PU.GetParticleBuff * 0.01f);
-                        }
-                        IngameMng.EU[i].CurrentHealth -= DMG;
-                    }
-                }
-            }
-
-            for (int i = 0; i < IngameMng.EBoss.Count; i++)
-            {
-                float Dist = Vector3.Distance(PU.transform.position, IngameMng.EBoss[i].transform.position);
-                if (!IngameMng.EBoss[i].Dead && Dist <= Distance)
-                {
-                    if (Vector3.Angle(PU.transform.forward, Vector3.Normalize(IngameMng.EBoss[i].transform.position - PU.transform.position)) <= Bullet / 2f)
-                    {
-                        IngameMng.EBoss[i].EnemyUI.GetComponent<HUDText>().Add("-" + DMG, Color.red, 0f);
-                        if (IngameMng.EBoss[i].CurrentHealth <= DMG)
-                        {
-                            IngameMng.EBoss[i].ItemDropBuff = PU.ItemDrop;
-                            IngameMng.EBoss[i].transform.GetComponent<Animator>().enabled = false;
-                            IngameMng.EBoss[i].RewardGold += Mathf.RoundToInt(IngameMng.EBoss[i].RewardGold * PU.GetGoldBuff * 0.01f);
-                            IngameMng.EBoss[i].RewardParticle += Mathf.RoundToInt(IngameMng.EBoss[i].RewardParticle * PU.GetParticleBuff * 0.01f);
-                        }
-                        IngameMng.EBoss[i].CurrentHealth -= DMG;
-                    }
-                }
-            }
-
-            for (int i = 0; i < IngameMng.KappaGenerator.Length; i++)
-            {
-                float Dist = Vector3.Distance(PU.transform.position, IngameMng.KappaGenerator[i].transform.position);
-                if (Dist <= Distance + 3)
-                {
-                    if (Vector3.Angle(PU.transform.forward, Vector3.Normalize(IngameMng.KappaGenerator[i].transform.position - PU.transform.position)) <= Bullet / 2f)
-                    {
-                        IngameMng.KappaGenerator[i].EnemyUI.GetComponent<HUDText>().Add("-" + DMG, Color.red, 0f);
-                        IngameMng.KappaGenerator[i].CurrentHealth -= DMG;
-                    }
-                }
-            }
+            ConeHit(PU, IngameMng, DMG, Bullet / 2f);
 
             if (PU.NoBulletBuff < Random.Range(1, 101))
             {
