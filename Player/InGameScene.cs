@@ -311,8 +311,9 @@ public static partial class Scenes
 		return enemy;
 	}
 
-	// A pooled bullet: a thin trigger box as long as its flight in one frame, so it meets what it passes. The
-	// template is inactive: a bullet the pool adds wakes once it is the pool's child.
+	// A pooled bullet: a thin trigger box as long as its flight in one frame, so it meets what it passes, on a
+	// kinematic Rigidbody as a moving trigger's prefab has. The template is inactive: a bullet the pool adds wakes
+	// once it is the pool's child.
 	static GameObject Bullet(string name)
 	{
 		GameObject bullet = new GameObject(name);
@@ -322,6 +323,7 @@ public static partial class Scenes
 		box.isTrigger = true;
 		box.size = new Vector3(0.3f, 0.3f, 6f);
 		bullet.AddComponent<MeshRenderer>();
+		bullet.AddComponent<Rigidbody>().isKinematic = true;
 		return bullet;
 	}
 }

@@ -298,6 +298,10 @@ public class InGameTests
 		int wounded = 0;
 		foreach (Player_Unit unit in Mng.PU) wounded += unit.CurrentHealth;
 		Assert.True(wounded < before);
+		// A killing shot ends the bullet's hit too (the bullet's knock-back finds its Rigidbody).
+		foreach (Player_Unit unit in Mng.PU) unit.CurrentHealth = 1;
+		for (int i = 0; i < 4 && Mng.MissionEndCheck == ""; i++) EndTurn();
+		Assert.Equal("GameOver", Mng.MissionEndCheck);
 		Game.NoErrors();
 
 		Battle("19101103");
