@@ -101,9 +101,9 @@ internal class Enemy_Iota_Subweapon : Enemy_Weapon
 			K.transform.position = Muzzle[0].transform.position;
 			K.StartPosition = K.transform.position;
 			K.transform.rotation = AttackObj.rotation * Quaternion.Euler(Rnd, RandArray, 0);
-			K.Panic += StatusEffect[0];
-			K.Fracture += StatusEffect[1];
-			K.Bleed += StatusEffect[2];
+			K.Panic = StatusEffect[0];
+			K.Fracture = StatusEffect[1];
+			K.Bleed = StatusEffect[2];
 			K.Damage = Damage;
 			K.Distance = Distance;
 			K.MotherObj = anim.transform.root.gameObject;
