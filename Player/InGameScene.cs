@@ -90,6 +90,7 @@ public static partial class Scenes
 			foreach (string part in new[] { "Droid_Kappa_Wreck", "Kappa_Explosion" }) Child(kappa, part).SetActive(false);
 			Enemy_Kappa script = kappa.AddComponent<Enemy_Kappa>();
 			script.Index = "5001011";
+			script.LaserTarget = null;	// picked by Kappa from the company each turn; the inspector leaves it empty
 			generators = new KappaGenerator[2];
 			for (int i = 0; i < generators.Length; i++)
 			{

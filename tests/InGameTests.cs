@@ -307,7 +307,8 @@ public class InGameTests
 		Battle("19101103");
 		Talk();
 		Enemy_Kappa kappa = Mng.EBoss[0];
-		Assert.Equal(500, kappa.MaxHealth);
+		Assert.Equal(180, kappa.MaxHealth);
+		Assert.Contains(kappa.LaserTarget, Mng.PU.ConvertAll(unit => unit.transform));	// its laser's mark is on one of the company
 		Assert.Equal(2, Mng.KappaGenerator.Length);
 		int health = 0;
 		foreach (Player_Unit unit in Mng.PU) health += unit.CurrentHealth;
