@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The ground battle (issue 16), played as the Player builds it: buttons through their messages, the world through the
+// The ground battle, played as the Player builds it: buttons through their messages, the world through the
 // pointer (placed over a point of the ground, pressed there).
 public class InGameTests
 {
