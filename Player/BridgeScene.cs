@@ -101,7 +101,7 @@ public static partial class Scenes
 		foreach (string button in new[] { "Root UI 80 InfinityUnitSelectUI/Button", "Root UI 80 InfinityShipSelectUI/Button",
 			"Root UI 12 ServiceCenterUI/Button", "Root UI 12 ServiceCenterUI/PerfectButton" })
 			Child(ui, button).AddComponent<TweenColor>().enabled = false;
-		Option(ui).gameObject.SetActive(false);
+		Option(ui);	// its Start hides it
 		foreach (string popup in new[] { "LoadingPanel", "Root UI 99 ItemInfoUI", "Root UI 99 ResourceEmpty", "Root UI 99 ResearchComplete",
 			"Root UI 99 RewardCost", "Root UI 99 DeadShip", "Root UI 80 InfinityResearchUI", "Root UI 80 InfinityUnitSelectUI",
 			"Root UI 80 InfinityShipSelectUI" })
