@@ -171,6 +171,7 @@ public class BridgeTests
 		Game.Send(R, "ShipResearchConfirm", Upgrade + "ConfirmButton");
 		Assert.Equal(850, Data.Gold);
 		Assert.True(Data.ShipInfo[0].ShipResearch[4].ResearchCheck);
+		Assert.Equal("진행 중", Game.Label(Upgrade + "ConfirmButton/DLabel"));
 		Game.Send(R, "UpgradeEnd");
 
 		Game.Send(R, "UIButtonClick", Bottom + "SoldierButton");
@@ -242,6 +243,7 @@ public class BridgeTests
 		Assert.Null(Data.ShipInfo[0].ShipEquip[0].Index);
 		Assert.Equal(hull, Data.ShipInfo[0].ShipMaxHealth);
 		Assert.Single(Data.ShipItemInventory);
+		Assert.Equal("Speed +5\nAcceleration +0.5", Buttons.ItemDescriptionConvert(new ShipItemStatus("3020101")));
 		Game.NoErrors();
 	}
 
@@ -315,7 +317,7 @@ public class BridgeTests
 
 		const string Store = "UI Root/Root UI 13 StoreUI/";
 		Game.Send(R, "StoreSetting");
-		int products = Data.SpaceUnitItemProductList.Count;
+		int products = Data.SpaceUnitItemProductList.Count, before = Data.Gold;
 		Assert.True(products > 0);
 		Game.Send(R, "SpaceStationStoreSlotClick", Store + "Scroll View/0");
 		Game.Send(R, "SpaceStationStoreButtonClick", Store + "Button");
@@ -327,6 +329,7 @@ public class BridgeTests
 		Game.Send(R, "SpaceStationStoreButtonClick", Store + "Button");
 		Assert.Empty(Data.Inventory);
 		Assert.True(Data.Gold > gold);
+		Assert.True(Data.Gold < before);
 		Assert.Equal(Data.Gold.ToString("n0"), Game.Label(Top + "GoldIcon/DGoldLabel"));
 		// Nothing picked: the button greys and nothing is bought.
 		Game.Send(R, "TrayClick", Store + "UnitBuyTray");
@@ -376,6 +379,7 @@ public class BridgeTests
 		Assert.Equal(0, Data.Particles);
 		Assert.Equal("0", Game.Label(Top + "ParticleIcon/DParticleLabel"));
 		Assert.Equal("5100104", Bridge.CurrentEventScript.Index);
+		Assert.Equal("Lancer", Game.Label("UI Root/Root UI 03 EventDialogueUI/Select_01/ItemSlot_01/Value"));
 		// Take the derelict ship along: a new ship, and 10 % hull damage to every ship.
 		Choose(1);
 		Assert.True(Game.Find("UI Root/Root UI 99 SelectReward").activeSelf);
@@ -486,6 +490,7 @@ public class BridgeTests
 	{
 		Game.Open("04_Bridge");
 		Program.Command("key Escape");
+		Game.Wait(0.5f);
 		Assert.True(Game.Find("UI Root/Option").activeSelf);
 		Game.Send(R, "Option");
 		Assert.False(Game.Find("UI Root/Option").activeSelf);
@@ -507,6 +512,8 @@ public class BridgeTests
 	{
 		Game.Open("04_Bridge Tutorial");
 		const string Tutorial = "UI Root/Tutorial/";
+		Game.Wait(3f);
+		Assert.StartsWith("Welcome to the bridge", Game.Label("UI Root/DialogueUI/DialogueLabel"));
 		for (int i = 0; i < 60 && !Game.Find(Tutorial + "ToolTipFrame").activeSelf; i++)
 		{
 			Game.Send("UI Root/Tutorial", "DialogueClick");

@@ -9,7 +9,7 @@ public struct ShipItemStatus
 	public string Index;					// 함선 아이템 인덱스 (스프라이트 이름)
 	public string ItemName;
 	public string ItemName_Eng;
-	public string ItemDescription;			// '$' 줄바꿈, '0' '1' -> Value[0] Value[1]
+	public string ItemDescription;			// '$' 줄바꿈, '00' '11' -> Value[0] Value[1] (숫자 뒤 한 글자는 변환 때 함께 빠진다)
 
 	public string[] ItemEffectCondition;	// 효과 코드 101 ~ 123, "0" = 없음
 	public float[] Value;

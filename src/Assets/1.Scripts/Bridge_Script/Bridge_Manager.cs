@@ -22,7 +22,7 @@ public partial class Bridge_Manager : MonoBehaviour
         ButtonMng.BridgeBasic_UI.transform.FindChild("BottomLine/StationButton").gameObject.SetActive(true);
         ButtonMng.Current_Button.GetComponent<UISprite>().color = Color.gray;
         ButtonMng.Current_UI = ButtonMng.Station_UI;
-        ButtonMng.CurrentUIName = "Station";
+        ButtonMng.CurrentUIName = "SpaceStation";
 		ButtonMng.Current_Button =  ButtonMng.BridgeBasic_UI.transform.FindChild("BottomLine/StationButton").gameObject;
         ButtonMng.Current_Button.GetComponent<UISprite>().color = ButtonMng.GreenColor;
 

@@ -452,6 +452,7 @@ public partial class Bridge_Manager : MonoBehaviour
                                         XmlNodeList XmlList3 = XmlDoc3.GetElementsByTagName("UserVesselStatus");
 
                                         textAsset3 = Resources.Load("XML/Text/Resource_String_Ship_Status") as TextAsset;
+                                        XmlDoc3 = new XmlDocument();
                                         XmlDoc3.LoadXml(textAsset3.text);
                                         XmlNodeList XmlSubList3 = XmlDoc3.LastChild.ChildNodes;
 
@@ -482,6 +483,7 @@ public partial class Bridge_Manager : MonoBehaviour
                                         XmlList3 = XmlDoc3.GetElementsByTagName("Status");
 
                                         textAsset3 = Resources.Load("XML/Text/Resource_String_Unit_Status") as TextAsset;
+                                        XmlDoc3 = new XmlDocument();
                                         XmlDoc3.LoadXml(textAsset3.text);
                                         XmlSubList3 = XmlDoc3.LastChild.ChildNodes;
 
