@@ -107,6 +107,23 @@ public static partial class Scenes
 			"Root UI 80 InfinityShipSelectUI" })
 			Child(ui, popup).SetActive(false);
 		Child(buttons.BridgeBasic_UI, "ResearchCompleteBG").SetActive(false);
+		// Buttons a player clicks that no script looks up before the click (the handlers read their names).
+		foreach (string button in new[] { "Root UI 00 BridgeUI/BottomLine/FleetButton", "Root UI 00 BridgeUI/BottomLine/SoldierButton",
+			"Root UI 00 BridgeUI/BottomLine/StationButton", "Root UI 02 WarpDialogueUI/DialogueClick", "Root UI 06 ShipRepairUI/Slot_1/RepairButton",
+			"Root UI 06 ShipRepairUI/Slot_2/RepairButton", "Root UI 06 ShipRepairUI/Slot_3/RepairButton", "Root UI 05 ShipInfoUI/SlotLeft",
+			"Root UI 05 ShipInfoUI/SlotRight", "Root UI 08 UnitInfoUI/SlotLeft", "Root UI 08 UnitInfoUI/SlotRight", "Root UI 12 ServiceCenterUI/Plus",
+			"Root UI 12 ServiceCenterUI/Minus", "Root UI 13 StoreUI/UnitBuyTray", "Root UI 13 StoreUI/ShipBuyTray", "Root UI 13 StoreUI/UnitSellTray",
+			"Root UI 13 StoreUI/ShipSellTray", "Root UI 99 ItemDeleteUI/Confirm", "Root UI 99 ItemDeleteUI/Cancel", "Root UI 99 UnitDeleteUI/Confirm",
+			"Root UI 99 UnitDeleteUI/Cancel", "Root UI 99 ShipDeleteUI/Confirm", "Root UI 99 ShipDeleteUI/Cancel", "Root UI 99 SelectReward/Frame/Button",
+			"Root UI 99 UnitItemUI/Backbutton", "Root UI 99 UnitItemUI/CurrentItemSlot/DeleteButton", "Root UI 99 ShipItemUI/Backbutton",
+			"Root UI 99 ShipItemUI/CurrentItemSlot/DeleteButton", "Root UI 80 InfinityShipSelectUI/Backbutton" })
+			Child(ui, button);
+		Child(ui, "EXITGamePanel/Frame/Confirm");
+		Child(ui, "EXITGamePanel/Frame/Cancel");
+		Child(ui, "EXITGamePanel").SetActive(false);
+		for (int i = 0; i < 12; i++) Child(ui, "Root UI 80 InfinityUnitSelectUI/Scroll View/" + i.ToString("00") + "_Slot/UnitDetail");
+		// The fleet list holds its ship slots ("00_ShipSlot" ..., where FleetInfomationSetting looks for a slot's ship).
+		for (int i = 0; i < 12; i++) Child(buttons.FleetInformation_UI, "Scroll View/Grid/" + i.ToString("00") + "_ShipSlot/DetailButton");
 		return ui;
 	}
 
@@ -117,6 +134,13 @@ public static partial class Scenes
 	{
 		if (soldierModels) return;
 		soldierModels = true;
+		// The company's and the sortie choice's list slots, with the button a player clicks on each.
+		foreach (string[] slot in new[] { new[] { "UnitSlot", "DetailButton" }, new[] { "SelectShipSlot", "SeleteButton" }, new[] { "SelectUnitSlot", "SelectButton" } })
+		{
+			GameObject template = new GameObject(slot[0]);
+			Child(template, slot[1]);
+			UnityHost.RegisterResource("Prefab/Bridge/UIModel/" + slot[0], UnityHost.MakePrefab(template));
+		}
 		for (int i = 1; i <= 12; i++)
 			UnityHost.RegisterResource("Prefab/Bridge/Bridge Model/20001" + i.ToString("00"), UnityHost.MakePrefab(SoldierModel("20001" + i.ToString("00"))));
 	}

@@ -182,6 +182,8 @@ public static partial class Scenes
 		Child(ui, "EXITGamePanel/Frame/Confirm");
 		Child(ui, "EXITGamePanel/Frame/Cancel");
 		Child(ui, "EXITGamePanel").SetActive(false);
+		Child(ui, "00_BasicFrame/CamButton");
+		Child(ui, "00_BasicFrame/SlowButton");
 		Child(ui, "DialogueUI/DialogueLabel").AddComponent<UILabel>();
 		Child(ui, "DialogueUI/DialogueLabel").AddComponent<TypewriterEffect>();
 		Child(ui, "02_ActionBar/MoveFrame/CancelButton").AddComponent<BoxCollider>();

@@ -46,7 +46,10 @@ public static class Program
 				if (words.Count < 3) { Console.WriteLine("usage: send PATH METHOD [ARGPATH]"); break; }
 				GameObject target = Scenes.Find(words[1]);
 				if (target == null) { Console.WriteLine("no object " + words[1]); break; }
-				if (words.Count > 3) target.SendMessage(words[2], Scenes.Find(words[3]), SendMessageOptions.DontRequireReceiver);
+				GameObject clicked = words.Count > 3 ? Scenes.Find(words[3]) : null;
+				if (words.Count > 3 && clicked == null) { Console.WriteLine("no object " + words[3]); break; }
+				if (clicked != null && !clicked.activeInHierarchy) { Console.WriteLine("not active, not clickable: " + words[3]); break; }
+				if (clicked != null) target.SendMessage(words[2], clicked, SendMessageOptions.DontRequireReceiver);
 				else target.SendMessage(words[2], SendMessageOptions.DontRequireReceiver);
 				UnityHost.RunFrames(1);
 				break;

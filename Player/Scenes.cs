@@ -25,17 +25,26 @@ public static partial class Scenes
 	static partial void RegisterInShip();
 	static partial void RegisterInGame();
 
-	// The object at "Root/Child/Grandchild" (roots of the scene and those kept across loads), or null.
+	// The object at "Root/Child/Grandchild" (roots of the scene and those kept across loads), or null: only what exists.
 	public static GameObject Find(string path)
 	{
 		string rootName = path.Split('/')[0];
+		GameObject found = null;
 		foreach (GameObject root in UnityHost.RootObjects())
 		{
-			if (root.name != rootName) continue;
-			if (path.Length == rootName.Length) return root;
-			return root.transform.Find(path.Substring(rootName.Length + 1)).gameObject;
+			if (root.name != rootName || (found != null && found.activeInHierarchy)) continue;
+			Transform t = root.transform;
+			foreach (string part in path.Substring(rootName.Length).Split('/'))
+			{
+				if (t == null || part.Length == 0) continue;
+				Transform next = null;
+				foreach (Transform c in t) if (c.name == part) { next = c; break; }
+				t = next;
+			}
+			// Of several roots of one name (cloned buttons), the active one.
+			if (t != null) found = t.gameObject;
 		}
-		return null;
+		return found;
 	}
 
 	// A new root object, or a child at PATH below a parent (made as the scene would hold it).

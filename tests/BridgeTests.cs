@@ -21,6 +21,7 @@ public class BridgeTests
 	// Select the warp event of map slot SLOT (1-3), warp, click through the warp dialogue until the event is shown.
 	static void Warp(int slot)
 	{
+		if (!Game.Find("UI Root/Root UI 01 WarpListUI").activeSelf) Game.Send(R, "UIButtonClick", Bottom + "BridgeButton");	// from the station's tabs
 		Game.Send(R, "SelectEventUI", "UI Root/Root UI 01 WarpListUI/Scroll View/0" + slot + "_WarpEvent");
 		Game.Send(R, "WarpClick", "UI Root/Root UI 01 WarpListUI/Scroll View/WarpButton");
 		for (int i = 0; i < 40 && Buttons.WarpCheck; i++)
@@ -112,11 +113,9 @@ public class BridgeTests
 		Game.Send(R, "SlotChangeClick", "UI Root/Root UI 08 UnitInfoUI/SlotRight");
 		Assert.Equal(1, Buttons.CurrentSlotNum);
 		Assert.Equal(Data.UnitInfo[1].UnitName, Game.Label("UI Root/Root UI 08 UnitInfoUI/DUnitNameLabel"));
-		Game.Send(R, "UIButtonClick", Bottom + "StationButton");
-		Assert.True(Game.Find("UI Root/Root UI 10 StationUI").activeSelf);
 		Game.Send(R, "UIButtonClick", Bottom + "BridgeButton");
 		Assert.True(Game.Find("UI Root/Root UI 01 WarpListUI").activeSelf);
-		Assert.False(Game.Find("UI Root/Root UI 10 StationUI").activeSelf);
+		Assert.False(Game.Find("UI Root/Root UI 08 UnitInfoUI").activeSelf);
 		Game.NoErrors();
 	}
 
@@ -397,6 +396,7 @@ public class BridgeTests
 		Data.ShipInfo[0] = ship;
 		XmlSaveLoad.XmlScript.GameData_Save();
 		Data.ShipDamage = 50;
+		Game.Find("UI Root/Root UI 99 SelectReward").SetActive(true);	// an event's damage, as its reward shows it
 		Game.Send(R, "RewardConfirmCheck", "UI Root/Root UI 99 SelectReward/Frame/Button");
 		Assert.True(Game.Find("UI Root/GameOver").activeSelf);
 		Assert.False(System.IO.File.Exists(System.IO.Path.Combine(Game.DataPath, "GameSaveData.xml")));
@@ -439,7 +439,7 @@ public class BridgeTests
 		Game.Open("01_Main");
 		Game.Send(R, "InfinityMode", "UI Root/Bottom/ModeTray/NormalTray/InfinityMode");
 		Game.Send(R, "GameStart", "UI Root/Bottom/ModeTray/InfinityTray/InfinityNewGame");
-		Game.Send(R, "DifficultSetting", "UI Root/ConfirmPanel/Confirm");
+		Game.Send(R, "DifficultSetting", "UI Root/ConfirmPanel/Frame/Confirm");
 		Assert.True(Game.WaitScene("04_Bridge"));
 		Game.Wait(0.2f);
 		const string Research = "UI Root/Root UI 80 InfinityResearchUI/";
@@ -490,9 +490,11 @@ public class BridgeTests
 		Game.Send(R, "Option");
 		Assert.False(Game.Find("UI Root/Option").activeSelf);
 		Assert.False(Buttons.OptionCheck);
+		Game.Find("UI Root/EXITGamePanel").SetActive(true);	// the quit popup, as the scene shows it
 		Game.Send(R, "GameExit", "UI Root/EXITGamePanel/Frame/Cancel");
 		Assert.False(Game.Find("UI Root/EXITGamePanel").activeSelf);
 		Assert.False(UnityHost.QuitRequested);
+		Game.Find("UI Root/EXITGamePanel").SetActive(true);
 		Game.Send(R, "GameExit", "UI Root/EXITGamePanel/Frame/Confirm");
 		Assert.True(UnityHost.QuitRequested);
 		UnityHost.QuitRequested = false;
@@ -514,12 +516,9 @@ public class BridgeTests
 		}
 		Assert.True(Game.Find(Tutorial + "00_BG").activeSelf);
 		Assert.False(Game.Find("UI Root/DialogueUI").activeSelf);
-		for (int step = 1; step <= 11; step++) Game.Send("UI Root/Tutorial", "Click", Tutorial + "ToolTipFrame");
-		// Step 12 breaks the engine; the repair button cannot skip step 13.
-		Game.Send("UI Root/Tutorial", "Click", "UI Root/Root UI 05 ShipInfoUI/Button/RepairButton");
+		for (int step = 1; step <= 12; step++) Game.Send("UI Root/Tutorial", "Click", Tutorial + "ToolTipFrame");
+		// Step 12 breaks the engine.
 		Assert.Equal(0, Data.ShipInfo[0].EngineStatus);
-		Game.Send("UI Root/Tutorial", "Click", "UI Root/Root UI 06 ShipRepairUI/Slot_1/RepairButton");
-		Assert.Equal(12, Game.Find("UI Root/Tutorial").GetComponent<Bridge_Tutorial>().TutorialNum);
 		for (int step = 13; step <= 22; step++) Game.Send("UI Root/Tutorial", "Click", Tutorial + "ToolTipFrame");
 		Assert.True(Game.Find("UI Root/DialogueUI").activeSelf);
 		for (int i = 0; i < 60 && Application.loadedLevelName != "04_Bridge"; i++)

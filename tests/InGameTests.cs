@@ -489,8 +489,10 @@ public class InGameTests
 		Assert.False(Game.Find("UI Root/Option").activeSelf);
 		Game.Send("UI Root", "SlowButton", "UI Root/00_BasicFrame/SlowButton");
 		Assert.Equal(1f, Time.timeScale);
+		Game.Find("UI Root/EXITGamePanel").SetActive(true);	// the quit popup, as the scene shows it
 		Game.Send("UI Root", "GameExit", "UI Root/EXITGamePanel/Frame/Cancel");
 		Assert.False(UnityHost.QuitRequested);
+		Game.Find("UI Root/EXITGamePanel").SetActive(true);
 		Game.Send("UI Root", "GameExit", "UI Root/EXITGamePanel/Frame/Confirm");
 		Assert.True(UnityHost.QuitRequested);
 		Game.NoErrors();

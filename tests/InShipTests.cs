@@ -45,6 +45,13 @@ public class InShipTests
 		}
 	}
 
+	// A button of the selected ship's panel; the panel shows when a click is released, so one is made first.
+	static void Skill(string button)
+	{
+		if (!Game.Find(Info.TrimEnd('/')).activeInHierarchy) { Program.Command("key Mouse0"); Game.Wait(0.1f); }
+		Game.Send(LM, "SkillButtonStatus", Info + button);
+	}
+
 	// The enemy I put within reach in front of the ally ship.
 	static InShip_Status Near(int i, float distance = 200)
 	{
@@ -130,16 +137,16 @@ public class InShipTests
 		// Not enough energy: nothing starts.
 		float power = Ally.SC.varPower;
 		Ally.SC.varPower = 5;
-		Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill01");
+		Skill("ShipSkill01");
 		Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + raider.name);
 		Assert.True(cannon.toggleCondition);
 		// A friendly ship is the wrong target for a weapon.
 		Ally.SC.varPower = power;
-		Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill01");
+		Skill("ShipSkill01");
 		Game.Send(LM, "AllyUnitReleaseSelectClick", "Load DB/InShipParentOBJ/AllyWaveCenter/" + Ally.name);
 		Assert.True(cannon.toggleCondition);
 		// The enemy: the skill takes its energy and the cannon's shells lower the target's hull.
-		Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill01");
+		Skill("ShipSkill01");
 		Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + raider.name);
 		Assert.False(cannon.toggleCondition);
 		Assert.Equal(raider, cannon.SkillTarget);
@@ -148,10 +155,10 @@ public class InShipTests
 		Game.Wait(6);
 		Assert.True(raider.SC.varHull < hull);
 		// Switched off, it cools down: pressed again at once it does not start.
-		Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill01");
+		Skill("ShipSkill01");
 		Assert.True(cannon.toggleCondition);
 		Assert.False(cannon.reuseCheck);
-		Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill01");
+		Skill("ShipSkill01");
 		Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + raider.name);
 		Assert.True(cannon.toggleCondition);
 		Game.NoErrors();
@@ -168,7 +175,7 @@ public class InShipTests
 	{
 		SkillFunction skill = Ally._InShip_Skill._SetSkill[n - 1];
 		Ally.SC.varPower = Ally.SC.maxPower;
-		Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill0" + n);
+		Skill("ShipSkill0" + n);
 		if (skill.chargeType) Game.Wait(skill.channalTimeInterval);
 		Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + target.name);
 		return skill;
@@ -186,7 +193,7 @@ public class InShipTests
 		Assert.False(missile.toggleCondition);
 		Assert.True(Ally.SC.varPower < Ally.SC.maxPower);
 		Assert.True(WaitFor(() => raider.SC.varHull < hull, 10));
-		Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill02");
+		Skill("ShipSkill02");
 		hull = raider.SC.varHull;
 		SkillFunction drones = UseSkill(3, raider);
 		InShip_Drone squadron = drones.skillOBJ[0].GetComponent<InShip_Drone>();
@@ -196,7 +203,7 @@ public class InShipTests
 		Assert.Contains(mines.skillOBJ[0].GetComponent<InShip_MineOBJ>().instMineOBJ, m => m.activeSelf);
 		// A charge skill aimed before its charge is done is cancelled; charged, the warp takes the ship to its target.
 		SkillFunction warp = Ally._InShip_Skill._SetSkill[4];
-		Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill05");
+		Skill("ShipSkill05");
 		Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + raider.name);
 		Assert.False(warp.reuseCheck);
 		Game.Wait(warp.coolTimeInterval + 1);
@@ -218,8 +225,8 @@ public class InShipTests
 		Open();
 		ToBattle();
 		Assert.False(Ally.IsAutoMove);
-		Game.Send(LM, "SkillButtonStatus", Info + "AutoMoveButton");
-		Game.Send(LM, "SkillButtonStatus", Info + "AutoSkillButton");
+		Skill("AutoMoveButton");
+		Skill("AutoSkillButton");
 		Assert.True(Ally.IsAutoMove);
 		Assert.True(Ally.IsAutoSkill);
 		Vector3 start = Enemy(0).transform.position;
@@ -227,7 +234,7 @@ public class InShipTests
 		Game.Wait(15);
 		Assert.True((Enemy(0).transform.position - start).magnitude > 10);
 		Assert.True(Ally.SC.varHull < hull || Enemy(0).SC.varHull < Enemy(0).SC.maxHull);
-		Game.Send(LM, "SkillButtonStatus", Info + "AutoMoveButton");
+		Skill("AutoMoveButton");
 		Assert.False(Ally.IsAutoMove);
 		Game.NoErrors();
 	}
@@ -434,7 +441,7 @@ public class InShipTests
 			else if (tutorial.ToolTipNextButton.activeSelf) Game.Send("Load DB/UI Root/Tutorial", "ToolTipNext");
 			else if (tutorial.ToolTipProgressNum == 7 && Level.OpenSlotNum[0])
 			{
-				Game.Send(LM, "SkillButtonStatus", Info + "ShipSkill01");
+				Skill("ShipSkill01");
 				Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + Level.enemyListData[0].shipOBJ.name);
 				skillUsed = !Ally._InShip_Skill._SetSkill[0].toggleCondition;
 			}

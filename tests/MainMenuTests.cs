@@ -229,9 +229,11 @@ public class MainMenuTests
 		Game.Send("UI Root", "Cancel");
 		Assert.False(Active("UI Root/EXITGamePanel"));
 		Assert.False(UnityHost.QuitRequested);
+		Game.Send("UI Root", "GameExit", "UI Root/Bottom/Exit");
 		Game.Send("UI Root/EXITGamePanel/Frame/Buttons", "QuitGame", "UI Root/EXITGamePanel/Frame/Buttons/Confirm");
 		Assert.True(UnityHost.QuitRequested);
 		Game.Open("01_Main");
+		Game.Send("UI Root", "GameExit", "UI Root/Bottom/Exit");
 		Game.Send("UI Root", "GameExit", "UI Root/EXITGamePanel/Frame/Buttons/Confirm");
 		Assert.True(UnityHost.QuitRequested);
 		Game.NoErrors();

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -20,5 +22,25 @@ public class PlayerTests
 			Assert.True(UnityHost.RootObjects().GetEnumerator().MoveNext(), scene);
 			Game.NoErrors();
 		}
+	}
+
+	// The console reaches only what the scene holds, and a click only a shown button.
+	[Fact]
+	public void AMissingPathIsReportedAndAHiddenButtonIsNotClicked()
+	{
+		Game.Open("01_Main");
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			Program.Command("show \"UI Root/Bottom/NoSuchTray\"");
+			Program.Command("send \"UI Root\" GameExit \"UI Root/EXITGamePanel/Frame/Buttons/Confirm\"");
+		}
+		finally { Console.SetOut(console); }
+		Assert.Contains("no object UI Root/Bottom/NoSuchTray", log.ToString());
+		Assert.Null(Game.Find("UI Root/Bottom/NoSuchTray"));
+		Assert.Contains("not active", log.ToString());
+		Assert.False(UnityHost.QuitRequested);
 	}
 }
