@@ -10,6 +10,7 @@ public class LoaderTests
 		Game.Open("01_Main");
 		XmlSaveLoad.XmlScript.DataReset();
 		XmlSaveLoad.Game_Data.InShipMissionNumber = missionNumber;
+		Time.timeScale = 0;	// as a battle's option panel leaves it
 		Program.Command("load 03_ClearLoadScene");
 		Assert.Equal("03_ClearLoadScene", Application.loadedLevelName);
 	}

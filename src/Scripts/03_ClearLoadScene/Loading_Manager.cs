@@ -1,11 +1,12 @@
 using UnityEngine;
 using System.Collections;
 
-// The script of the scenes "03_ClearLoadScene", "OpeningSec" and "ChapterSelect": moves on to the scene the caller meant.
+// "03_ClearLoadScene", "OpeningSec", "ChapterSelect" 씬의 스크립트: 호출한 쪽이 뜻한 씬으로 넘어간다.
 public class Loading_Manager : MonoBehaviour
 {
 	IEnumerator Start ()
 	{
+		Time.timeScale = 1;	// 옵션 창에서 넘어오면 0 이다
 		yield return new WaitForSeconds(0.5f);
 		AsyncOperation AO = Application.LoadLevelAsync(NextScene(Application.loadedLevelName, XmlSaveLoad.Game_Data.InShipMissionNumber));
 		while(!AO.isDone)
