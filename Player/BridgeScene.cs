@@ -115,8 +115,8 @@ public static partial class Scenes
 			"Root UI 12 ServiceCenterUI/Minus", "Root UI 13 StoreUI/UnitBuyTray", "Root UI 13 StoreUI/ShipBuyTray", "Root UI 13 StoreUI/UnitSellTray",
 			"Root UI 13 StoreUI/ShipSellTray", "Root UI 99 ItemDeleteUI/Confirm", "Root UI 99 ItemDeleteUI/Cancel", "Root UI 99 UnitDeleteUI/Confirm",
 			"Root UI 99 UnitDeleteUI/Cancel", "Root UI 99 ShipDeleteUI/Confirm", "Root UI 99 ShipDeleteUI/Cancel", "Root UI 99 SelectReward/Frame/Button",
-			"Root UI 99 UnitItemUI/Backbutton", "Root UI 99 UnitItemUI/CurrentItemSlot/DeleteButton", "Root UI 99 ShipItemUI/Backbutton",
-			"Root UI 99 ShipItemUI/CurrentItemSlot/DeleteButton", "Root UI 80 InfinityShipSelectUI/Backbutton" })
+			"Root UI 99 UnitItemUI/Backbutton", "Root UI 99 UnitItemUI/CurrentItemSlot/DeleteButton", "Root UI 99 UnitItemUI/CurrentItemSlot/InfoButton",
+			"Root UI 99 ShipItemUI/Backbutton", "Root UI 99 ShipItemUI/CurrentItemSlot/DeleteButton", "Root UI 80 InfinityShipSelectUI/Backbutton" })
 			Child(ui, button);
 		Child(ui, "EXITGamePanel/Frame/Confirm");
 		Child(ui, "EXITGamePanel/Frame/Cancel");
