@@ -1,12 +1,12 @@
-// Stand-in for the platform service (achievements, screen settings): the platform's achievement service is not rebuilt,
-// reporting or incrementing an achievement writes one line to the log.
+// 플랫폼 서비스(업적, 화면 설정)의 대역(stand-in): 플랫폼의 업적 서비스는 다시 만들지 않고,
+// 업적을 보고하거나 올리면 로그에 한 줄을 쓴다.
 using UnityEngine;
 
 public class Platform_Manager : MonoBehaviour {
 
 	public static Platform_Manager PM;
 
-	// The screen's resolution when the game started; the option panel scales it down to the graphic level's width.
+	// 게임 시작 때의 화면 해상도; 옵션 창이 그래픽 단계의 너비로 줄인다.
 	public Resolution StandardResolution;
 
 	void Awake ()

@@ -1,4 +1,4 @@
-// The settings and the record that outlive a game (XmlSaveLoad.Status_Data), saved in a file of their own.
+// 게임이 끝나도 남는 설정과 기록 (XmlSaveLoad.Status_Data), 따로 파일에 저장한다.
 public class StatusSaveData {
 
 	public string GameLanguage = "Kor";
@@ -13,7 +13,7 @@ public class StatusSaveData {
 	public int UnitNoDeadCount;
 	public int TechneDeadCount;
 
-	// Infinity mode account
+	// 무한 모드 계정
 	public int InfinityCost;
 	public int InfinityRewardGrade;
 	public int[] InfinityResearchLevel = new int[12] {1,1,1,1,1,1,1,1,1,1,1,1};

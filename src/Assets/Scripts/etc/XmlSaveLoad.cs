@@ -5,8 +5,8 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 
-// The game's save/load and text layer: the game in progress (Game_Data), the settings and record (Status_Data),
-// the text tables (XML/Text/Resource_String_*) and the event scripts of the Bridge. One instance lives for the whole run.
+// 게임의 저장/불러오기와 텍스트: 진행 중인 게임(Game_Data), 설정과 기록(Status_Data),
+// 텍스트 테이블(XML/Text/Resource_String_*)과 브릿지 이벤트 스크립트. 실행 내내 하나만 있다.
 public class XmlSaveLoad : MonoBehaviour {
 
 	public static XmlSaveLoad XmlScript;
@@ -24,11 +24,11 @@ public class XmlSaveLoad : MonoBehaviour {
 	const string InfinityGameFileName = "Infinite_GameSaveData.xml";
 	const string StatusFileName = "StatusSaveData.xml";
 
-	// New game: the hero ship Chindy and the three founders (the indexes the game's code checks).
+	// 새 게임: 주인공 함선 Chindy 와 창립 멤버 세 명 (게임 코드가 확인하는 인덱스).
 	static readonly string[] StartShipIndex = { "10101" };
 	static readonly string[] StartUnitIndex = { "2000101", "2000102", "2000103" };
 
-	// Tables of the UI label keys, and of every key StringConvert(key) may be given.
+	// UI 라벨 키의 테이블, 그리고 StringConvert(key) 가 받을 수 있는 모든 키의 테이블.
 	static readonly string[] LabelTables = { "Resource_String_Main", "Resource_String_Bridge", "Resource_String_Game" };
 	static readonly string[] KeyTables = { "Resource_String_Game", "Resource_String_Main", "Resource_String_Bridge", "Resource_String_Tooltip",
 		"Resource_String_Ingame_Dialogue", "Resource_String_Inship_Dialogue",
@@ -83,7 +83,7 @@ public class XmlSaveLoad : MonoBehaviour {
 
 	public void DataReset ()
 	{
-		// Data without a fleet is a fresh game: the Bridge calls this after it has set the level and the events on it, which stay.
+		// 함대가 없는 데이터는 새 게임: 브릿지가 난이도와 이벤트를 정한 뒤 부르므로 그 값은 남긴다.
 		if(Game_Data == null || Game_Data.ShipInfo.Count != 0)
 		{
 			Game_Data = new GameSaveData();
@@ -98,7 +98,7 @@ public class XmlSaveLoad : MonoBehaviour {
 		{
 			Game_Data.UnitInfo.Add(new UnitInfomation(StartUnitIndex[i]));
 		}
-		// The starting fleet and company stand in the sortie lineup (the ground tutorial sends FinalUnit[0]).
+		// 시작 함대와 부대가 출격 편성에 선다 (지상 튜토리얼은 FinalUnit[0] 을 보낸다).
 		Game_Data.FinalShip = new int[3] {0,-1,-1};
 		Game_Data.FinalUnit = new int[3] {0,1,2};
 		EventScriptReset();
@@ -157,7 +157,7 @@ public class XmlSaveLoad : MonoBehaviour {
 		return Key;
 	}
 
-	// Every label below Root named after a text key gets its text; names starting with 'D' are dynamic and left alone.
+	// Root 아래 텍스트 키 이름의 라벨마다 그 텍스트를 넣는다; 'D' 로 시작하는 이름은 동적이므로 그대로 둔다.
 	public void TextUIConvert (GameObject Root)
 	{
 		UILabel[] LabelList = Root.GetComponentsInChildren<UILabel>(true);
@@ -207,7 +207,7 @@ public class XmlSaveLoad : MonoBehaviour {
 	#endregion
 
 	#region[Event Script]
-	// Every event script of XML/Bridge/Bridge_Event_List_01, _02 ..., titles and descriptions in Kor and Eng.
+	// XML/Bridge/Bridge_Event_List_01, _02 ... 의 모든 이벤트 스크립트, 제목과 설명은 한글과 영문.
 	void EventScriptLoad ()
 	{
 		EventScriptList = new List<EventScript>();
@@ -243,7 +243,7 @@ public class XmlSaveLoad : MonoBehaviour {
 		EventScriptInjectionCheck = false;
 	}
 
-	// The Bridge injects the select scripts of the current mode once; a new or reloaded game asks for it again.
+	// 브릿지는 현재 모드의 선택 스크립트를 한 번 넣는다; 새 게임이나 다시 불러온 게임은 다시 요청한다.
 	void EventScriptReset ()
 	{
 		for(int i = 0; i < EventScriptList.Count; i++)
@@ -279,7 +279,7 @@ public class XmlSaveLoad : MonoBehaviour {
 	#endregion
 
 	#region[Infinity Mode]
-	// The infinity tray of the main menu opens: the infinity save, and its buttons as Main shows the normal ones.
+	// 메인 메뉴의 무한 모드 트레이가 열린다: 무한 모드 저장과, 일반 버튼처럼 보이는 그 버튼들.
 	public void InfinityMode (Transform MainMenu)
 	{
 		DataLoad(InfinityGameFileName);
@@ -317,7 +317,7 @@ public class XmlSaveLoad : MonoBehaviour {
 		DataLoad(GameFileName);
 	}
 
-	// An infinity game starts (new when InfiSettingCheck is set): its cost rewards count from the first grade again.
+	// 무한 모드 게임 시작 (InfiSettingCheck 이면 새 게임): 비용 보상은 첫 등급부터 다시 센다.
 	public void InfinityModeStart ()
 	{
 		InfinityModeCheck = true;
@@ -351,8 +351,8 @@ public class XmlSaveLoad : MonoBehaviour {
 		StatusData_Save();
 	}
 
-	// The company to pick from: every unit of Infinite_UnitSelect with the account's upgrades,
-	// and the gold and particles of the account's first two researches.
+	// 고를 수 있는 부대: 계정의 강화가 적용된 Infinite_UnitSelect 의 모든 유닛,
+	// 그리고 계정의 첫 두 연구에 따른 골드와 입자.
 	public void Infinity_DataReset ()
 	{
 		List<UnitInfomation> UnitList = new List<UnitInfomation>();
@@ -393,7 +393,7 @@ public class XmlSaveLoad : MonoBehaviour {
 		StatusData_Save();
 	}
 
-	// The fleet to pick from: every ship of Infinite_UnitSelect with the account's upgrades.
+	// 고를 수 있는 함대: 계정의 강화가 적용된 Infinite_UnitSelect 의 모든 함선.
 	public void Infinity_ShipDataReset ()
 	{
 		List<ShipInfomation> ShipList = new List<ShipInfomation>();
@@ -412,7 +412,7 @@ public class XmlSaveLoad : MonoBehaviour {
 
 				if(Skill.SkillWeaponIndex != null && Skill.SkillWeaponIndex.Length > 4)
 				{
-					// Weapon index [4]: 1 main weapon (cannon), 3 guided missile
+					// 무기 인덱스 [4]: 1 주무기 (캐논), 3 유도 미사일
 					if(Skill.SkillWeaponIndex[4] == '1')
 					{
 						Skill.SkillWeaponInfo.Weapon_Damage += Status_Data.UpgradeShipCannonDamage;
@@ -444,7 +444,7 @@ public class XmlSaveLoad : MonoBehaviour {
 		StatusData_Save();
 	}
 
-	// Indexes of Infinite_UnitSelect: a 5-character index is a ship, any other a unit (as the lounge products tell them apart).
+	// Infinite_UnitSelect 의 인덱스: 5 글자면 함선, 그 밖에는 유닛 (라운지 상품이 구분하는 방식).
 	List<string> InfinitySelectIndex (bool Ship)
 	{
 		List<string> IndexList = new List<string>();
@@ -463,7 +463,7 @@ public class XmlSaveLoad : MonoBehaviour {
 		return IndexList;
 	}
 
-	// The value of an infinity research at a level, as the Bridge computes it when it is bought.
+	// 한 레벨의 무한 모드 연구 값, 구매할 때 브릿지가 계산하는 대로.
 	int ResearchValue (XmlNode xn, int Level)
 	{
 		return int.Parse(xn["DefaultValue01"].InnerText) + int.Parse(xn["IncreaseValue01"].InnerText) * (Level - 2);
