@@ -189,6 +189,9 @@ public static partial class Scenes
 		Child(ui, "DialogueUI/DialogueLabel").AddComponent<TypewriterEffect>();
 		Child(ui, "02_ActionBar/MoveFrame/CancelButton").AddComponent<BoxCollider>();
 		Child(ui, "01_OrderFrame/Order/SupplyButton").AddComponent<BoxCollider>();
+		// The order buttons a player clicks (hidden with their frame until a unit is chosen).
+		foreach (string order in new[] { "Order/ShootButton", "Order/AimedButton", "Order/MoveButton", "Order/ReloadButton", "SubWeaponButton", "MainWeaponButton" })
+			Child(ui, "01_OrderFrame/" + order);
 		GameObject tray = Child(ui, "UnitTray");
 		tray.AddComponent<UIWidget>();
 		InGame_Button_Manager buttons = ui.AddComponent<InGame_Button_Manager>();
