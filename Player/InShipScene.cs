@@ -14,7 +14,7 @@ public static partial class Scenes
 		UnityHost.RegisterScene("998_InshipEnding", InShipEnding);
 	}
 
-	// Ship indexes the battle spawns (data_indexes.md): player ships 1xxxx, enemy ships 2xxxx.
+	// Ship indexes the battle spawns: player ships 1xxxx, enemy ships 2xxxx.
 	static readonly string[] AllyShipIndexes = { "10101", "10102", "10103", "10104" };
 	static readonly string[] EnemyShipIndexes = { "20101", "20102", "20103" };
 
@@ -254,6 +254,9 @@ public static partial class Scenes
 		foreach (GameObject frame in new[] { tutorial.NonOrderFrame, tutorial.FirstCurtainFrame, tutorial.SecondCurtainFrame }) frame.SetActive(false);
 		tutorial.ToolTipBG = Node(root, "ToolTip/BG");
 		tutorial.ToolTipText = Node(root, "ToolTip/BG/Text").AddComponent<UILabel>();
+		// A tooltip text for each step the tutorial counts (ToolTipProgressNum 0..15), as the inspector sizes them.
+		tutorial.IsUseToolTip = new bool[16];
+		tutorial.T_ToolTipText = new string[16];
 		tutorial.ToolTipNextButton = Node(root, "ToolTip/NextButton");
 		tutorial.ShipCheckUI = Node(root, "ToolTip/ShipCheck").transform;
 		tutorial.TargetCheckUI = Node(root, "ToolTip/TargetCheck").transform;
@@ -355,7 +358,7 @@ public static partial class Scenes
 			Node(slot, "Body/Barrel/Missile Launcher");
 			Node(slot, "Body/Barrel/Laser").AddComponent<LaserScript>();
 		}
-		// Skill objects by skill slot, as the ships' DefaultSkill01..06 (data_indexes.md) use them.
+		// Skill objects by skill slot, as the ships' DefaultSkill01..06 (Inship_*_Vessel_Status.xml) use them.
 		GameObject[] skillOBJ = new GameObject[6];
 		switch (index)
 		{

@@ -426,10 +426,12 @@ public class InShipTests
 		UnityHost.LoadScene("02_InShip Tutorial");
 		InShip_TutorialManager tutorial = Game.Find("Load DB/UI Root/Tutorial").GetComponent<InShip_TutorialManager>();
 		bool skillUsed = false;
+		var tips = new System.Collections.Generic.Dictionary<int, string>();
 		for (int i = 0; i < 200 && Application.loadedLevelName == "02_InShip Tutorial"; i++)
 		{
 			Game.Wait(1);
 			if (Application.loadedLevelName != "02_InShip Tutorial") break;
+			if (tutorial.ToolTipBG.activeSelf) tips[tutorial.ToolTipProgressNum] = tutorial.ToolTipText.text;
 			if (Level.updateSequence == 10 && Game.Find("Load DB/UI Root/Dialogue").activeSelf) Game.Send(LM, "DialogueClick");
 			else if (tutorial.ToolTipNextButton.activeSelf) Game.Send("Load DB/UI Root/Tutorial", "ToolTipNext");
 			else if (tutorial.ToolTipProgressNum == 7 && Level.OpenSlotNum[0])
@@ -445,6 +447,7 @@ public class InShipTests
 				Drag(Ally.transform.position, tutorial.WayPoint.position);
 		}
 		Assert.True(skillUsed);
+		Assert.Equal(16, tips.Values.Distinct().Count());	// a new text at each step
 		Assert.True(Game.WaitScene("04_Bridge Tutorial"));
 		Assert.Equal("2222222222", XmlSaveLoad.Game_Data.InShipMissionNumber);
 		Assert.Equal(XmlSaveLoad.Game_Data.ShipInfo[0].EngineMaxStatus / 2, XmlSaveLoad.Game_Data.ShipInfo[0].EngineStatus);
