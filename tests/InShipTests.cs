@@ -273,16 +273,18 @@ public class InShipTests
 	public void TheSecondWaveWarpsInWhenTheFirstIsDestroyedAndTheMissionIsWonAfterIt()
 	{
 		Open("2010101102");
+		XmlSaveLoad.Game_Data.PlayDistance = 100;	// the first level's stronghold: its enemies are made stronger by the distance
 		ToBattle();
 		Assert.Equal(2, Level.stageLevel.enemyLevel.Count);
 		Assert.Equal("INSHIP_MISSION_NAME_2010101102", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
-		foreach (var e in Level.enemyListData.ToArray()) e.shipStatus.ChangedHull(-100000);
-		Assert.True(WaitFor(() => Level.EnemyWave == 2, 10));
+		// The starting ship on auto-move and auto-skill destroys the first wave, meets the second and wins.
+		Game.Send(LM, "SkillButtonStatus", Info + "AutoMoveButton");
+		Game.Send(LM, "SkillButtonStatus", Info + "AutoSkillButton");
+		Assert.True(WaitFor(() => Level.EnemyWave == 2, 120));
 		Assert.True(WaitFor(() => Level.enemyListData.Any(e => e.shipStatus.SC.varHull > 0), 10));
 		Assert.Equal(0, InShip_ComboMissionData.CMD.LoadData.EndType);
 		Assert.True(Game.Find("Load DB/InShipParentOBJ/1EnemyWaveCenter").transform.Cast<Transform>().Any(t => t.gameObject.activeSelf));
-		foreach (var e in Level.enemyListData.ToArray()) e.shipStatus.ChangedHull(-100000);
-		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 1, 5));
+		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 1, 150));
 		Game.NoErrors();
 	}
 
