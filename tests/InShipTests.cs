@@ -285,8 +285,8 @@ public class InShipTests
 		Assert.Equal(2, Level.stageLevel.enemyLevel.Count);
 		Assert.Equal("INSHIP_MISSION_NAME_2010101102", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
 		// The starting ship on auto-move and auto-skill destroys the first wave, meets the second and wins.
-		Game.Send(LM, "SkillButtonStatus", Info + "AutoMoveButton");
-		Game.Send(LM, "SkillButtonStatus", Info + "AutoSkillButton");
+		Skill("AutoMoveButton");
+		Skill("AutoSkillButton");
 		Assert.True(WaitFor(() => Level.EnemyWave == 2, 120));
 		Assert.True(WaitFor(() => Level.enemyListData.Any(e => e.shipStatus.SC.varHull > 0), 10));
 		Assert.Equal(0, InShip_ComboMissionData.CMD.LoadData.EndType);
