@@ -227,15 +227,16 @@ public static partial class Scenes
 		Root("ComboMissionData").AddComponent<InShip_ComboMissionData>();
 	}
 
-	// The tutorial battle: Chindy against two ships, the waves held until the tutorial lets them warp in; the
-	// tutorial's tooltip frame with its Next button, the curtains and check marks, the warp and way points.
+	// The tutorial battle: Chindy against two blockade runners (the tutorial silences their guns; her cannon alone must
+	// sink them), the waves held until the tutorial lets them warp in; the tutorial's tooltip frame with its Next
+	// button, the curtains and check marks, the warp and way points.
 	static void Tutorial(GameObject db, GameObject ui, InShip_LevelManager lm)
 	{
 		InShip_LevelManager.StageWave allies = new InShip_LevelManager.StageWave();
 		allies.createShip.Add(new InShip_LevelManager.ShipCount(10101, 1));
 		allies.waveProgressOption.waveRequirements = -1;
 		InShip_LevelManager.StageWave enemies = new InShip_LevelManager.StageWave();
-		enemies.createShip.Add(new InShip_LevelManager.ShipCount(20101, 2));
+		enemies.createShip.Add(new InShip_LevelManager.ShipCount(20103, 2));
 		enemies.waveProgressOption.waveRequirements = -1;
 		lm.stageLevel.allyLevel.Add(allies);
 		lm.stageLevel.enemyLevel.Add(enemies);

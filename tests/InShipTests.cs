@@ -436,7 +436,7 @@ public class InShipTests
 		InShip_TutorialManager tutorial = Game.Find("Load DB/UI Root/Tutorial").GetComponent<InShip_TutorialManager>();
 		bool skillUsed = false;
 		var tips = new System.Collections.Generic.Dictionary<int, string>();
-		for (int i = 0; i < 200 && Application.loadedLevelName == "02_InShip Tutorial"; i++)
+		for (int i = 0; i < 300 && Application.loadedLevelName == "02_InShip Tutorial"; i++)
 		{
 			Game.Wait(1);
 			if (Application.loadedLevelName != "02_InShip Tutorial") break;
@@ -449,8 +449,15 @@ public class InShipTests
 				Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + Level.enemyListData[0].shipOBJ.name);
 				skillUsed = !Ally._InShip_Skill._SetSkill[0].toggleCondition;
 			}
-			else if (tutorial.ToolTipProgressNum == 12)
-				foreach (var e in Level.enemyListData.ToArray()) e.shipStatus.ChangedHull(-100000);
+			else if (tutorial.ToolTipProgressNum == 12 && Ally._InShip_Skill._SetSkill[0].toggleCondition && Ally._InShip_Skill._SetSkill[0].reuseCheck
+				&& Level.enemyListData.Any(e => e.shipStatus.SC.varHull > 0))
+			{
+				// The cannon stopped with its target: aimed at the other ship, as a player clicks it.
+				Skill("ShipSkill01");
+				Game.Wait(1);
+				Vector3 enemy = Level.enemyListData.First(e => e.shipStatus.SC.varHull > 0).shipOBJ.transform.position;
+				Drag(enemy, enemy);
+			}
 			else if (Level.allyListData.Count > 0 && tutorial.WayPoint.gameObject.activeSelf
 				&& (tutorial.WayPoint.position - Level.allyListData[0].targetOBJ.transform.position).magnitude > 40)
 				Drag(Ally.transform.position, tutorial.WayPoint.position);
