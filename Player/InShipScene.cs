@@ -14,7 +14,7 @@ public static partial class Scenes
 		UnityHost.RegisterScene("998_InshipEnding", InShipEnding);
 	}
 
-	// Ship indexes the battle spawns (data_indexes.md): player ships 1xxxx, enemy ships 2xxxx.
+	// Ship indexes the battle spawns: player ships 1xxxx, enemy ships 2xxxx.
 	static readonly string[] AllyShipIndexes = { "10101", "10102", "10103", "10104" };
 	static readonly string[] EnemyShipIndexes = { "20101", "20102", "20103" };
 
@@ -227,15 +227,16 @@ public static partial class Scenes
 		Root("ComboMissionData").AddComponent<InShip_ComboMissionData>();
 	}
 
-	// The tutorial battle: Chindy against two ships, the waves held until the tutorial lets them warp in; the
-	// tutorial's tooltip frame with its Next button, the curtains and check marks, the warp and way points.
+	// The tutorial battle: Chindy against two blockade runners (the tutorial silences their guns; her cannon alone must
+	// sink them), the waves held until the tutorial lets them warp in; the tutorial's tooltip frame with its Next
+	// button, the curtains and check marks, the warp and way points.
 	static void Tutorial(GameObject db, GameObject ui, InShip_LevelManager lm)
 	{
 		InShip_LevelManager.StageWave allies = new InShip_LevelManager.StageWave();
 		allies.createShip.Add(new InShip_LevelManager.ShipCount(10101, 1));
 		allies.waveProgressOption.waveRequirements = -1;
 		InShip_LevelManager.StageWave enemies = new InShip_LevelManager.StageWave();
-		enemies.createShip.Add(new InShip_LevelManager.ShipCount(20101, 2));
+		enemies.createShip.Add(new InShip_LevelManager.ShipCount(20103, 2));
 		enemies.waveProgressOption.waveRequirements = -1;
 		lm.stageLevel.allyLevel.Add(allies);
 		lm.stageLevel.enemyLevel.Add(enemies);
@@ -254,6 +255,9 @@ public static partial class Scenes
 		foreach (GameObject frame in new[] { tutorial.NonOrderFrame, tutorial.FirstCurtainFrame, tutorial.SecondCurtainFrame }) frame.SetActive(false);
 		tutorial.ToolTipBG = Node(root, "ToolTip/BG");
 		tutorial.ToolTipText = Node(root, "ToolTip/BG/Text").AddComponent<UILabel>();
+		// A tooltip text for each step the tutorial counts (ToolTipProgressNum 0..15), as the inspector sizes them.
+		tutorial.IsUseToolTip = new bool[16];
+		tutorial.T_ToolTipText = new string[16];
 		tutorial.ToolTipNextButton = Node(root, "ToolTip/NextButton");
 		tutorial.ShipCheckUI = Node(root, "ToolTip/ShipCheck").transform;
 		tutorial.TargetCheckUI = Node(root, "ToolTip/TargetCheck").transform;
@@ -355,7 +359,7 @@ public static partial class Scenes
 			Node(slot, "Body/Barrel/Missile Launcher");
 			Node(slot, "Body/Barrel/Laser").AddComponent<LaserScript>();
 		}
-		// Skill objects by skill slot, as the ships' DefaultSkill01..06 (data_indexes.md) use them.
+		// Skill objects by skill slot, as the ships' DefaultSkill01..06 (Inship_*_Vessel_Status.xml) use them.
 		GameObject[] skillOBJ = new GameObject[6];
 		switch (index)
 		{

@@ -280,16 +280,18 @@ public class InShipTests
 	public void TheSecondWaveWarpsInWhenTheFirstIsDestroyedAndTheMissionIsWonAfterIt()
 	{
 		Open("2010101102");
+		XmlSaveLoad.Game_Data.PlayDistance = 100;	// the first level's stronghold: its enemies are made stronger by the distance
 		ToBattle();
 		Assert.Equal(2, Level.stageLevel.enemyLevel.Count);
 		Assert.Equal("INSHIP_MISSION_NAME_2010101102", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
-		foreach (var e in Level.enemyListData.ToArray()) e.shipStatus.ChangedHull(-100000);
-		Assert.True(WaitFor(() => Level.EnemyWave == 2, 10));
+		// The starting ship on auto-move and auto-skill destroys the first wave, meets the second and wins.
+		Skill("AutoMoveButton");
+		Skill("AutoSkillButton");
+		Assert.True(WaitFor(() => Level.EnemyWave == 2, 120));
 		Assert.True(WaitFor(() => Level.enemyListData.Any(e => e.shipStatus.SC.varHull > 0), 10));
 		Assert.Equal(0, InShip_ComboMissionData.CMD.LoadData.EndType);
 		Assert.True(Game.Find("Load DB/InShipParentOBJ/1EnemyWaveCenter").transform.Cast<Transform>().Any(t => t.gameObject.activeSelf));
-		foreach (var e in Level.enemyListData.ToArray()) e.shipStatus.ChangedHull(-100000);
-		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 1, 5));
+		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 1, 150));
 		Game.NoErrors();
 	}
 
@@ -433,10 +435,12 @@ public class InShipTests
 		UnityHost.LoadScene("02_InShip Tutorial");
 		InShip_TutorialManager tutorial = Game.Find("Load DB/UI Root/Tutorial").GetComponent<InShip_TutorialManager>();
 		bool skillUsed = false;
-		for (int i = 0; i < 200 && Application.loadedLevelName == "02_InShip Tutorial"; i++)
+		var tips = new System.Collections.Generic.Dictionary<int, string>();
+		for (int i = 0; i < 300 && Application.loadedLevelName == "02_InShip Tutorial"; i++)
 		{
 			Game.Wait(1);
 			if (Application.loadedLevelName != "02_InShip Tutorial") break;
+			if (tutorial.ToolTipBG.activeSelf) tips[tutorial.ToolTipProgressNum] = tutorial.ToolTipText.text;
 			if (Level.updateSequence == 10 && Game.Find("Load DB/UI Root/Dialogue").activeSelf) Game.Send(LM, "DialogueClick");
 			else if (tutorial.ToolTipNextButton.activeSelf) Game.Send("Load DB/UI Root/Tutorial", "ToolTipNext");
 			else if (tutorial.ToolTipProgressNum == 7 && Level.OpenSlotNum[0])
@@ -445,13 +449,21 @@ public class InShipTests
 				Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + Level.enemyListData[0].shipOBJ.name);
 				skillUsed = !Ally._InShip_Skill._SetSkill[0].toggleCondition;
 			}
-			else if (tutorial.ToolTipProgressNum == 12)
-				foreach (var e in Level.enemyListData.ToArray()) e.shipStatus.ChangedHull(-100000);
+			else if (tutorial.ToolTipProgressNum == 12 && Ally._InShip_Skill._SetSkill[0].toggleCondition && Ally._InShip_Skill._SetSkill[0].reuseCheck
+				&& Level.enemyListData.Any(e => e.shipStatus.SC.varHull > 0))
+			{
+				// The cannon stopped with its target: aimed at the other ship, as a player clicks it.
+				Skill("ShipSkill01");
+				Game.Wait(1);
+				Vector3 enemy = Level.enemyListData.First(e => e.shipStatus.SC.varHull > 0).shipOBJ.transform.position;
+				Drag(enemy, enemy);
+			}
 			else if (Level.allyListData.Count > 0 && tutorial.WayPoint.gameObject.activeSelf
 				&& (tutorial.WayPoint.position - Level.allyListData[0].targetOBJ.transform.position).magnitude > 40)
 				Drag(Ally.transform.position, tutorial.WayPoint.position);
 		}
 		Assert.True(skillUsed);
+		Assert.Equal(16, tips.Values.Distinct().Count());	// a new text at each step
 		Assert.True(Game.WaitScene("04_Bridge Tutorial"));
 		Assert.Equal("2222222222", XmlSaveLoad.Game_Data.InShipMissionNumber);
 		Assert.Equal(XmlSaveLoad.Game_Data.ShipInfo[0].EngineMaxStatus / 2, XmlSaveLoad.Game_Data.ShipInfo[0].EngineStatus);
