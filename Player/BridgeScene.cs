@@ -118,9 +118,7 @@ public static partial class Scenes
 			"Root UI 99 UnitItemUI/Backbutton", "Root UI 99 UnitItemUI/CurrentItemSlot/DeleteButton", "Root UI 99 UnitItemUI/CurrentItemSlot/InfoButton",
 			"Root UI 99 ShipItemUI/Backbutton", "Root UI 99 ShipItemUI/CurrentItemSlot/DeleteButton", "Root UI 80 InfinityShipSelectUI/Backbutton" })
 			Child(ui, button);
-		Child(ui, "EXITGamePanel/Frame/Confirm");
-		Child(ui, "EXITGamePanel/Frame/Cancel");
-		Child(ui, "EXITGamePanel").SetActive(false);
+		QuitPopup(ui);
 		for (int i = 0; i < 12; i++) Child(ui, "Root UI 80 InfinityUnitSelectUI/Scroll View/" + i.ToString("00") + "_Slot/UnitDetail");
 		// The fleet list holds its ship slots ("00_ShipSlot" ..., where FleetInfomationSetting looks for a slot's ship).
 		for (int i = 0; i < 12; i++) Child(buttons.FleetInformation_UI, "Scroll View/Grid/" + i.ToString("00") + "_ShipSlot/DetailButton");

@@ -180,9 +180,7 @@ public static partial class Scenes
 		uiCam.AddComponent<Camera>();
 		Child(ui, "BGM").AddComponent<AudioSource>();
 		Child(ui, "Panel").SetActive(false);
-		Child(ui, "EXITGamePanel/Frame/Confirm");
-		Child(ui, "EXITGamePanel/Frame/Cancel");
-		Child(ui, "EXITGamePanel").SetActive(false);
+		QuitPopup(ui);
 		Child(ui, "00_BasicFrame/CamButton");
 		Child(ui, "00_BasicFrame/SlowButton");
 		Child(ui, "DialogueUI/DialogueLabel").AddComponent<UILabel>();

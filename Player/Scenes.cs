@@ -132,9 +132,15 @@ public static partial class Scenes
 		Ending_Manager ending = root.AddComponent<Ending_Manager>();
 		ending.Obj = root;
 		root.AddComponent<EndingAnimation>().Manager = ending;
-		Child(root, "EXITGamePanel").SetActive(false);
-		Child(root, "EXITGamePanel/Frame/Confirm");
-		Child(root, "EXITGamePanel/Frame/Cancel");
+		QuitPopup(root);
+	}
+
+	// The hidden quit popup whose buttons a GameExit handler tells apart by name ("Confirm" quits, "Cancel" hides it).
+	static void QuitPopup(GameObject ui)
+	{
+		Child(ui, "EXITGamePanel/Frame/Confirm");
+		Child(ui, "EXITGamePanel/Frame/Cancel");
+		Child(ui, "EXITGamePanel").SetActive(false);
 	}
 
 	static void Credit()
