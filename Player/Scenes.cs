@@ -36,10 +36,11 @@ public static partial class Scenes
 			Transform t = root.transform;
 			foreach (string part in path.Substring(rootName.Length).Split('/'))
 			{
-				if (t == null || part.Length == 0) continue;
+				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform c in t) if (c.name == part) { next = c; break; }
 				t = next;
+				if (t == null) break;
 			}
 			// Of several roots of one name (cloned buttons), the active one.
 			if (t != null) found = t.gameObject;
