@@ -132,11 +132,12 @@ public static partial class Scenes
 	{
 		if (soldierModels) return;
 		soldierModels = true;
-		// The company's and the sortie choice's list slots, with the button a player clicks on each.
-		foreach (string[] slot in new[] { new[] { "UnitSlot", "DetailButton" }, new[] { "SelectShipSlot", "SeleteButton" }, new[] { "SelectUnitSlot", "SelectButton" } })
+		// The company's, the sortie choice's and the inventory's list slots, with the buttons a player clicks on each.
+		foreach (string[] slot in new[] { new[] { "UnitSlot", "DetailButton" }, new[] { "SelectShipSlot", "SeleteButton" }, new[] { "SelectUnitSlot", "SelectButton" },
+			new[] { "ItemSlot", "DeleteButton", "InfoButton" } })
 		{
 			GameObject template = new GameObject(slot[0]);
-			Child(template, slot[1]);
+			for (int i = 1; i < slot.Length; i++) Child(template, slot[i]);
 			UnityHost.RegisterResource("Prefab/Bridge/UIModel/" + slot[0], UnityHost.MakePrefab(template));
 		}
 		for (int i = 1; i <= 12; i++)

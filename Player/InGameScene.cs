@@ -200,6 +200,7 @@ public static partial class Scenes
 			Child(slot, "Check").SetActive(false);
 		}
 		buttons.ResultFrame = Child(ui, "05_Result");
+		Child(buttons.ResultFrame, "BridgeButton");
 		UISlider bar = Child(ui, "02_ActionBar/AttackFrame/BulletBar").AddComponent<UISlider>();
 		bar.onChange.Add(new EventDelegate(buttons, "Slider_Change"));
 		Option(ui);

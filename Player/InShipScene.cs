@@ -122,6 +122,8 @@ public static partial class Scenes
 
 		Option(ui);	// its Start hides it
 		GameObject quit = Node(ui, "Quit");
+		Node(quit, "Frame/Buttons").AddComponent<GameQuitPopup>();	// the menu's quit popup: QuitGame, QuitCancel
+		foreach (string button in new[] { "Confirm", "Cancel" }) Node(quit, "Frame/Buttons/" + button);
 		quit.SetActive(false);
 
 		GameObject result = Node(ui, "Result");

@@ -49,6 +49,7 @@ public static class Program
 				GameObject clicked = words.Count > 3 ? Scenes.Find(words[3]) : null;
 				if (words.Count > 3 && clicked == null) { Console.WriteLine("no object " + words[3]); break; }
 				if (clicked != null && !clicked.activeInHierarchy) { Console.WriteLine("not active, not clickable: " + words[3]); break; }
+				if (clicked != null && Array.Exists(clicked.GetComponents<Collider>(), hit => !hit.enabled)) { Console.WriteLine("not enabled, not clickable: " + words[3]); break; }
 				if (clicked != null) target.SendMessage(words[2], clicked, SendMessageOptions.DontRequireReceiver);
 				else target.SendMessage(words[2], SendMessageOptions.DontRequireReceiver);
 				UnityHost.RunFrames(1);
@@ -112,7 +113,7 @@ public static class Program
 		for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1);
 	}
 
-	// Words split at spaces; a quoted word may hold spaces.
+	// Words split at spaces; a quoted word may hold spaces; an unquoted # starts a comment to the end of the line.
 	public static List<string> Split(string line)
 	{
 		List<string> words = new List<string>();
@@ -121,6 +122,7 @@ public static class Program
 		foreach (char c in line)
 		{
 			if (c == '"') { quoted = !quoted; word = word ?? ""; }
+			else if (c == '#' && !quoted) break;
 			else if (c == ' ' && !quoted) { if (word != null) words.Add(word); word = null; }
 			else word = (word ?? "") + c;
 		}

@@ -222,6 +222,17 @@ public class BridgeTests
 		Assert.Equal(health + 20, Data.UnitInfo[0].UnitMaxHealth);
 		Game.Send(R, "ItemRevertButtonClick");
 		Assert.Equal(health, Data.UnitInfo[0].UnitMaxHealth);
+		// A list entry's own buttons: the rifle's description, then its deletion from the inventory.
+		Game.Send(R, "ItemSlotClick", Items + "Scroll View/0");
+		Game.Send(R, "ItemEnd", Items + "Backbutton");
+		Game.Send(R, "UnitInventorySetting", "UI Root/Root UI 08 UnitInfoUI/MainWeaponSlot");
+		Game.Send(R, "ItemRevertButtonClick");
+		int rifle = Data.Inventory.FindIndex(item => item.EquipIndex == "1000202");
+		Game.Send(R, "ItemInfoClick", Items + "Scroll View/" + rifle + "/InfoButton");
+		Assert.Equal("R-20 Rifle", Game.Label("UI Root/Root UI 99 ItemInfoUI/DNameLabel"));
+		Game.Send(R, "DeleteClick", Items + "Scroll View/" + rifle + "/DeleteButton");
+		Game.Send(R, "DeleteConfirm", "UI Root/Root UI 99 ItemDeleteUI/Confirm");
+		Assert.DoesNotContain(Data.Inventory, item => item.EquipIndex == "1000202");
 		// The sub-weapon never comes off.
 		Game.Send(R, "UnitInventorySetting", "UI Root/Root UI 08 UnitInfoUI/SubWeaponSlot");
 		Game.Send(R, "ItemRevertButtonClick");
@@ -523,10 +534,16 @@ public class BridgeTests
 		}
 		Assert.True(Game.Find(Tutorial + "00_BG").activeSelf);
 		Assert.False(Game.Find("UI Root/DialogueUI").activeSelf);
-		for (int step = 1; step <= 12; step++) Game.Send("UI Root/Tutorial", "Click", Tutorial + "ToolTipFrame");
-		// Step 12 breaks the engine.
-		Assert.Equal(0, Data.ShipInfo[0].EngineStatus);
-		for (int step = 13; step <= 22; step++) Game.Send("UI Root/Tutorial", "Click", Tutorial + "ToolTipFrame");
+		// The tooltip takes the clicks, but where a step switches it off: there the frame the step shows is clicked.
+		string[] shown = { null, null, null, null, null, "Tutorial/02_BG/FocusFrame02", null, null, null, null, "Tutorial/05_BG", null, "Tutorial/06_BG",
+			"BG", null, "Tutorial/07_BG/FocusFrame", null, null, null, null, null, "Root UI 01 WarpListUI/Scroll View/01_WarpEvent/09_BG", "Tutorial/11_BG" };
+		for (int step = 1; step <= 22; step++)
+		{
+			Game.Send("UI Root/Tutorial", "Click", shown[step] == null ? Tutorial + "ToolTipFrame" : "UI Root/" + shown[step]);
+			Assert.Equal(step, Game.Find("UI Root/Tutorial").GetComponent<Bridge_Tutorial>().TutorialNum);
+			// Step 12 breaks the engine.
+			if (step == 12) Assert.Equal(0, Data.ShipInfo[0].EngineStatus);
+		}
 		Assert.True(Game.Find("UI Root/DialogueUI").activeSelf);
 		for (int i = 0; i < 60 && Application.loadedLevelName != "04_Bridge"; i++)
 		{

@@ -377,7 +377,7 @@ public class InGameTests
 		Assert.Equal("Success", Mng.MissionEndCheck);
 		Assert.True(Game.Find("UI Root/05_Result/WinFrame").activeInHierarchy);
 		Assert.Equal("", XmlSaveLoad.Game_Data.InShipMissionNumber);
-		Game.Send("UI Root", "BridgeBack");
+		Game.Send("UI Root", "BridgeBack", "UI Root/05_Result/BridgeButton");
 		Assert.True(Game.WaitScene("04_Bridge"));
 		Game.NoErrors();
 	}

@@ -270,7 +270,7 @@ public class InShipTests
 		Game.Wait(0.5f);
 		Assert.True(Game.Find("Load DB/UI Root/Quit").activeSelf);
 		Assert.Equal(0f, Time.timeScale);
-		Game.Send(LM, "QuitButtonStatus");
+		Game.Send("Load DB/UI Root/Quit/Frame/Buttons", "QuitCancel", "Load DB/UI Root/Quit/Frame/Buttons/Cancel");
 		Game.Wait(0.5f);
 		Assert.True(Time.timeScale > 0.95f);
 		Game.NoErrors();

@@ -24,23 +24,37 @@ public class PlayerTests
 		}
 	}
 
-	// The console reaches only what the scene holds, and a click only a shown button.
+	// The console reaches only what the scene holds, and a click only a shown and enabled button; # starts a comment.
 	[Fact]
-	public void AMissingPathIsReportedAndAHiddenButtonIsNotClicked()
+	public void AMissingPathIsReportedAndAHiddenOrDisabledButtonIsNotClicked()
 	{
 		Game.Open("01_Main");
+		XmlSaveLoad.XmlScript.DataReset();
+		XmlSaveLoad.XmlScript.GameData_Save();
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
 		try
 		{
+			Program.Command("# a comment line");
 			Program.Command("show \"UI Root/Bottom/NoSuchTray\"");
 			Program.Command("send \"UI Root\" GameExit \"UI Root/EXITGamePanel/Frame/Buttons/Confirm\"");
+			Program.Command("send \"UI Root\" Option   # opens the options");
+			Assert.True(Game.Find("UI Root/Option").activeSelf);
+			// On the Bridge the language flags are switched off (their colliders disabled).
+			Game.Open("04_Bridge", true);
+			Program.Command("key Escape");
+			Program.Command("send \"UI Root/Option\" LangueOption \"UI Root/Option/GameObject/Flag_US/Background\"");
 		}
 		finally { Console.SetOut(console); }
+		Assert.DoesNotContain("commands:", log.ToString());
+		Assert.DoesNotContain("no object #", log.ToString());
 		Assert.Contains("no object UI Root/Bottom/NoSuchTray", log.ToString());
 		Assert.Null(Game.Find("UI Root/Bottom/NoSuchTray"));
 		Assert.Contains("not active", log.ToString());
 		Assert.False(UnityHost.QuitRequested);
+		Assert.Contains("not enabled, not clickable: UI Root/Option/GameObject/Flag_US/Background", log.ToString());
+		Assert.Equal("Kor", XmlSaveLoad.Status_Data.GameLanguage);
+		Assert.Equal("04_Bridge", Application.loadedLevelName);
 	}
 }
