@@ -515,7 +515,7 @@ public class BridgeTests
 		Game.Open("04_Bridge Tutorial");
 		const string Tutorial = "UI Root/Tutorial/";
 		Game.Wait(3f);
-		Assert.StartsWith("Welcome to the bridge", Game.Label("UI Root/DialogueUI/DialogueLabel"));
+		Assert.StartsWith("함교에 오신 것을 환영합니다", Game.Label("UI Root/DialogueUI/DialogueLabel"));
 		for (int i = 0; i < 60 && !Game.Find(Tutorial + "ToolTipFrame").activeSelf; i++)
 		{
 			Game.Send("UI Root/Tutorial", "DialogueClick");
