@@ -283,7 +283,7 @@ public class InShipTests
 		XmlSaveLoad.Game_Data.PlayDistance = 100;	// the first level's stronghold: its enemies are made stronger by the distance
 		ToBattle();
 		Assert.Equal(2, Level.stageLevel.enemyLevel.Count);
-		Assert.Equal("INSHIP_MISSION_NAME_2010101102", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
+		Assert.Equal("함대 교전", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
 		// The starting ship on auto-move and auto-skill destroys the first wave, meets the second and wins.
 		Skill("AutoMoveButton");
 		Skill("AutoSkillButton");
@@ -303,7 +303,7 @@ public class InShipTests
 		Calm();
 		InShip_Status zone = Level.missionListData[0].shipStatus;
 		Assert.Equal("010110101", zone.name);
-		Assert.Equal("Hold the supply zone", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
+		Assert.Equal("보급 구역 사수", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
 		Assert.NotEqual("", Game.Label("Load DB/UI Root/Basic/Mission/WinCondition"));
 		// Out of the zone's range: nothing is counted.
 		Ally.transform.position = zone.transform.position + new Vector3(400, 0, 0);
@@ -327,7 +327,7 @@ public class InShipTests
 		ToBattle();
 		Calm();
 		InShip_Status transport = Level.allyNpcListData[0].shipStatus;
-		Assert.Equal("Escort the transport", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
+		Assert.Equal("수송선 호위", Game.Label("Load DB/UI Root/Basic/Mission/Title"));
 		Assert.True(Vector3.Distance(transport.transform.position, Game.Find("Load DB/InShipParentOBJ/MissionEnvironment/10201").transform.position) < 200);
 		transport.ChangedHull(-100000);
 		Assert.True(WaitFor(() => InShip_ComboMissionData.CMD.LoadData.EndType == 2, 5));

@@ -271,6 +271,10 @@ public partial class InShip_LevelManager : MonoBehaviour
                 {
                     LevelMissionDB.MissionSubTitle = XNL_BasicTextUI[i].Attributes[LanguagePath].InnerText;
                 }
+                else if (XNL_BasicTextUI[i].InnerXml == LevelMissionDB.MissionDB.Title)
+                {
+                    LevelMissionDB.MissionDB.Title = XNL_BasicTextUI[i].Attributes[LanguagePath].InnerText;
+                }
                 else if (XNL_BasicTextUI[i].InnerXml == LevelMissionDB.MissionConditionType[0])
                 {
                     LevelMissionDB.MissionConditionType[0] = XNL_BasicTextUI[i].Attributes[LanguagePath].InnerText;
