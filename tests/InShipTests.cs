@@ -86,13 +86,13 @@ public class InShipTests
 		ToBattle();
 		Assert.Equal(1, Level.updateSequence);
 		Assert.False(Game.Find("Load DB/UI Root/Dialogue").activeSelf);
-		// The sortie's ship with the values of its table rows, and the wave's two enemy ships.
+		// The sortie's ship with the values of its table rows, and the distress call's wave: one Hauler (its own pool).
 		Assert.Equal("10101", Ally.shipCode);
 		Assert.Equal(float.Parse(Xml("Inship_User_Vessel_Status", "UserVesselStatus", "10101", "HP")), Ally.SC.maxHull);
 		Assert.Equal(float.Parse(Xml("Inship_User_Vessel_Status", "UserVesselStatus", "10101", "Power")), Ally.SC.maxPower);
 		Assert.Equal(new[] { 10101, 10102, 12204, 11205, 12205, 14204 }, Ally._InShip_Skill._SetSkill.Select(s => s.indexCode));
-		Assert.Equal(new[] { "20101", "20102" }, new[] { Enemy(0).shipCode, Enemy(1).shipCode });
-		Assert.Equal(float.Parse(Xml("Inship_Enemy_Vessel_Status", "EnemyVesselStatus", "20102", "HP")), Enemy(1).SC.maxHull);
+		Assert.Equal(new[] { "20102" }, Level.stageLevel.enemyLevel[0].shipDatas.Select(d => d.shipStatus.shipCode));
+		Assert.Equal(float.Parse(Xml("Inship_Enemy_Vessel_Status", "EnemyVesselStatus", "20102", "HP")), Enemy(0).SC.maxHull);
 		Assert.Equal("10101", Game.Find("Load DB/UI Root/Basic/SelectShipInfo/ShipSkill01/ShipSkillIcon").GetComponent<UISprite>().spriteName);
 		Game.NoErrors();
 	}
@@ -375,7 +375,7 @@ public class InShipTests
 		for (int i = 0; i < 20 && Level.updateSequence != 100; i++) { Game.Wait(1); Game.Send(LM, "DialogueClick"); }
 		Assert.Equal(100, Level.updateSequence);
 		Assert.True(Game.Find("Load DB/UI Root/Result/WinFrame").activeSelf);
-		Assert.Equal("2", Game.Label("Load DB/UI Root/Result/WinFrame/DeadEnemyIcon/Label"));
+		Assert.Equal("1", Game.Label("Load DB/UI Root/Result/WinFrame/DeadEnemyIcon/Label"));
 		// The reward ship's tile, though SaveReward has cleared RewardShipIndex; the ship has joined the fleet.
 		Transform scroll = Game.Find("Load DB/UI Root/Result/WinFrame/Scroll View").transform;
 		Assert.Contains(scroll.Cast<Transform>(), t => t.gameObject.activeSelf && t.Find("ShipIcon").GetComponent<UISprite>().spriteName == "10102");
