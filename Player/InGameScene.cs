@@ -248,6 +248,12 @@ public static partial class Scenes
 		BulletPrefab = UnityHost.MakePrefab(Bullet("Bullet").AddComponent<Bullet_Script>().gameObject);
 		HommingPrefab = UnityHost.MakePrefab(Bullet("HommingBullet").AddComponent<HommingLaserBullet_Script>().gameObject);
 		EnemyBulletPrefab = UnityHost.MakePrefab(Bullet("EnemyBullet").AddComponent<EnemyBullet_Script>().gameObject);
+		// A mission object's button: its collider is off until a unit stands within reach (its children are made on look-up).
+		GameObject button = new GameObject("MissionActiveButton");
+		button.AddComponent<BoxCollider>().enabled = false;
+		button.AddComponent<UIFollowTarget>();
+		button.AddComponent<UIButtonMessage>();
+		UnityHost.RegisterResource("Prefab/InGame/UI/MissionActiveButton", UnityHost.MakePrefab(button));
 	}
 
 	// A unit: its body collider, animator, agent, the weapon models under the spine (each with its muzzle), the scripts.

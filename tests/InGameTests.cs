@@ -355,6 +355,8 @@ public class InGameTests
 	{
 		Battle("11002101");
 		Talk();
+		Game.Send("Generator_1", "Activate", "MissionActiveButton(Clone)");	// no unit stands by it: the click is refused
+		Assert.Equal(0, Mng.MissionCount);
 		for (int k = 0; k < 3; k++)
 		{
 			Select(k + 1);
