@@ -16,7 +16,8 @@ public static class Program
 		string line;
 		while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null)
 		{
-			if (!Command(line)) break;
+			try { if (!Command(line)) break; }
+			catch (FormatException) { Console.WriteLine("not a number: " + line); }
 		}
 		return 0;
 	}
@@ -58,7 +59,9 @@ public static class Program
 				if (words.Count < 3) { Console.WriteLine("usage: slide PATH VALUE"); break; }
 				GameObject slider = Scenes.Find(words[1]);
 				if (slider == null) { Console.WriteLine("no object " + words[1]); break; }
-				slider.GetComponent<UIProgressBar>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+				UIProgressBar progress = slider.GetComponent<UIProgressBar>();
+				if (progress == null) { Console.WriteLine("no progress bar on " + words[1]); break; }
+				progress.value = float.Parse(words[2], CultureInfo.InvariantCulture);
 				UnityHost.RunFrames(1);
 				break;
 			case "point":
@@ -69,7 +72,10 @@ public static class Program
 				break;
 			case "key":
 				if (words.Count < 2) { Console.WriteLine("usage: key NAME"); break; }
-				UnityHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+				KeyCode key;
+				try { key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true); }
+				catch (Exception) { Console.WriteLine("no key " + words[1]); break; }
+				UnityHost.PressKey(key);
 				UnityHost.RunFrames(1);
 				break;
 			case "wait":

@@ -24,7 +24,8 @@ public class PlayerTests
 		}
 	}
 
-	// The console reaches only what the scene holds, and a click only a shown and enabled button; # starts a comment.
+	// The console reaches only what the scene holds, and a click only a shown and enabled button; # starts a comment; a wrong
+	// key name or a slide on what has no bar is reported, and the Player goes on.
 	[Fact]
 	public void AMissingPathIsReportedAndAHiddenOrDisabledButtonIsNotClicked()
 	{
@@ -40,6 +41,8 @@ public class PlayerTests
 			Program.Command("show \"UI Root/Bottom/NoSuchTray\"");
 			Program.Command("send \"UI Root\" GameExit \"UI Root/EXITGamePanel/Frame/Buttons/Confirm\"");
 			Program.Command("send \"UI Root\" Option   # opens the options");
+			Program.Command("key NoSuchKey");
+			Program.Command("slide \"UI Root\" 0.5");
 			Assert.True(Game.Find("UI Root/Option").activeSelf);
 			// On the Bridge the language flags are switched off (their colliders disabled).
 			Game.Open("04_Bridge", true);
@@ -52,6 +55,8 @@ public class PlayerTests
 		Assert.Contains("no object UI Root/Bottom/NoSuchTray", log.ToString());
 		Assert.Null(Game.Find("UI Root/Bottom/NoSuchTray"));
 		Assert.Contains("not active", log.ToString());
+		Assert.Contains("no key NoSuchKey", log.ToString());
+		Assert.Contains("no progress bar on UI Root", log.ToString());
 		Assert.False(UnityHost.QuitRequested);
 		Assert.Contains("not enabled, not clickable: UI Root/Option/GameObject/Flag_US/Background", log.ToString());
 		Assert.Equal("Kor", XmlSaveLoad.Status_Data.GameLanguage);
