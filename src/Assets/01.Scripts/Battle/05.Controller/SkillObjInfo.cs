@@ -1,6 +1,7 @@
 using System.Xml;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 
 public struct SkillObjInfo
@@ -31,21 +32,21 @@ public struct SkillObjInfo
 	{	
 		Index = _OBJNode["Index"].InnerText;
 		NameKor = _OBJNode["NameKor"].InnerText;
-		LifeTime = float.Parse(_OBJNode["LifeTime"].InnerText);
-		Speed = float.Parse(_OBJNode["Speed"].InnerText);
-		Height = float.Parse(_OBJNode["Height"].InnerText);
-		MinHeight = float.Parse(_OBJNode["MinHeight"].InnerText);
-		MaxHeight = float.Parse(_OBJNode["MaxHeight"].InnerText);
-		AimTime = float.Parse(_OBJNode["AimTime"].InnerText);
-		WeaponBulletSpeed = float.Parse(_OBJNode["WeaponBulletSpeed"].InnerText);
-		WeaponTime = float.Parse(_OBJNode["WeaponTime"].InnerText);
-		UseDamage = float.Parse(_OBJNode["UseDamage"].InnerText);
-		ViewRange = float.Parse(_OBJNode["ViewRange"].InnerText);
-		MaxAngle = float.Parse(_OBJNode["MaxAngle"].InnerText);
-		BulletSpeed = float.Parse(_OBJNode["BulletSpeed"].InnerText);
-		BreakeType01 = float.Parse(_OBJNode["BreakeType01"].InnerText);
-		BreakeType02 = float.Parse(_OBJNode["BreakeType02"].InnerText);
-		BreakeType03 = float.Parse(_OBJNode["BreakeType03"].InnerText);
+		LifeTime = float.Parse(_OBJNode["LifeTime"].InnerText, CultureInfo.InvariantCulture);
+		Speed = float.Parse(_OBJNode["Speed"].InnerText, CultureInfo.InvariantCulture);
+		Height = float.Parse(_OBJNode["Height"].InnerText, CultureInfo.InvariantCulture);
+		MinHeight = float.Parse(_OBJNode["MinHeight"].InnerText, CultureInfo.InvariantCulture);
+		MaxHeight = float.Parse(_OBJNode["MaxHeight"].InnerText, CultureInfo.InvariantCulture);
+		AimTime = float.Parse(_OBJNode["AimTime"].InnerText, CultureInfo.InvariantCulture);
+		WeaponBulletSpeed = float.Parse(_OBJNode["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+		WeaponTime = float.Parse(_OBJNode["WeaponTime"].InnerText, CultureInfo.InvariantCulture);
+		UseDamage = float.Parse(_OBJNode["UseDamage"].InnerText, CultureInfo.InvariantCulture);
+		ViewRange = float.Parse(_OBJNode["ViewRange"].InnerText, CultureInfo.InvariantCulture);
+		MaxAngle = float.Parse(_OBJNode["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
+		BulletSpeed = float.Parse(_OBJNode["BulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+		BreakeType01 = float.Parse(_OBJNode["BreakeType01"].InnerText, CultureInfo.InvariantCulture);
+		BreakeType02 = float.Parse(_OBJNode["BreakeType02"].InnerText, CultureInfo.InvariantCulture);
+		BreakeType03 = float.Parse(_OBJNode["BreakeType03"].InnerText, CultureInfo.InvariantCulture);
 	}//SkillObjInfo
 	
 }
