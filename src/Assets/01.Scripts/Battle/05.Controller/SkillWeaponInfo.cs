@@ -1,6 +1,7 @@
 using System.Xml;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public struct SkillWeaponInfo
 {
@@ -64,49 +65,49 @@ public struct SkillWeaponInfo
 				Weapon_Index = xn["Index"].InnerText;
 				break;
 			case "AimTime" : 
-				Weapon_Aimtime = float.Parse(xn["AimTime"].InnerText);
+				Weapon_Aimtime = float.Parse(xn["AimTime"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "WeaponBulletSpeed" :
-				Bullet_to_Bullet_Speed = float.Parse(xn["WeaponBulletSpeed"].InnerText);
+				Bullet_to_Bullet_Speed = float.Parse(xn["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "WeaponTime" :
-				Weapon_Time = float.Parse(xn["WeaponTime"].InnerText);
+				Weapon_Time = float.Parse(xn["WeaponTime"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "UseDamage" :
-				Weapon_Damage = float.Parse(xn["UseDamage"].InnerText);
+				Weapon_Damage = float.Parse(xn["UseDamage"].InnerText, CultureInfo.InvariantCulture);
 				break;
             case "IncreaseDamgeFactor" :
-                Weapon_IncreaseDamgeFactor = float.Parse(xn["IncreaseDamgeFactor"].InnerText);
+                Weapon_IncreaseDamgeFactor = float.Parse(xn["IncreaseDamgeFactor"].InnerText, CultureInfo.InvariantCulture);
                 break;
 			case "ViewRange" :
-				Weapon_View_Distance = float.Parse(xn["ViewRange"].InnerText);
+				Weapon_View_Distance = float.Parse(xn["ViewRange"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "MaxAngle" :
-				Weapon_HAngle = float.Parse(xn["MaxAngle"].InnerText);
+				Weapon_HAngle = float.Parse(xn["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "BulletRotate" :
-				Weapon_Angle_Speed = float.Parse(xn["BulletRotate"].InnerText);
+				Weapon_Angle_Speed = float.Parse(xn["BulletRotate"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "BulletSpeed" :
-				Bullet_Speed = float.Parse(xn["BulletSpeed"].InnerText);
+				Bullet_Speed = float.Parse(xn["BulletSpeed"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "BulletInduce" :
-				Guide_Time = float.Parse(xn["BulletInduce"].InnerText);
+				Guide_Time = float.Parse(xn["BulletInduce"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "BulletLifeTime" :
-				Destroy_Time = float.Parse(xn["BulletLifeTime"].InnerText);
+				Destroy_Time = float.Parse(xn["BulletLifeTime"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "DestroyPower" :
-				DestroyPower = float.Parse(xn["DestroyPower"].InnerText);
+				DestroyPower = float.Parse(xn["DestroyPower"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "BreakeType01" :
-				BreakeType01 = float.Parse(xn["BreakeType01"].InnerText);
+				BreakeType01 = float.Parse(xn["BreakeType01"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "BreakeType02" :
-				BreakeType02 = float.Parse(xn["BreakeType02"].InnerText);
+				BreakeType02 = float.Parse(xn["BreakeType02"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "BreakeType03" :
-				BreakeType03 = float.Parse(xn["BreakeType03"].InnerText);
+				BreakeType03 = float.Parse(xn["BreakeType03"].InnerText, CultureInfo.InvariantCulture);
 				break;
 			case "FireOnSoundIndex" :
 				FireOnSoundIndex = int.Parse(xn["FireOnSoundIndex"].InnerText);
