@@ -974,7 +974,7 @@ public class Enemy_Unit : MonoBehaviour
 							if ( AIList[i].CurrentAIPatternLimitTime > 0 )
 							{
 								AIList[ i ].CurrentAIPatternLimitTime--;
-								i++;
+								continue;
 							}
 							AIList[ i ].CurrentAIPatternLimitTime--;
 							if ( !Check && AIList[ i ].ConditionCheck ( AIList[ i ].AIpatternNum[ 0 ], this, 0, IngameMng ) )
@@ -1046,7 +1046,7 @@ public class Enemy_Unit : MonoBehaviour
 							if ( AIList[i].CurrentAIPatternLimitTime > 0 )
 							{
 								AIList[ i ].CurrentAIPatternLimitTime--;
-								i++;
+								continue;
 							}
 							AIList[ i ].CurrentAIPatternLimitTime--;
 							if ( !Check && AIList[ i ].ConditionCheck ( AIList[ i ].AIpatternNum[ 0 ], this, 0, IngameMng ) )
@@ -1154,7 +1154,7 @@ public class Enemy_Unit : MonoBehaviour
 							if ( AIList[i].CurrentAIPatternLimitTime > 0 )
 							{
 								AIList[ i ].CurrentAIPatternLimitTime--;
-								i++;
+								continue;
 							}
 							AIList[ i ].CurrentAIPatternLimitTime--;
 							if ( !Check && AIList[ i ].ConditionCheck ( AIList[ i ].AIpatternNum[ 0 ], this, 0, IngameMng ) )
@@ -1281,7 +1281,7 @@ public class Enemy_Unit : MonoBehaviour
 							if ( AIList[i].CurrentAIPatternLimitTime > 0 )
 							{
 								AIList[ i ].CurrentAIPatternLimitTime--;
-								i++;
+								continue;
 							}
 							AIList[ i ].CurrentAIPatternLimitTime--;
 							if ( !Check && AIList[ i ].ConditionCheck ( AIList[ i ].AIpatternNum[ 0 ], this, 0, IngameMng ) )
@@ -1608,10 +1608,10 @@ public class Enemy_Unit : MonoBehaviour
 			WayPointCheckFunc();
 			for ( int i = 0; i < AIList.Count; i++ )
 			{
-				while ( AIList[ i ].CurrentAIPatternLimitTime > 0 )
+				if ( AIList[ i ].CurrentAIPatternLimitTime > 0 )
 				{
                     AIList[i].CurrentAIPatternLimitTime--;
-					i++;
+					continue;
 				}
 				AIList[ i ].CurrentAIPatternLimitTime--;
 				if ( !Check && AIList[ i ].ConditionCheck ( AIList [ i ].AIpatternNum [ 0 ], this, 0, IngameMng ) )
@@ -1713,7 +1713,7 @@ public class Enemy_Unit : MonoBehaviour
 					MoveTarget[ 0 ] = MoveSetting ( Target, UnityEngine.Random.Range ( AIList[ AINum ].EffectMinValue, AIList[ AINum ].EffectMaxValue ) );
 					break;
 				case 2:
-					MoveTarget[ 0 ] = MoveSetting ( Vector3.Normalize ( Target - transform.position ) * 20, UnityEngine.Random.Range ( AIList[ AINum ].EffectMinValue, AIList[ AINum ].EffectMaxValue ) );
+					MoveTarget[ 0 ] = MoveSetting ( transform.position + Vector3.Normalize ( Target - transform.position ) * 20, UnityEngine.Random.Range ( AIList[ AINum ].EffectMinValue, AIList[ AINum ].EffectMaxValue ) );
 					break;
 				case 3:
 					AttackTarget[ 0 ] = AttackSetting(AIList [AINum]);
@@ -1787,11 +1787,11 @@ public class Enemy_Unit : MonoBehaviour
 			WayPointCheckFunc();
 			for ( int i = 0; i < AIList.Count; i++ )
 			{
-				while ( AIList[ i ].CurrentAIPatternLimitTime > 0 ||
+				if ( AIList[ i ].CurrentAIPatternLimitTime > 0 ||
 					AIList[ i ].AIpattern == 10033 || AIList[ i ].AIpattern == 10036 || AIList[ i ].AIpattern == 10039 )
 				{
                     AIList[i].CurrentAIPatternLimitTime--;
-					i++;
+					continue;
 				}
 				AIList[ i ].CurrentAIPatternLimitTime--;
 				if ( !Check && AIList[ i ].ConditionCheck ( AIList [ i ].AIpatternNum[ 0 ], this, 0, IngameMng ) )
@@ -1893,7 +1893,7 @@ public class Enemy_Unit : MonoBehaviour
 					MoveTarget[ 1 ] = MoveSetting ( Target, UnityEngine.Random.Range ( AIList[ AINum ].EffectMinValue, AIList[ AINum ].EffectMaxValue ) );
 					break;
 				case 2:
-					MoveTarget[ 1 ] = MoveSetting ( Vector3.Normalize ( Target - transform.position ) * 20, UnityEngine.Random.Range ( AIList[ AINum ].EffectMinValue, AIList[ AINum ].EffectMaxValue ) );
+					MoveTarget[ 1 ] = MoveSetting ( transform.position + Vector3.Normalize ( Target - transform.position ) * 20, UnityEngine.Random.Range ( AIList[ AINum ].EffectMinValue, AIList[ AINum ].EffectMaxValue ) );
 					break;
 				case 3:
 					AttackTarget[ 1 ] = AttackSetting(AIList [AINum]);
@@ -1998,7 +1998,8 @@ public class Enemy_Unit : MonoBehaviour
 		else
 		{
 			NavMesh.CalculatePath ( transform.position, Vec1, -1, Path );
-			Vec2 = Path.corners[ 2 ];
+			if ( Path.corners.Length > 2 )
+				Vec2 = Path.corners[ 2 ];
 		}
 		return Vec2;
 	}
@@ -2018,7 +2019,8 @@ public class Enemy_Unit : MonoBehaviour
 				else
 				{
 					NavMesh.CalculatePath ( transform.position, TargetVec3, -1, Path );
-					Vec = Path.corners[ 1 ];
+					if ( Path.corners.Length >= 2 )
+						Vec = Path.corners[ 1 ];
 				}
 			}
 			else
