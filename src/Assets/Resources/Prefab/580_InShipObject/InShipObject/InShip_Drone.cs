@@ -218,11 +218,7 @@ public class InShip_Drone : MonoBehaviour
 
 				if(Ready_Point.Count > 1)
 				{
-					int Xx = x;
-					if(Ready_Point.Count <= Xx)
-					{
-						Xx -= Ready_Point.Count;
-					}
+					int Xx = x % Ready_Point.Count;
 					IC.lunchPoint = Ready_Point[Xx];
 				}
 				else
