@@ -123,6 +123,11 @@ public class InShipTests
 		float before = (ship.transform.position - point).magnitude;
 		Game.Wait(8);
 		Assert.True((ship.transform.position - point).magnitude < before - 20);
+		// Released on an enemy: the enemy is the target.
+		InShip_Status enemy = Enemy(0);
+		Game.Send(LM, "AllyUnitButtonClick", "Load DB/UI Root/Basic/Tray/Unit01");
+		Game.Send(LM, "AllyUnitReleaseSelectClick", Enemies + enemy.name);
+		Assert.Same(enemy.transform, Level.selectTarget);
 		Game.NoErrors();
 	}
 

@@ -177,7 +177,7 @@ public partial class InShip_LevelManager : MonoBehaviour
 			orbitCamera.uiCheck = true;
 			gui_Setting.orderActionBool = true;
 			
-			int check1 = 0;
+			int check1 = -1;
 			for(int allyCnt = 0; allyCnt < gui_Setting.bb_AllyUnitStatus.Length; allyCnt++)
 			{
 				if(gui_Setting.bb_AllyUnitStatus[allyCnt].thisOBJ == sender)
@@ -189,7 +189,7 @@ public partial class InShip_LevelManager : MonoBehaviour
 			
 			if(!gui_Setting.skillBool)
 			{
-				if(allyListData[check1].shipOBJ != selectStatus.selectShip_TargetOBJ.shipOBJ)
+				if(check1 < 0 || allyListData[check1].shipOBJ != selectStatus.selectShip_TargetOBJ.shipOBJ)
 				{
 					CameraAnchorMode(true);
 					bool check = false;
