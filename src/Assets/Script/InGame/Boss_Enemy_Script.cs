@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using UnityEngine;
 
 class Enemy_Sniper : Enemy_Weapon
@@ -34,8 +35,8 @@ class Enemy_Sniper : Enemy_Weapon
             {
                 this.Index = xmlnode_Weapon["Index"].InnerText;
                 Magazine = int.Parse(xmlnode_Weapon["WeaponBullet"].InnerText);
-                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText);
-                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText);
+                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                 MaxAngle = Angle = int.Parse(xmlnode_Weapon["Angle"].InnerText);
                 Distance = int.Parse(xmlnode_Weapon["Distance"].InnerText);
 
@@ -348,7 +349,7 @@ class Enemy_Boom : Enemy_Weapon
                     if ( dam_dodge < IngameMng.PU[i].DefaultDodge + IngameMng.PU[i].DodgeBuff )
                     {
                         IngameMng.PU[i].UnitUI.GetComponent<HUDText>().Add("Dodge!", Color.red, 0f);
-                        break;
+                        continue;
                     }
 
                     if (IngameMng.PU[i].CurrentHealth <= 0)
@@ -509,7 +510,7 @@ class Enemy_Flame : Enemy_Weapon
                             if (dam_dodge < IngameMng.PU[i].DefaultDodge + IngameMng.PU[i].DodgeBuff)
                             {
                                 IngameMng.PU[i].UnitUI.GetComponent<HUDText>().Add("Dodge!", Color.red, 0f);
-                                break;
+                                continue;
                             }
 
                             if (IngameMng.PU[i].CurrentHealth <= Damage)
@@ -641,7 +642,7 @@ class Enemy_Electric : Enemy_Weapon
                     if (dam_dodge < IngameMng.PU[i].DefaultDodge + IngameMng.PU[i].DodgeBuff)
                     {
                         IngameMng.PU[i].UnitUI.GetComponent<HUDText>().Add("Dodge!", Color.red, 0f);
-                        break;
+                        continue;
                     }
 
                     if (IngameMng.PU[i].CurrentHealth <= 0)
