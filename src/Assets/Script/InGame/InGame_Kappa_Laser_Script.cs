@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 class Enemy_Kappa_Laser : Enemy_Weapon
 {
     GameMng IngameMng;
@@ -23,8 +24,8 @@ class Enemy_Kappa_Laser : Enemy_Weapon
                 {
                     this.Index = node["Index"].InnerText;
                     Magazine = int.Parse(node["WeaponBullet"].InnerText);
-                    Aimtime = float.Parse(node["AimTime"].InnerText);
-                    BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText);
+                    Aimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                    BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                     MaxAngle = Angle = int.Parse(node["Angle"].InnerText);
                     TurnAngle = int.Parse(node["TurnAngle"].InnerText);
                     Distance = int.Parse(node["Distance"].InnerText);
