@@ -28,7 +28,7 @@ public class IngameMissionObject : MonoBehaviour
         {
             if (node["Index"].InnerText == Index)
             {
-                CurrentHealth = MaxHealth = int.Parse(node["HP"].InnerText) + Mathf.RoundToInt(int.Parse(node["HP"].InnerText) * float.Parse(node["IncreaseHPFactor"].InnerText) * XmlSaveLoad.Game_Data.PlayDistance);
+                CurrentHealth = MaxHealth = int.Parse(node["HP"].InnerText) + Mathf.RoundToInt(int.Parse(node["HP"].InnerText) * float.Parse(node["IncreaseHPFactor"].InnerText, System.Globalization.CultureInfo.InvariantCulture) * XmlSaveLoad.Game_Data.PlayDistance);
                 Distance = int.Parse(node["UseRange"].InnerText);
             }
         }
