@@ -192,8 +192,8 @@ public class WeaponAIM : MonoBehaviour {
                     animator.SetIKRotationWeight(AvatarIKGoal.LeftHand, 1);
                 }
 
-				mySpine.transform.rotation = Quaternion.LookRotation(looking);
-				myHead.transform.rotation = Quaternion.LookRotation(looking);
+				mySpine.transform.rotation = Quaternion.LookRotation(looking - mySpine.transform.position);
+				myHead.transform.rotation = Quaternion.LookRotation(looking - myHead.transform.position);
 			}
 			
 			else if(Throw) {
