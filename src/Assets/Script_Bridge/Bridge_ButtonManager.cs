@@ -333,6 +333,13 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
                 {
                     case "102":
                         {
+                            if (SelectUnit.UnitBuffHealthPercent != 0)
+                            {
+                                SelectUnit.UnitBuffHealth -=
+                            Mathf.RoundToInt(ApplyEquip.Effect[j].EffectValue * SelectUnit.UnitBuffHealthPercent * 0.01f);
+                                SelectUnit.UnitMaxHealth -=
+                                    Mathf.RoundToInt(ApplyEquip.Effect[j].EffectValue * SelectUnit.UnitBuffHealthPercent * 0.01f);
+                            }
                             SelectUnit.UnitMaxHealth -= ApplyEquip.Effect[j].EffectValue;
                             if (SelectUnit.UnitCurrentHealth > SelectUnit.UnitMaxHealth)
                             {
@@ -412,6 +419,13 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
                 {
                     case "102":
                         {
+                            if (SelectUnit.UnitBuffHealthPercent != 0)
+                            {
+                                SelectUnit.UnitBuffHealth -=
+                            Mathf.RoundToInt(ApplyEquip.EquipBasicEffect[j].Value * SelectUnit.UnitBuffHealthPercent * 0.01f);
+                                SelectUnit.UnitMaxHealth -=
+                                    Mathf.RoundToInt(ApplyEquip.EquipBasicEffect[j].Value * SelectUnit.UnitBuffHealthPercent * 0.01f);
+                            }
                             SelectUnit.UnitMaxHealth -= ApplyEquip.EquipBasicEffect[j].Value;
                             if (SelectUnit.UnitCurrentHealth > SelectUnit.UnitMaxHealth)
                             {
