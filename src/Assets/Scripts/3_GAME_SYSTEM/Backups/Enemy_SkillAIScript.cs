@@ -210,11 +210,11 @@ public class Enemy_SkillAIScript
 				if(US != null){
 				switch(OffCondition[i].SkillCondition){
 				case 132:
-					for(int j=0; j<US.LM.enemyListData.Count;j++) { if(Vector3.Distance (US.LM.enemyListData[j].shipOBJ.transform.position, US.transform.position) <= (US.shipData.View_Range )) { AllyCount++; } } if(AllyCount < OnCondition[i].SkillValue ){Check = true;} break;
+					for(int j=0; j<US.LM.enemyListData.Count;j++) { if(Vector3.Distance (US.LM.enemyListData[j].shipOBJ.transform.position, US.transform.position) <= (US.shipData.View_Range )) { AllyCount++; } } if(AllyCount < OffCondition[i].SkillValue ){Check = true;} break;
 				case 202:   if(((US.IS.SC.varPower  / US.IS.SC.ui_MaxPower) * 100) < OffCondition[i].SkillValue) 	{Check = true;}break;
 				case 211:   if(LocalTime + OffCondition[i].SkillValue <= Time.time  ){ Check = true; } break;
 				case 232:
-					for(int j=0; j<US.LM.enemyListData.Count;j++) { if(Vector3.Distance (US.LM.enemyListData[j].shipOBJ.transform.position, US.transform.position) <= (US.shipData.View_Range )) { AllyCount++; } } if(AllyCount < OnCondition[i].SkillValue ){Check = true;} break;
+					for(int j=0; j<US.LM.enemyListData.Count;j++) { if(Vector3.Distance (US.LM.enemyListData[j].shipOBJ.transform.position, US.transform.position) <= (US.shipData.View_Range )) { AllyCount++; } } if(AllyCount < OffCondition[i].SkillValue ){Check = true;} break;
 				case 261 :  Check = true; break;
 				default: break;
 			}}
@@ -222,11 +222,11 @@ public class Enemy_SkillAIScript
 					switch(OffCondition[i].SkillCondition){
 
 					case 132:
-						for(int j=0; j<ES.LM.allyListData.Count;j++) { if(Vector3.Distance (ES.LM.allyListData[j].shipOBJ.transform.position, ES.transform.position) <= (ES.shipData.View_Range )) { AllyCount++; } } if(AllyCount <= OnCondition[i].SkillValue ){Check = true;} break;
+						for(int j=0; j<ES.LM.allyListData.Count;j++) { if(Vector3.Distance (ES.LM.allyListData[j].shipOBJ.transform.position, ES.transform.position) <= (ES.shipData.View_Range )) { AllyCount++; } } if(AllyCount <= OffCondition[i].SkillValue ){Check = true;} break;
 					case 202:   if(((ES.IS.SC.varPower  / ES.IS.SC.ui_MaxPower) * 100) < OffCondition[i].SkillValue) 	{Check = true;}break;
 					case 211:   if(LocalTime + OffCondition[i].SkillValue <= Time.time  ){ Check = true; } break;
 					case 232:
-						for(int j=0; j<ES.LM.allyListData.Count;j++) { if(Vector3.Distance (ES.LM.allyListData[j].shipOBJ.transform.position, ES.transform.position) <= (ES.shipData.View_Range )) { AllyCount++; } } if(AllyCount <= OnCondition[i].SkillValue ){Check = true;} break;
+						for(int j=0; j<ES.LM.allyListData.Count;j++) { if(Vector3.Distance (ES.LM.allyListData[j].shipOBJ.transform.position, ES.transform.position) <= (ES.shipData.View_Range )) { AllyCount++; } } if(AllyCount <= OffCondition[i].SkillValue ){Check = true;} break;
 					case 261 :  Check = true; break;
 					default: break;
 					}}
