@@ -82,8 +82,8 @@ public class Enemy_AIScript {
 		TurnType = CopyData.TurnType;
 		TurnTargetType = CopyData.TurnTargetType;
 		TargetType = CopyData.TargetType;
-		ConditionType = CopyData.ConditionType;
-		ConditionTypeValue = CopyData.ConditionTypeValue;
+		ConditionType = (int[])CopyData.ConditionType.Clone();
+		ConditionTypeValue = (float[])CopyData.ConditionTypeValue.Clone();
 		MinTargetTiming = CopyData.MinTargetTiming;
 		MaxTargetTiming = CopyData.MaxTargetTiming;
 		MinDistance = CopyData.MinDistance;
