@@ -233,6 +233,24 @@ public class InGameTests
 		Game.NoErrors();
 	}
 
+	// A fracture takes 30 % of the unit's dodge, its buff counted in, until it heals, and then gives back just that.
+	[Fact]
+	public void AFractureTakesAShareOfTheDodgeUntilItHeals()
+	{
+		Battle("11001101");
+		Talk();
+		Player_Unit unit = Mng.PU[0];
+		unit.DefaultDodge = 10;
+		unit.DodgeBuff = 20;
+		unit.FractureStatus = unit.FractureMaxStatus;
+		EndTurn();
+		Assert.Equal(1, unit.DefaultDodge);
+		EndTurn();
+		EndTurn();
+		Assert.Equal(10, unit.DefaultDodge);
+		Game.NoErrors();
+	}
+
 	// Every main weapon of the data fires through its class: each unit steps up to its target, then fires the magazine.
 	[Theory]
 	[InlineData("2000101", "2000102", "2000103")]

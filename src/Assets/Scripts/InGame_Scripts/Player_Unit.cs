@@ -558,7 +558,8 @@ public class Player_Unit : MonoBehaviour
                     SelectWeapon = 1;
                     break;
                 case "0":
-                    MainWeapon.Index = "0";
+                    if (MainWeapon != null)
+                        MainWeapon.Index = "0";
                     break;
             }
         }
@@ -1549,7 +1550,7 @@ public class Player_Unit : MonoBehaviour
             MoveSpeedDebuff = Agent.speed * 0.5f;
             DodgeDebuff = (DefaultDodge + DodgeBuff) * 0.3f;
             UnitUI.transform.FindChild("StatusHud").GetComponent<HUDText>().Add(XmlSaveLoad.XmlScript.StringConvert("Resource_String_Game", "INGAME_EFFECT_BREAK_TEXT_02") + "!!", Color.red, 0);
-            DefaultDodge = DefaultDodge + DodgeBuff - Mathf.RoundToInt(DodgeDebuff);
+            DefaultDodge = DefaultDodge - Mathf.RoundToInt(DodgeDebuff);
             BreakStat[1].color = Color.white;
             FractureCheck = 2;
         }
