@@ -868,6 +868,7 @@ public class InShip_Status : MonoBehaviour
     //상태이상 제어
     public void BreakControl()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.A))
         {
             ChangeBreak(SC.MaxBreakResistType01, SC.MaxBreakResistType02, SC.MaxBreakResistType03);
@@ -879,6 +880,7 @@ public class InShip_Status : MonoBehaviour
             SC.IsBreakeResistType03 = false;
             ChangeBreak(-SC.MaxBreakResistType01, -SC.MaxBreakResistType02, -SC.MaxBreakResistType03);
         }
+#endif
 
         if (SC.VarBreakeResistType01 == SC.MaxBreakResistType01)
         {
