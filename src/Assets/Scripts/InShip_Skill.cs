@@ -1339,7 +1339,7 @@ public class InShip_Skill : MonoBehaviour {
 								bool checking = true;
 								// 동일 무기 스킬에 조준한 동일 타겟이 존재하는지 체크
 								for(int k = 0; k < _SetSkill.Count; k++){
-									if(_SetSkill[skillNum].weaponType == _SetSkill[k].weaponType  && target == _SetSkill[k].SkillTarget){
+									if(k != skillNum && _SetSkill[skillNum].weaponType == _SetSkill[k].weaponType  && target == _SetSkill[k].SkillTarget){
 										checking = false;
 										break;
 									}
