@@ -127,7 +127,15 @@ public class InShip_AllySaveStatus : MonoBehaviour {
             {
                 xmldata = reader.ReadToEnd(); //전체.
                 reader.Close(); //읽기 종료.
-                _ShipStatus = (ShipStatus)DeserializeObject(xmldata, "ShipStatus"); //xmldata는 ShipStatus xml 파일 속 string 데이터이다. 그 데이터를 변환하여 deserialize 만듬.
+                if (xmldata.Contains("<ArrayOfShipStatus"))
+                {
+                    List<ShipStatus> loaded = (List<ShipStatus>)DeserializeObject(xmldata, "List<InShip_Status>");
+                    if (loaded != null && loaded.Count > 0) _ShipStatus = loaded[0];
+                }
+                else
+                {
+                    _ShipStatus = (ShipStatus)DeserializeObject(xmldata, "ShipStatus"); //xmldata는 ShipStatus xml 파일 속 string 데이터이다. 그 데이터를 변환하여 deserialize 만듬.
+                }
             }
         }
     }
@@ -180,6 +188,13 @@ public class InShip_AllySaveStatus : MonoBehaviour {
             XmlSerializer xs = new XmlSerializer(typeof(ShipStatus)); //필요한 xmlSerializer 생성.
             MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
             return xs.Deserialize(memoryStream); //xs에 memoryStream을 불러옴. -> memoryStream은 StringToUTF8ByteArray(pXmlizedString). -> pXmlizedString를 MemoryStream로 읽어옴 -> 즉 xs는 pXmlizedString의 값을 불러옴.
+        }
+        else if (ClassType == "List<InShip_Status>")
+        {
+            //ShipStatus 리스트 객체 역직렬화
+            XmlSerializer xs = new XmlSerializer(typeof(List<ShipStatus>));
+            MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
+            return xs.Deserialize(memoryStream);
         }
         return null;
     }
