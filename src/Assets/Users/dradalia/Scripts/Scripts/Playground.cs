@@ -14,7 +14,10 @@ public class SquareMeshControl : MonoBehaviour
     public void SquareMesh(float Degree, float Radius)
     {
         mesh = GetComponent<MeshFilter>().mesh;
-        Vector3 Center = transform.position;
+        Vector3 Center = Vector3.zero;
+        _Vertex.Clear();
+        _Tri.Clear();
+        _UV.Clear();
         _Vertex.Add(Center);
         _Vertex.Add(Center + new Vector3(-1, 0, 1) * Radius);
         _Vertex.Add(Center + new Vector3(-1, 0, -1) * Radius);
