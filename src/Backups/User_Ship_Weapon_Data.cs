@@ -90,6 +90,7 @@ public class User_Ship_Weapon_Data : UserShip_Weapon
 		Weapon_HAngle = CopyData.Weapon_HAngle;
 		Weapon_Angle_Speed = CopyData.Weapon_Angle_Speed;
 		Bullet_Speed = CopyData.Bullet_Speed;
+		Guide_Time = CopyData.Guide_Time;
 		Destroy_Time = CopyData.Destroy_Time;
 		DestroyPower = CopyData.DestroyPower;
 		BreakeType01 = CopyData.BreakeType01;
