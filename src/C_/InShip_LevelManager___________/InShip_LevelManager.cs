@@ -112,7 +112,7 @@ public partial class InShip_LevelManager : MonoBehaviour
 
                 if (ObjectRadius == 0)
                 {
-                    ObjectRadius -= obstacleMergeListData[i].SC.ThisBound.magnitude;
+                    ObjectRadius += obstacleMergeListData[i].SC.ThisBound.magnitude;
                 }
 
                 ObjectRange -= ObjectRadius;
@@ -148,7 +148,7 @@ public partial class InShip_LevelManager : MonoBehaviour
 
                 if (ObjectRadius == 0)
                 {
-                    ObjectRadius -= obstacleMergeListData[i].SC.ThisBound.magnitude;
+                    ObjectRadius += obstacleMergeListData[i].SC.ThisBound.magnitude;
                 }
 
                 ObjectRange -= ObjectRadius;
@@ -384,6 +384,11 @@ public partial class InShip_LevelManager : MonoBehaviour
 
                         if (InstantWarpShip.shipOBJ.activeSelf == false)
                         {
+                            if (ShipWarpPoint.Count == 0)
+                            {
+                                break;
+                            }
+
                             InstantWarpShip.shipOBJ.transform.localPosition = ShipWarpPoint[0];
                             ShipWarpPoint.RemoveAt(0);
 
