@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// 스킬 함수. 유저 스킬이 사용 가능한 모든 기능이 대부분 들어간다.
@@ -268,34 +269,34 @@ public class SkillFunction
                     usePower = int.Parse(_SkillNode["Power"].InnerText);
                     break;
                 case "PowerUseTime":
-                    usePowerTimeInterval = float.Parse(_SkillNode["PowerUseTime"].InnerText);
+                    usePowerTimeInterval = float.Parse(_SkillNode["PowerUseTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "PowerUse":
                     usePowerInterval = int.Parse(_SkillNode["PowerUse"].InnerText);
                     break;
                 case "CoolTime":
-                    coolTimeInterval = float.Parse(_SkillNode["CoolTime"].InnerText);
+                    coolTimeInterval = float.Parse(_SkillNode["CoolTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "ChargeType":
                     chargeType = bool.Parse(_SkillNode["ChargeType"].InnerText);
                     break;
                 case "AimTime":
-                    channalTimeInterval = float.Parse(_SkillNode["AimTime"].InnerText);
+                    channalTimeInterval = float.Parse(_SkillNode["AimTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillUseRange":
-                    useRange = float.Parse(_SkillNode["SkillUseRange"].InnerText);
+                    useRange = float.Parse(_SkillNode["SkillUseRange"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillUseAngle":
-                    useAngle = float.Parse(_SkillNode["SkillUseAngle"].InnerText);
+                    useAngle = float.Parse(_SkillNode["SkillUseAngle"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillEffectRange":
-                    effRange = float.Parse(_SkillNode["SkillEffectRange"].InnerText);
+                    effRange = float.Parse(_SkillNode["SkillEffectRange"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillTime":
-                    waitTimeInterval = float.Parse(_SkillNode["SkillTime"].InnerText);
+                    waitTimeInterval = float.Parse(_SkillNode["SkillTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillEffectSpeed":
-                    effSpeed = float.Parse(_SkillNode["SkillEffectSpeed"].InnerText);
+                    effSpeed = float.Parse(_SkillNode["SkillEffectSpeed"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillUseTarget":
                     useTarget = int.Parse(_SkillNode["SkillUseTarget"].InnerText);
@@ -304,43 +305,43 @@ public class SkillFunction
                     effTarget = int.Parse(_SkillNode["SkillEffectTarget"].InnerText);
                     break;
                 case "SkillDurationTime":
-                    durationTimeInterval = float.Parse(_SkillNode["SkillDurationTime"].InnerText);
+                    durationTimeInterval = float.Parse(_SkillNode["SkillDurationTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillEffect01":
                     effType01 = int.Parse(_SkillNode["SkillEffect01"].InnerText);
                     break;
                 case "Value01":
-                    effValue01 = float.Parse(_SkillNode["Value01"].InnerText);
+                    effValue01 = float.Parse(_SkillNode["Value01"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "ValueTime01":
-                    effTimeInterval01 = float.Parse(_SkillNode["ValueTime01"].InnerText);
+                    effTimeInterval01 = float.Parse(_SkillNode["ValueTime01"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillEffect02":
                     effType02 = int.Parse(_SkillNode["SkillEffect02"].InnerText);
                     break;
                 case "Value02":
-                    effValue02 = float.Parse(_SkillNode["Value02"].InnerText);
+                    effValue02 = float.Parse(_SkillNode["Value02"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "ValueTime02":
-                    effTimeInterval02 = float.Parse(_SkillNode["ValueTime02"].InnerText);
+                    effTimeInterval02 = float.Parse(_SkillNode["ValueTime02"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillEffect03":
                     effType03 = int.Parse(_SkillNode["SkillEffect03"].InnerText);
                     break;
                 case "Value03":
-                    effValue03 = float.Parse(_SkillNode["Value03"].InnerText);
+                    effValue03 = float.Parse(_SkillNode["Value03"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "ValueTime03":
-                    effTimeInterval03 = float.Parse(_SkillNode["ValueTime03"].InnerText);
+                    effTimeInterval03 = float.Parse(_SkillNode["ValueTime03"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillObjectIndex":
                     ObjectIndex = _SkillNode["SkillObjectIndex"].InnerText;
                     break;
                 case "SkillObjectMaxCount":
-                    ObjectMaxCount = float.Parse(_SkillNode["SkillObjectMaxCount"].InnerText);
+                    ObjectMaxCount = float.Parse(_SkillNode["SkillObjectMaxCount"].InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "SkillObjectChargeTime":
-                    ObjectChargeTimeInterval = float.Parse(_SkillNode["SkillObjectChargeTime"].InnerText);
+                    ObjectChargeTimeInterval = float.Parse(_SkillNode["SkillObjectChargeTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
             }
         }
