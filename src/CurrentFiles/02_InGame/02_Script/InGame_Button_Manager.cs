@@ -2972,7 +2972,7 @@ public class InGame_Button_Manager : MonoBehaviour
 
                 }
 
-                else if (IngameMng.PU[IngameMng.SelectUnitNum].MainWeapon != null && IngameMng.PU[IngameMng.SelectUnitNum].MainWeapon.Index == "1000214")
+                else if (IngameMng.PU[IngameMng.SelectUnitNum].SelectWeapon == 1 && IngameMng.PU[IngameMng.SelectUnitNum].MainWeapon != null && IngameMng.PU[IngameMng.SelectUnitNum].MainWeapon.Index == "1000214")
 
                 {
 
@@ -3021,7 +3021,7 @@ public class InGame_Button_Manager : MonoBehaviour
                 }
 
 
-                else if (IngameMng.PU[IngameMng.SelectUnitNum].MainWeapon != null && IngameMng.PU[IngameMng.SelectUnitNum].MainWeapon.Index == "1000214")//P51 아이디
+                else if (IngameMng.PU[IngameMng.SelectUnitNum].SelectWeapon == 1 && IngameMng.PU[IngameMng.SelectUnitNum].MainWeapon != null && IngameMng.PU[IngameMng.SelectUnitNum].MainWeapon.Index == "1000214")//P51 아이디
 
                 {
 
