@@ -13,7 +13,7 @@ public class OptionMng : MonoBehaviour
         if (XmlSaveLoad.Status_Data != null)
         {
             GraphicOption(null);
-            transform.FindChild("GameObject/SensitiveFrame/ProgressBar").GetComponent<UISlider>().value = XmlSaveLoad.Status_Data.SensitiveLevel;
+            transform.FindChild("GameObject/SensitiveFrame/ProgressBar").GetComponent<UISlider>().value = (Application.platform == RuntimePlatform.IPhonePlayer) ? XmlSaveLoad.Status_Data.SensitiveLevel / 0.3f : XmlSaveLoad.Status_Data.SensitiveLevel;
             transform.FindChild("GameObject/MusicFrame/ProgressBar").GetComponent<UISlider>().value = XmlSaveLoad.Status_Data.MusicVolume;
             transform.FindChild("GameObject/EffectSoundFrame/ProgressBar").GetComponent<UISlider>().value = XmlSaveLoad.Status_Data.EffectSoundVolume;
 
