@@ -166,7 +166,7 @@ public class LoadUserShipData
         {
             for (int i = 0; i < RewardShipInfoList.Count; i++)
             {
-                List<ShipInfomation> TempShipList = XmlSaveLoad.Game_Data.ShipInfo;
+                List<ShipInfomation> TempShipList = new List<ShipInfomation>(XmlSaveLoad.Game_Data.ShipInfo);
                 TempShipList.Add(RewardShipInfoList[i]);
                 if (XmlSaveLoad.Game_Data.InShipMissionNumber != "2049999103")
                     XmlSaveLoad.Game_Data.ShipInfo = TempShipList;
@@ -174,7 +174,7 @@ public class LoadUserShipData
             BrokenShipRewardControl();
             for (int i = 0; i < RewardShipItemList.Count; i++)
             {
-                List<ShipItemStatus> TempItemList = XmlSaveLoad.Game_Data.ShipItemInventory;
+                List<ShipItemStatus> TempItemList = new List<ShipItemStatus>(XmlSaveLoad.Game_Data.ShipItemInventory);
                 TempItemList.Add(RewardShipItemList[i]);
                 if (XmlSaveLoad.Game_Data.InShipMissionNumber != "2049999103")
                     XmlSaveLoad.Game_Data.ShipItemInventory = TempItemList;
