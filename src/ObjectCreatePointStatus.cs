@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 // XML/Ship/Inship_Object_CreatePoint 의 ObjectStatus 노드.
 public class ObjectCreatePointStatus
@@ -25,14 +26,14 @@ public class ObjectCreatePointStatus
         MissionType = int.Parse(xn["MissionType"].InnerText);
         ObjectType = int.Parse(xn["ObjectType"].InnerText);
         FixType = bool.Parse(xn["FixType"].InnerText);
-        PointX = float.Parse(xn["PointX"].InnerText);
-        PointY = float.Parse(xn["PointY"].InnerText);
-        ScaleX = float.Parse(xn["ScaleX"].InnerText);
-        ScaleY = float.Parse(xn["ScaleY"].InnerText);
-        CreateMinDistance = float.Parse(xn["CreateMinDistance"].InnerText);
-        CreateMaxDistance = float.Parse(xn["CreateMaxDistance"].InnerText);
-        MinDistance = float.Parse(xn["MinDistance"].InnerText);
-        MaxDistance = float.Parse(xn["MaxDistance"].InnerText);
+        PointX = float.Parse(xn["PointX"].InnerText, CultureInfo.InvariantCulture);
+        PointY = float.Parse(xn["PointY"].InnerText, CultureInfo.InvariantCulture);
+        ScaleX = float.Parse(xn["ScaleX"].InnerText, CultureInfo.InvariantCulture);
+        ScaleY = float.Parse(xn["ScaleY"].InnerText, CultureInfo.InvariantCulture);
+        CreateMinDistance = float.Parse(xn["CreateMinDistance"].InnerText, CultureInfo.InvariantCulture);
+        CreateMaxDistance = float.Parse(xn["CreateMaxDistance"].InnerText, CultureInfo.InvariantCulture);
+        MinDistance = float.Parse(xn["MinDistance"].InnerText, CultureInfo.InvariantCulture);
+        MaxDistance = float.Parse(xn["MaxDistance"].InnerText, CultureInfo.InvariantCulture);
         MinPointCount = int.Parse(xn["MinPointCount"].InnerText);
         MaxPointCount = int.Parse(xn["MaxPointCount"].InnerText);
     }
