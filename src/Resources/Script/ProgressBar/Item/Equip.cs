@@ -221,7 +221,7 @@ public struct Equip
                         break;
                     }
                 }
-                int RandomValue = UnityEngine.Random.Range(0,1);
+                int RandomValue = UnityEngine.Random.Range(0,100);
                 if (RandomValue < int.Parse(WeaponNode["StatusRandomRate"].InnerText))
                 {
                     int StatusCount = 5;
