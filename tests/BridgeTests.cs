@@ -402,6 +402,25 @@ public class BridgeTests
 		Game.NoErrors();
 	}
 
+	// A ship behind the flagship lost to an event's damage: the sortie slots after it move down with the fleet.
+	[Fact]
+	public void AShipLostToAnEventLeavesTheSortieSlotsOfTheOthers()
+	{
+		Game.Open("04_Bridge");
+		Data.ShipInfo.Add(Data.ShipInfo[0]);
+		Data.ShipInfo.Add(Data.ShipInfo[0]);
+		ShipInfomation ship = Data.ShipInfo[1];
+		ship.ShipCurrentHealth = 1;
+		Data.ShipInfo[1] = ship;
+		Data.FinalShip = new[] { 0, 1, 2 };
+		Data.ShipDamage = 10;
+		Game.Find("UI Root/Root UI 99 SelectReward").SetActive(true);
+		Game.Send(R, "RewardConfirmCheck", "UI Root/Root UI 99 SelectReward/Frame/Button");
+		Assert.Equal(2, Data.ShipInfo.Count);
+		Assert.Equal(new[] { 0, -1, 1 }, Data.FinalShip);
+		Game.NoErrors();
+	}
+
 	[Fact]
 	public void TheFleetLostEndsTheGameAndBackGoesToTheMenu()
 	{

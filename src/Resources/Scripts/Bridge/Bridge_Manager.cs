@@ -244,7 +244,7 @@ public partial class Bridge_Manager : MonoBehaviour {
 						{
 							if(finalShipTemp[j] < 0)
 								finalShipTemp[j] = -1;
-							else if(finalShipTemp[j] >= XmlSaveLoad.Game_Data.ShipInfo.Count)
+							else if(finalShipTemp[j] > XmlSaveLoad.Game_Data.ShipInfo.Count)
 								finalShipTemp[j] = -1;
 							else  if(finalShipTemp[j] == tempInt)
 								finalShipTemp[j] = -1;
