@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -147,14 +148,14 @@ public class InShip_SoundManager : MonoBehaviour
 
                 for (int i = 0; i < SoundLoopingPool.Count; i++)
                 {
-                    if (!SoundLoopingPool[i].transform.parent.gameObject.activeSelf)
+                    if (SoundLoopingPool[i].transform.parent.gameObject.activeSelf)
                     {
                         this.SoundLoopingPool[i].volume = this.EffecVolume;
                     }
                 }
                 for (int i = 0; i < SoundOneShotPool.Count; i++)
                 {
-                    if ((this.SoundOneShotPool[i].clip.length + SoundOneShotStartTime[i]) < Time.time)
+                    if ((this.SoundOneShotPool[i].clip.length + SoundOneShotStartTime[i]) >= Time.time)
                     {
                         this.SoundOneShotPool[i].volume = this.EffecVolume;
                     }
@@ -241,6 +242,11 @@ public class InShip_SoundManager : MonoBehaviour
                 }
             }
 
+            if (SoundReadyPool.Count == 0)
+            {
+                CreatePool();
+            }
+
             AudioSource tempSound;
             tempSound = SoundReadyPool[0];
 
@@ -313,8 +319,8 @@ public class InShip_SoundManager : MonoBehaviour
                 }
                 Index = int.Parse(xn["Index"].InnerText);
 
-                MinVolume = float.Parse(xn["MinVolume"].InnerText);
-                MaxVolume = float.Parse(xn["MaxVolume"].InnerText);
+                MinVolume = float.Parse(xn["MinVolume"].InnerText, CultureInfo.InvariantCulture);
+                MaxVolume = float.Parse(xn["MaxVolume"].InnerText, CultureInfo.InvariantCulture);
 
                 LoopType = bool.Parse(xn["LoopType"].InnerText);
             }
