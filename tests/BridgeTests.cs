@@ -515,6 +515,33 @@ public class BridgeTests
 		Game.NoErrors();
 	}
 
+	// Soldiers and ships taken off between the chosen ones leave no slot that points past those kept.
+	[Fact]
+	public void AnInfinityFleetChosenWithAGapKeepsOnlyTheChosen()
+	{
+		Game.Open("01_Main");
+		Game.Send(R, "InfinityMode", "UI Root/Bottom/ModeTray/NormalTray/InfinityMode");
+		Game.Send(R, "GameStart", "UI Root/Bottom/ModeTray/InfinityTray/InfinityNewGame");
+		Game.Send(R, "DifficultSetting", "UI Root/ConfirmPanel/Frame/Confirm");
+		Assert.True(Game.WaitScene("04_Bridge"));
+		Game.Wait(0.2f);
+		Game.Send(R, "InfinityResearchEnd");
+		for (int i = 0; i < 3; i++) XmlSaveLoad.Status_Data.InfinityUnitUnLock[i] = true;
+		foreach (string slot in new[] { "00", "01", "02", "01" })
+			Game.Send(R, "InfinityUnitSelect", "UI Root/Root UI 80 InfinityUnitSelectUI/Scroll View/" + slot + "_Slot/Button");
+		Assert.Equal(new[] { 0, -1, 2 }, Data.FinalUnit);
+		Game.Send(R, "InfinityUnitSelectEnd", "UI Root/Root UI 80 InfinityUnitSelectUI/Button");
+		for (int i = 0; i < 2; i++) XmlSaveLoad.Status_Data.InfinityShipUnLock[i] = true;
+		foreach (string slot in new[] { "00", "01", "00" })
+			Game.Send(R, "InfinityShipSelect", "UI Root/Root UI 80 InfinityShipSelectUI/Scroll View/" + slot + "_Slot/Button");
+		Assert.Equal(new[] { -1, 1, -1 }, Data.FinalShip);
+		Game.Send(R, "InfinityShipSelectEnd", "UI Root/Root UI 80 InfinityShipSelectUI/Button");
+		Assert.Equal(new[] { 0, -1, -1 }, Data.FinalShip);
+		Assert.Equal(new[] { 0, 1, -1 }, Data.FinalUnit);
+		Assert.Equal(2, Data.UnitInfo.Count);
+		Game.NoErrors();
+	}
+
 	[Fact]
 	public void OptionsOpenAndCloseAndTheBridgeLeavesForTheMenuOrQuits()
 	{

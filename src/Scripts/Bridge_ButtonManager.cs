@@ -99,7 +99,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					}
 					else
 					{
-						break;
+						XmlSaveLoad.Game_Data.FinalUnit[i]=-1;
 					}
 				}
 	
@@ -126,7 +126,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					}
 					else
 					{
-						break;
+						XmlSaveLoad.Game_Data.FinalShip[i]=-1;
 					}
 				}
 				BridgeMng.InfinitySettingEnd();
