@@ -464,8 +464,9 @@ public partial class Bridge_Manager : MonoBehaviour
                     for (int j = 0; j < CurShip.ShipSkill.Count; j++)
                     {
                         ShipSkillInfo TempSkillInfo = CurShip.ShipSkill[j];
+                        var PrevPowerUse = TempSkillInfo.SkillPowerUse;
                         TempSkillInfo.SkillPowerUse = (TempSkillInfo.SkillPowerUse * 100) / (100 - (int)CurItem.Value[i]);
-                        if (100 % CurItem.Value[i] != 0)
+                        if ((PrevPowerUse * 100) % (100 - (int)CurItem.Value[i]) != 0)
                         {
                             TempSkillInfo.SkillPowerUse += 1;
                         }
