@@ -69,7 +69,7 @@ public class User_Missile : MonoBehaviour {
 
 		second += Time.deltaTime;
 
-		if (!firstGuide) {
+		if (!firstGuide && SelectModeName != "Hit") {
 			stackTime = second + destroy_time + 1f;
 			if (Vector3.Angle (transform.forward, target_Ship.position - transform.position) < 30){
 				firstGuide = true;
