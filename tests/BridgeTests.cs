@@ -317,9 +317,11 @@ public class BridgeTests
 		Game.Send(R, "ServiceCenterSetting");
 		Game.Send(R, "SpaceStationServiceSlotClick", Service + "Scroll View/S0");
 		Game.Send(R, "ServicePercentClick", Service + "Plus");
-		Assert.NotEqual("0", Game.Label(Service + "GoldFrame/DisLabel"));
+		string price = Game.Label(Service + "GoldFrame/DisLabel");
+		Assert.NotEqual("0", price);
 		int gold = Data.Gold;
 		Game.Send(R, "SpaceStationServiceButtonClick", Service + "Button");
+		Assert.Equal(price, (gold - Data.Gold).ToString("n0"));
 		Assert.True(Data.ShipInfo[0].ShipCurrentHealth > Data.ShipInfo[0].ShipMaxHealth - 300);
 		Assert.True(Data.Gold < gold);
 		Assert.Equal(gold - Data.Gold, Data.RecoveryGold);

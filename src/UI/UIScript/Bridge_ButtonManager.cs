@@ -14,8 +14,8 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 
 			ServiceCenter_UI.transform.FindChild("Health/HealthLabel").GetComponent<UILabel>().text = (XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipCurrentHealth + RecoveryHealthAmount) + " / " + XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipMaxHealth;
 
-			GoldNum = Mathf.RoundToInt(RecoveryHealthAmount * BridgeMng.CurrentStation.DefaultShipServiceGoldFactor);
-			ParticleNum = Mathf.RoundToInt(RecoveryHealthAmount * BridgeMng.CurrentStation.DefaultShipServiceParticleFactor);
+			GoldNum = Mathf.RoundToInt(BridgeMng.CurrentStation.DefaultShipServiceGold + RecoveryHealthAmount * BridgeMng.CurrentStation.DefaultShipServiceGoldFactor);
+			ParticleNum = Mathf.RoundToInt(BridgeMng.CurrentStation.DefaultShipServiceParticle + RecoveryHealthAmount * BridgeMng.CurrentStation.DefaultShipServiceParticleFactor);
 			
 			if(RecoveryHealthAmount != 0){
 				ServiceCenter_UI.transform.FindChild("GoldFrame/DisLabel").GetComponent<UILabel>().text = GoldNum.ToString("n0");
@@ -30,8 +30,8 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 				ServiceCenter_UI.transform.FindChild("Button").GetComponent<UISprite>().color = ServiceCenter_UI.transform.FindChild("Button").GetComponent<TweenColor>().from = Color.gray;
 			}
 
-			GoldNum = Mathf.RoundToInt((XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipMaxHealth - XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipCurrentHealth) * BridgeMng.CurrentStation.DefaultShipServiceGoldFactor);
-			ParticleNum = Mathf.RoundToInt((XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipMaxHealth - XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipCurrentHealth) * BridgeMng.CurrentStation.DefaultShipServiceParticleFactor);
+			GoldNum = Mathf.RoundToInt(BridgeMng.CurrentStation.DefaultShipServiceGold + (XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipMaxHealth - XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipCurrentHealth) * BridgeMng.CurrentStation.DefaultShipServiceGoldFactor);
+			ParticleNum = Mathf.RoundToInt(BridgeMng.CurrentStation.DefaultShipServiceParticle + (XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipMaxHealth - XmlSaveLoad.Game_Data.ShipInfo[Slotnum].ShipCurrentHealth) * BridgeMng.CurrentStation.DefaultShipServiceParticleFactor);
 			
 			ServiceCenter_UI.transform.FindChild("GoldFrameforPerfect/DisLabel").GetComponent<UILabel>().text = GoldNum.ToString("n0");
 			ServiceCenter_UI.transform.FindChild("ParticleFrameforPerfect/DisLabel").GetComponent<UILabel>().text = ParticleNum.ToString("n0");
@@ -48,8 +48,8 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 			
 			ServiceCenter_UI.transform.FindChild("Health/HealthLabel").GetComponent<UILabel>().text = (XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitCurrentHealth + RecoveryHealthAmount) + " / " + XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitMaxHealth;
 
-			GoldNum = Mathf.RoundToInt(RecoveryHealthAmount * BridgeMng.CurrentStation.DefaultUnitServiceGoldFactor);
-			ParticleNum = Mathf.RoundToInt(RecoveryHealthAmount * BridgeMng.CurrentStation.DefaultUnitServiceParticleFactor);
+			GoldNum = Mathf.RoundToInt(BridgeMng.CurrentStation.DefaultUnitServiceGold + RecoveryHealthAmount * BridgeMng.CurrentStation.DefaultUnitServiceGoldFactor);
+			ParticleNum = Mathf.RoundToInt(BridgeMng.CurrentStation.DefaultUnitServiceParticle + RecoveryHealthAmount * BridgeMng.CurrentStation.DefaultUnitServiceParticleFactor);
 			
 			if(XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitSkillList[1].ResearchIndex == "1010402" || XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitSkillList[1].ResearchIndex == "1010502"){
 				if(XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitSkillList[1].ResearchCompleteCheck){
@@ -71,8 +71,8 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 				ServiceCenter_UI.transform.FindChild("Button").GetComponent<UISprite>().color = ServiceCenter_UI.transform.FindChild("Button").GetComponent<TweenColor>().from = Color.gray;
 			}
 
-			GoldNum = Mathf.RoundToInt((XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitMaxHealth - XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitCurrentHealth) * BridgeMng.CurrentStation.DefaultUnitServiceGoldFactor);
-			ParticleNum = Mathf.RoundToInt((XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitMaxHealth - XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitCurrentHealth) * BridgeMng.CurrentStation.DefaultUnitServiceParticleFactor);
+			GoldNum = Mathf.RoundToInt(BridgeMng.CurrentStation.DefaultUnitServiceGold + (XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitMaxHealth - XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitCurrentHealth) * BridgeMng.CurrentStation.DefaultUnitServiceGoldFactor);
+			ParticleNum = Mathf.RoundToInt(BridgeMng.CurrentStation.DefaultUnitServiceParticle + (XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitMaxHealth - XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitCurrentHealth) * BridgeMng.CurrentStation.DefaultUnitServiceParticleFactor);
 			
 			if(XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitSkillList[1].ResearchIndex == "1010402" || XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitSkillList[1].ResearchIndex == "1010502"){
 				if(XmlSaveLoad.Game_Data.UnitInfo[Slotnum].UnitSkillList[1].ResearchCompleteCheck){
