@@ -71,8 +71,8 @@ public struct UnitInfomation
 			UnitDescription = xn["Description"].InnerText;
 			UnitMaxHealth = UnitCurrentHealth = int.Parse(xn["HP"].InnerText);
 			UnitCurrentShield = int.Parse(xn["Shield"].InnerText);
-			UnitMoveSpeed = float.Parse(xn["MoveSpeed"].InnerText);
-			UnitMoveRange = float.Parse(xn["MoveRange"].InnerText);
+			UnitMoveSpeed = float.Parse(xn["MoveSpeed"].InnerText, System.Globalization.CultureInfo.InvariantCulture);
+			UnitMoveRange = float.Parse(xn["MoveRange"].InnerText, System.Globalization.CultureInfo.InvariantCulture);
 			DefaultDamage = int.Parse(xn["Damage"].InnerText);
 			DefaultDodge = int.Parse(xn["Dodge"].InnerText);
 			DefaultCritical = int.Parse(xn["Critical"].InnerText);
