@@ -18,6 +18,7 @@ public class Ingame_Sound_Manager : MonoBehaviour
         XmlDocument xmldoc = new XmlDocument();
         xmldoc.LoadXml(textasset.text);
         XmlNodeList xmlnodelist = xmldoc.GetElementsByTagName("SoundEffect");
+        EffectSoundList.Clear();
         foreach (XmlNode xmlnode in xmlnodelist)
         {
             EffectSoundList.Add(new SoundStatus(xmlnode));
