@@ -504,10 +504,10 @@ public class PlayerUnitSkill : MonoBehaviour
 				switch (TempSkill.ResearchIndex.Substring(5, 2))
 				{
 					case "04":
-						if (!SkillCheck[0])
+						if (!SkillCheck[2])
 						{
 							MPU.DodgeBuff += TempSkill.Effect[0];
-							SkillCheck[0] = true;
+							SkillCheck[2] = true;
 						}
 						break;
 				}
@@ -536,7 +536,7 @@ public class PlayerUnitSkill : MonoBehaviour
 				{
 					case "04":
 						MPU.DodgeBuff -= TempSkill.Effect[0];
-						SkillCheck[0] = false;
+						SkillCheck[2] = false;
 						break;
 				}
 				break;
