@@ -513,7 +513,7 @@ class Enemy_Flame : Enemy_Weapon
                                 continue;
                             }
 
-                            if (IngameMng.PU[i].CurrentHealth <= Damage)
+                            if (IngameMng.PU[i].CurrentShield == 0 && IngameMng.PU[i].CurrentHealth <= Damage)
                             {
                                 Component[] RB = IngameMng.PU[i].GetComponentsInChildren(typeof(Rigidbody));
                                 foreach (Rigidbody rb in RB)

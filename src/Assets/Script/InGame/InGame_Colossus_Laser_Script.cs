@@ -121,7 +121,7 @@ class Enemy_Colossus_Laser : Enemy_Weapon
                                     IngameMng.PU[i].UnitUI.GetComponent<HUDText>().Add("Dodge!", Color.red, 0);
                                     break;
                                 }
-                                if (IngameMng.PU[i].CurrentHealth <= Damage)
+                                if (IngameMng.PU[i].CurrentShield == 0 && IngameMng.PU[i].CurrentHealth <= Damage)
                                 {
                                     IngameMng.PU[i].CurrentHealth -= Damage;
                                     Component[] comps = IngameMng.PU[i].GetComponentsInChildren(typeof(Rigidbody));

@@ -103,11 +103,11 @@ internal class Enemy_Sword : Enemy_Weapon
 						if(DodgeRnd < IngameMng.PU[ii].DefaultDodge + IngameMng.PU[ii].DodgeBuff)
 						{
 							IngameMng.PU[ii].UnitUI.GetComponent<HUDText>().Add("Dodge!", Color.red, 0f);
-							break;
+							continue;
 						}
 
 
-						if(IngameMng.PU[ii].CurrentHealth <= Damage)
+						if(IngameMng.PU[ii].CurrentShield == 0 && IngameMng.PU[ii].CurrentHealth <= Damage)
 						{
 							Component[] CH = IngameMng.PU[ii].GetComponentsInChildren(typeof(Rigidbody));
 							foreach(Component c in CH)

@@ -96,7 +96,7 @@ internal class Enemy_ZombieClaw : Enemy_Weapon
 					}
 					
 					
-					if(IngameMng.PU[ii].CurrentHealth <= Damage)
+					if(IngameMng.PU[ii].CurrentShield == 0 && IngameMng.PU[ii].CurrentHealth <= Damage)
 					{
 						Component[] CH = IngameMng.PU[ii].GetComponentsInChildren(typeof(Rigidbody));
 						foreach(Component c in CH)
