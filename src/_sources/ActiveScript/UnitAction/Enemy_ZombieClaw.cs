@@ -92,7 +92,7 @@ internal class Enemy_ZombieClaw : Enemy_Weapon
 					if(DodgeRnd < IngameMng.PU[ii].DefaultDodge + IngameMng.PU[ii].DodgeBuff)
 					{
 						IngameMng.PU[ii].UnitUI.GetComponent<HUDText>().Add("Dodge!", Color.red, 0f);
-						break;
+						continue;
 					}
 					
 					
