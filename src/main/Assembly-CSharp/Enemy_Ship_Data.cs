@@ -679,9 +679,9 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 		this.AntiaircraftGunUseDamage = CopyData.AntiaircraftGunUseDamage;
 		this.IdleSoundIndex = CopyData.IdleSoundIndex;
 		this.DieSoundIndex = CopyData.DieSoundIndex;
-		this.BreakSoundIndex = CopyData.BreakSoundIndex;
-		this.SkillOnSoundIndex = CopyData.SkillOnSoundIndex;
-		this.SkillOffSoundIndex = CopyData.SkillOffSoundIndex;
+		this.BreakSoundIndex = new List<int>(CopyData.BreakSoundIndex);
+		this.SkillOnSoundIndex = new List<int>(CopyData.SkillOnSoundIndex);
+		this.SkillOffSoundIndex = new List<int>(CopyData.SkillOffSoundIndex);
 		this.AntiaircraftGunOnSoundIndex = CopyData.AntiaircraftGunOnSoundIndex;
 	}
 
@@ -696,7 +696,7 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 		this.RewardParticle += MergeData.RewardParticle;
 		this.ResultScore += MergeData.ResultScore;
 		this.MoveSpeed += MergeData.MoveSpeed;
-		this.MoveAccel = MergeData.MoveAccel;
+		this.MoveAccel += MergeData.MoveAccel;
 		this.Rotate_Motility += MergeData.Rotate_Motility;
 		this.Rotate_Accel += MergeData.Rotate_Accel;
 		this.Rotate_Speed += MergeData.Rotate_Speed;
@@ -831,8 +831,8 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 			}
 		}
 
-		BigList.Clear();
-		SmallList.Clear();
+		BigList = new List<int>();
+		SmallList = new List<int>();
 
 		if(this.Enemy_Skill_Index.Count >= MergeData.Enemy_Skill_Index.Count)
 		{
@@ -857,8 +857,8 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 			}
 		}
 
-		BigList.Clear();
-		SmallList.Clear();
+		BigList = new List<int>();
+		SmallList = new List<int>();
 
 		if(this.Skill_Index.Count >= MergeData.Skill_Index.Count)
 		{
@@ -883,8 +883,8 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 			}
 		}
 
-		BigList.Clear();
-		SmallList.Clear();
+		BigList = new List<int>();
+		SmallList = new List<int>();
 
 		string A = null;
 		string B = null;
@@ -987,8 +987,8 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 			}
 		}
 
-		BigList.Clear();
-		SmallList.Clear();
+		BigList = new List<int>();
+		SmallList = new List<int>();
 
 		if(this.SkillOnSoundIndex.Count >= MergeData.SkillOnSoundIndex.Count)
 		{
@@ -1013,8 +1013,8 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 			}
 		}
 
-		BigList.Clear();
-		SmallList.Clear();
+		BigList = new List<int>();
+		SmallList = new List<int>();
 
 		if(this.SkillOffSoundIndex.Count >= MergeData.SkillOffSoundIndex.Count)
 		{
@@ -1039,8 +1039,8 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 			}
 		}
 
-		BigList.Clear();
-		SmallList.Clear();
+		BigList = new List<int>();
+		SmallList = new List<int>();
 
 		NewData.AntiaircraftGunOnSoundIndex = this.AntiaircraftGunOnSoundIndex + MergeData.AntiaircraftGunOnSoundIndex;
 
