@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 // XML/Ship/Inship_Object_Status 의 ObjectStatus 노드. 미션 오브젝트마다 복사해서 쓴다.
 public class ObjectStatus
@@ -28,13 +29,13 @@ public class ObjectStatus
         ObjectType = int.Parse(xn["ObjectType"].InnerText);
         Type = int.Parse(xn["Type"].InnerText);
         Index = xn["Index"].InnerText;
-        MinSize = float.Parse(xn["MinSize"].InnerText);
-        MaxSize = float.Parse(xn["MaxSize"].InnerText);
-        UseRange = float.Parse(xn["UseRange"].InnerText);
-        MaxUseValue = float.Parse(xn["MaxUseValue"].InnerText);
+        MinSize = float.Parse(xn["MinSize"].InnerText, CultureInfo.InvariantCulture);
+        MaxSize = float.Parse(xn["MaxSize"].InnerText, CultureInfo.InvariantCulture);
+        UseRange = float.Parse(xn["UseRange"].InnerText, CultureInfo.InvariantCulture);
+        MaxUseValue = float.Parse(xn["MaxUseValue"].InnerText, CultureInfo.InvariantCulture);
         Value01 = int.Parse(xn["Value01"].InnerText);
         Value02 = int.Parse(xn["Value02"].InnerText);
-        ValueTime01 = float.Parse(xn["ValueTime01"].InnerText);
+        ValueTime01 = float.Parse(xn["ValueTime01"].InnerText, CultureInfo.InvariantCulture);
 
         VarUseValue = MaxUseValue;
         LocalTime01 = 0;

@@ -1,5 +1,6 @@
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class User_Ship_Weapon_Data : UserShip_Weapon
 {
@@ -12,21 +13,21 @@ public class User_Ship_Weapon_Data : UserShip_Weapon
 		for(int i=0; i<xn.ChildNodes.Count; i++){
 			switch(xn.ChildNodes[i].Name){
 			case "Index"				: 			Weapon_Index			 = xn["Index"].InnerText; 						break;
-			case "AimTime"				: 			Weapon_Aimtime			 = float.Parse( xn["AimTime"].InnerText); 		break;
-			case "WeaponBulletSpeed"	: 			Bullet_to_Bullet_Speed	 = float.Parse( xn["WeaponBulletSpeed"].InnerText);break;
-			case "WeaponTime"			: 			Weapon_Time				 = float.Parse( xn["WeaponTime"].InnerText);	break;
-			case "UseDamage"			: 			Weapon_Damage			 = float.Parse( xn["UseDamage"].InnerText);		break;
-			case "IncreaseDamgeFactor"	: 			Weapon_IncreaseDamgeFactor= float.Parse( xn["IncreaseDamgeFactor"].InnerText);break;
-			case "ViewRange"			: 			Weapon_View_Distance	  = float.Parse( xn["ViewRange"].InnerText);	break;
-			case "MaxAngle"				: 			Weapon_HAngle			 = float.Parse( xn["MaxAngle"].InnerText);		break;
-			case "BulletRotate"			: 			Weapon_Angle_Speed		  = float.Parse( xn["BulletRotate"].InnerText);	break;
-			case "BulletSpeed"			: 			Bullet_Speed			 = float.Parse( xn["BulletSpeed"].InnerText);	break;
-			case "BulletInduce"			: 			Guide_Time				 = float.Parse( xn["BulletInduce"].InnerText);	break;
-			case "BulletLifeTime"		: 			Destroy_Time			 = float.Parse( xn["BulletLifeTime"].InnerText);break;
-			case "DestroyPower"			: 			DestroyPower			 = float.Parse( xn["DestroyPower"].InnerText);	break;
-			case "BreakeType01"			: 			BreakeType01			 = float.Parse( xn["BreakeType01"].InnerText);	break;
-			case "BreakeType02"			: 			BreakeType02			 = float.Parse( xn["BreakeType02"].InnerText);	break;
-			case "BreakeType03"			: 			BreakeType03			 = float.Parse( xn["BreakeType03"].InnerText);	break;
+			case "AimTime"				: 			Weapon_Aimtime			 = float.Parse( xn["AimTime"].InnerText, CultureInfo.InvariantCulture); 		break;
+			case "WeaponBulletSpeed"	: 			Bullet_to_Bullet_Speed	 = float.Parse( xn["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);break;
+			case "WeaponTime"			: 			Weapon_Time				 = float.Parse( xn["WeaponTime"].InnerText, CultureInfo.InvariantCulture);	break;
+			case "UseDamage"			: 			Weapon_Damage			 = float.Parse( xn["UseDamage"].InnerText, CultureInfo.InvariantCulture);		break;
+			case "IncreaseDamgeFactor"	: 			Weapon_IncreaseDamgeFactor= float.Parse( xn["IncreaseDamgeFactor"].InnerText, CultureInfo.InvariantCulture);break;
+			case "ViewRange"			: 			Weapon_View_Distance	  = float.Parse( xn["ViewRange"].InnerText, CultureInfo.InvariantCulture);	break;
+			case "MaxAngle"				: 			Weapon_HAngle			 = float.Parse( xn["MaxAngle"].InnerText, CultureInfo.InvariantCulture);		break;
+			case "BulletRotate"			: 			Weapon_Angle_Speed		  = float.Parse( xn["BulletRotate"].InnerText, CultureInfo.InvariantCulture);	break;
+			case "BulletSpeed"			: 			Bullet_Speed			 = float.Parse( xn["BulletSpeed"].InnerText, CultureInfo.InvariantCulture);	break;
+			case "BulletInduce"			: 			Guide_Time				 = float.Parse( xn["BulletInduce"].InnerText, CultureInfo.InvariantCulture);	break;
+			case "BulletLifeTime"		: 			Destroy_Time			 = float.Parse( xn["BulletLifeTime"].InnerText, CultureInfo.InvariantCulture);break;
+			case "DestroyPower"			: 			DestroyPower			 = float.Parse( xn["DestroyPower"].InnerText, CultureInfo.InvariantCulture);	break;
+			case "BreakeType01"			: 			BreakeType01			 = float.Parse( xn["BreakeType01"].InnerText, CultureInfo.InvariantCulture);	break;
+			case "BreakeType02"			: 			BreakeType02			 = float.Parse( xn["BreakeType02"].InnerText, CultureInfo.InvariantCulture);	break;
+			case "BreakeType03"			: 			BreakeType03			 = float.Parse( xn["BreakeType03"].InnerText, CultureInfo.InvariantCulture);	break;
 			
 			case "FireOnSoundIndex"		: 			FireOnSoundIndex		 = int.Parse( xn["FireOnSoundIndex"].InnerText);		break;
 			case "HitNormalSoundIndex"	: 			HitNormalSoundIndex		 = int.Parse( xn["HitNormalSoundIndex"].InnerText);		break;
@@ -46,21 +47,21 @@ public class User_Ship_Weapon_Data : UserShip_Weapon
 				for(int i=0; i<xn.ChildNodes.Count; i++){
 					switch(xn.ChildNodes[i].Name){
 					case "Index"				: 			Weapon_Index			 = xn["Index"].InnerText; 						break;
-					case "AimTime"				: 			Weapon_Aimtime			 = float.Parse( xn["AimTime"].InnerText); 		break;
-					case "WeaponBulletSpeed"	: 			Bullet_to_Bullet_Speed	 = float.Parse( xn["WeaponBulletSpeed"].InnerText);break;
-					case "WeaponTime"			: 			Weapon_Time				 = float.Parse( xn["WeaponTime"].InnerText);	break;
-					case "UseDamage"			: 			Weapon_Damage			 = float.Parse( xn["UseDamage"].InnerText);		break;
-					case "IncreaseDamgeFactor"	: 			Weapon_IncreaseDamgeFactor= float.Parse( xn["IncreaseDamgeFactor"].InnerText);break;
-					case "ViewRange"			: 			Weapon_View_Distance	  = float.Parse( xn["ViewRange"].InnerText);	break;
-					case "MaxAngle"			: 				Weapon_HAngle			 = float.Parse( xn["MaxAngle"].InnerText);		break;
-					case "BulletRotate"			: 			Weapon_Angle_Speed		  = float.Parse( xn["BulletRotate"].InnerText);	break;
-					case "BulletSpeed"			: 			Bullet_Speed			 = float.Parse( xn["BulletSpeed"].InnerText);	break;
-					case "BulletInduce"			: 			Guide_Time				 = float.Parse( xn["BulletInduce"].InnerText);	break;
-					case "BulletLifeTime"		: 			Destroy_Time			 = float.Parse( xn["BulletLifeTime"].InnerText);break;
-					case "DestroyPower"			: 			DestroyPower			 = float.Parse( xn["DestroyPower"].InnerText);	break;
-					case "BreakeType01"			: 			BreakeType01			 = float.Parse( xn["BreakeType01"].InnerText);	break;
-					case "BreakeType02"			: 			BreakeType02			 = float.Parse( xn["BreakeType02"].InnerText);	break;
-					case "BreakeType03"			: 			BreakeType03			 = float.Parse( xn["BreakeType03"].InnerText);	break;
+					case "AimTime"				: 			Weapon_Aimtime			 = float.Parse( xn["AimTime"].InnerText, CultureInfo.InvariantCulture); 		break;
+					case "WeaponBulletSpeed"	: 			Bullet_to_Bullet_Speed	 = float.Parse( xn["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);break;
+					case "WeaponTime"			: 			Weapon_Time				 = float.Parse( xn["WeaponTime"].InnerText, CultureInfo.InvariantCulture);	break;
+					case "UseDamage"			: 			Weapon_Damage			 = float.Parse( xn["UseDamage"].InnerText, CultureInfo.InvariantCulture);		break;
+					case "IncreaseDamgeFactor"	: 			Weapon_IncreaseDamgeFactor= float.Parse( xn["IncreaseDamgeFactor"].InnerText, CultureInfo.InvariantCulture);break;
+					case "ViewRange"			: 			Weapon_View_Distance	  = float.Parse( xn["ViewRange"].InnerText, CultureInfo.InvariantCulture);	break;
+					case "MaxAngle"			: 				Weapon_HAngle			 = float.Parse( xn["MaxAngle"].InnerText, CultureInfo.InvariantCulture);		break;
+					case "BulletRotate"			: 			Weapon_Angle_Speed		  = float.Parse( xn["BulletRotate"].InnerText, CultureInfo.InvariantCulture);	break;
+					case "BulletSpeed"			: 			Bullet_Speed			 = float.Parse( xn["BulletSpeed"].InnerText, CultureInfo.InvariantCulture);	break;
+					case "BulletInduce"			: 			Guide_Time				 = float.Parse( xn["BulletInduce"].InnerText, CultureInfo.InvariantCulture);	break;
+					case "BulletLifeTime"		: 			Destroy_Time			 = float.Parse( xn["BulletLifeTime"].InnerText, CultureInfo.InvariantCulture);break;
+					case "DestroyPower"			: 			DestroyPower			 = float.Parse( xn["DestroyPower"].InnerText, CultureInfo.InvariantCulture);	break;
+					case "BreakeType01"			: 			BreakeType01			 = float.Parse( xn["BreakeType01"].InnerText, CultureInfo.InvariantCulture);	break;
+					case "BreakeType02"			: 			BreakeType02			 = float.Parse( xn["BreakeType02"].InnerText, CultureInfo.InvariantCulture);	break;
+					case "BreakeType03"			: 			BreakeType03			 = float.Parse( xn["BreakeType03"].InnerText, CultureInfo.InvariantCulture);	break;
 					
 						case "FireOnSoundIndex"		: 			FireOnSoundIndex		 = int.Parse( xn["FireOnSoundIndex"].InnerText);		break;
 						case "HitNormalSoundIndex"	: 			HitNormalSoundIndex		 = int.Parse( xn["HitNormalSoundIndex"].InnerText);		break;

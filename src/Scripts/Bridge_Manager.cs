@@ -3,6 +3,7 @@ using System;
 using System.Text;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public partial class Bridge_Manager : MonoBehaviour 
@@ -630,10 +631,10 @@ public struct SpaceStationLoungeProduct
         DefaultParticlePrice = int.Parse(xn["DefaultParticlePrice"].InnerText);
         GoldPriceFactor = int.Parse(xn["GoldStatusFactor"].InnerText);
         ParticlePriceFactor = int.Parse(xn["ParticleStatusFactor"].InnerText);
-        IncreaseMinHP = float.Parse(xn["IncreaseMinHP"].InnerText);
-        IncreaseMaxHP = float.Parse(xn["IncreaseMaxHP"].InnerText);
-        IncreaseMinPower = float.Parse(xn["IncreaseMinPower"].InnerText);
-        IncreaseMaxPower = float.Parse(xn["IncreaseMaxPower"].InnerText);
+        IncreaseMinHP = float.Parse(xn["IncreaseMinHP"].InnerText, CultureInfo.InvariantCulture);
+        IncreaseMaxHP = float.Parse(xn["IncreaseMaxHP"].InnerText, CultureInfo.InvariantCulture);
+        IncreaseMinPower = float.Parse(xn["IncreaseMinPower"].InnerText, CultureInfo.InvariantCulture);
+        IncreaseMaxPower = float.Parse(xn["IncreaseMaxPower"].InnerText, CultureInfo.InvariantCulture);
 
         ResultIncreaseHp = 0;
         ResultIncreasePower = 0;

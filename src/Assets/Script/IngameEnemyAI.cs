@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class IngameEnemyAI {
 	// AI 인덱스
@@ -59,7 +60,7 @@ public class IngameEnemyAI {
 				for(int i = 1; i <= 5; i++) {
 					if(node["ConditionType0"+i].InnerText != "0") {
 						AIpatternNum[i-1] = int.Parse(node["ConditionType0"+i].InnerText);
-						AIpatternConditionMin[i-1] = float.Parse(node["MinValue0"+i].InnerText);
+						AIpatternConditionMin[i-1] = float.Parse(node["MinValue0"+i].InnerText, CultureInfo.InvariantCulture);
 						AIpatternConditionMax[i-1] = int.Parse(node["MaxValue0"+i].InnerText);
 					}
 				}
@@ -72,8 +73,8 @@ public class IngameEnemyAI {
 				SafePointMin = int.Parse(node["PointMinCheck"].InnerText);
 				SafePointMax = int.Parse(node["PointMaxCheck"].InnerText);
 				EffectConditionType = int.Parse(node["EffectConditionType01"].InnerText);
-				EffectMinValue = float.Parse(node["EffectMinValue01"].InnerText);
-				EffectMaxValue = float.Parse(node["EffectMaxValue01"].InnerText);
+				EffectMinValue = float.Parse(node["EffectMinValue01"].InnerText, CultureInfo.InvariantCulture);
+				EffectMaxValue = float.Parse(node["EffectMaxValue01"].InnerText, CultureInfo.InvariantCulture);
 				
 				if(node["AttackOrder01"].InnerText != "0") {
 					AttackAISearch[0] = int.Parse(node["AttackOrder01"].InnerText);

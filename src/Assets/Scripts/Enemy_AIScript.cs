@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 // ----------------------------------------------------
 // 적 함선의 행동 패턴
@@ -37,17 +38,17 @@ public class Enemy_AIScript {
 				TurnTargetType = int.Parse(i["TurnTargetType"].InnerText);
 				TargetType = int.Parse(i["TargetType"].InnerText);
 				ConditionType[0] = int.Parse(i["ConditionType01"].InnerText);
-				ConditionTypeValue[0] = float.Parse(i["ConditionTypeValue01"].InnerText);
+				ConditionTypeValue[0] = float.Parse(i["ConditionTypeValue01"].InnerText, CultureInfo.InvariantCulture);
 				ConditionType[1] = int.Parse(i["ConditionType02"].InnerText);
-				ConditionTypeValue[1] = float.Parse(i["ConditionTypeValue02"].InnerText);
+				ConditionTypeValue[1] = float.Parse(i["ConditionTypeValue02"].InnerText, CultureInfo.InvariantCulture);
 				MinTargetTiming = int.Parse(i["MinTargetTiming"].InnerText);
 				MaxTargetTiming = int.Parse(i["MaxTargetTiming"].InnerText);
 				MinDistance = int.Parse(i["MinDistance"].InnerText);
 				MaxDistance = int.Parse(i["MaxDistance"].InnerText);
 				DurationTime = 0f;
-				DurationTimeInterval = float.Parse(i["DurationTime"].InnerText);
+				DurationTimeInterval = float.Parse(i["DurationTime"].InnerText, CultureInfo.InvariantCulture);
 				LimitTime = 0f;
-				LimitTimeInterval = float.Parse(i["LimitTime"].InnerText);
+				LimitTimeInterval = float.Parse(i["LimitTime"].InnerText, CultureInfo.InvariantCulture);
 			}
 		}
 	}
@@ -61,17 +62,17 @@ public class Enemy_AIScript {
 		TurnTargetType = int.Parse(xn["TurnTargetType"].InnerText);
 		TargetType = int.Parse(xn["TargetType"].InnerText);
 		ConditionType[0] = int.Parse(xn["ConditionType01"].InnerText);
-		ConditionTypeValue[0] = float.Parse(xn["ConditionTypeValue01"].InnerText);
+		ConditionTypeValue[0] = float.Parse(xn["ConditionTypeValue01"].InnerText, CultureInfo.InvariantCulture);
 		ConditionType[1] = int.Parse(xn["ConditionType02"].InnerText);
-		ConditionTypeValue[1] = float.Parse(xn["ConditionTypeValue02"].InnerText);
+		ConditionTypeValue[1] = float.Parse(xn["ConditionTypeValue02"].InnerText, CultureInfo.InvariantCulture);
 		MinTargetTiming = int.Parse(xn["MinTargetTiming"].InnerText);
 		MaxTargetTiming = int.Parse(xn["MaxTargetTiming"].InnerText);
 		MinDistance = int.Parse(xn["MinDistance"].InnerText);
 		MaxDistance = int.Parse(xn["MaxDistance"].InnerText);
 		DurationTime = 0f;
-		DurationTimeInterval = float.Parse(xn["DurationTime"].InnerText);
+		DurationTimeInterval = float.Parse(xn["DurationTime"].InnerText, CultureInfo.InvariantCulture);
 		LimitTime = 0f;
-		LimitTimeInterval = float.Parse(xn["LimitTime"].InnerText);
+		LimitTimeInterval = float.Parse(xn["LimitTime"].InnerText, CultureInfo.InvariantCulture);
 	}
 
 	// ----------------------------------------------------

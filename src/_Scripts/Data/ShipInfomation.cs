@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public struct ShipInfomation
 {
@@ -76,18 +77,18 @@ public struct ShipInfomation
 			ShipMaxHealth = ShipCurrentHealth = int.Parse(xn["HP"].InnerText);
 			ShipEnergy = int.Parse(xn["Power"].InnerText);
 			ShipEnergyRecovery = int.Parse(xn["PowerRecovery"].InnerText);
-			ShipDestroyEnergyResist = float.Parse(xn["DestroyPowerResist"].InnerText);
-			ShipSpeed = float.Parse(xn["MoveSpeed"].InnerText);
-			ShipAccel = float.Parse(xn["MoveSpeedAccel"].InnerText);
-			ShipRotateAngle = float.Parse(xn["VesselRotateAngle"].InnerText);
-			ShipRotateAccel = float.Parse(xn["RotateAccel"].InnerText);
-			ShipMaxRotateAccel = float.Parse(xn["RotateAngle"].InnerText);
-			ShipBreakResist = float.Parse(xn["BreakResist"].InnerText);
+			ShipDestroyEnergyResist = float.Parse(xn["DestroyPowerResist"].InnerText, CultureInfo.InvariantCulture);
+			ShipSpeed = float.Parse(xn["MoveSpeed"].InnerText, CultureInfo.InvariantCulture);
+			ShipAccel = float.Parse(xn["MoveSpeedAccel"].InnerText, CultureInfo.InvariantCulture);
+			ShipRotateAngle = float.Parse(xn["VesselRotateAngle"].InnerText, CultureInfo.InvariantCulture);
+			ShipRotateAccel = float.Parse(xn["RotateAccel"].InnerText, CultureInfo.InvariantCulture);
+			ShipMaxRotateAccel = float.Parse(xn["RotateAngle"].InnerText, CultureInfo.InvariantCulture);
+			ShipBreakResist = float.Parse(xn["BreakResist"].InnerText, CultureInfo.InvariantCulture);
 			EngineMaxStatus = int.Parse(xn["MaxBreakResistType01"].InnerText);
 			GeneratorMaxStatus = int.Parse(xn["MaxBreakResistType02"].InnerText);
 			CrackMaxStatus = int.Parse(xn["MaxBreakResistType03"].InnerText);
 			BreakRecoveryTime = int.Parse(xn["BreakRecoveryTime"].InnerText);
-			WarpBreakRecovery = float.Parse(xn["WarpBreakRecovery"].InnerText);
+			WarpBreakRecovery = float.Parse(xn["WarpBreakRecovery"].InnerText, CultureInfo.InvariantCulture);
 
 			int search = 0;
 			for (int i = 0; i < TextNode.Count; i++)

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 class Enemy_Shotgun : Enemy_Weapon
 {
@@ -30,11 +31,11 @@ class Enemy_Shotgun : Enemy_Weapon
             {
                 this.Index = xmlnode["Index"].InnerText;
                 Magazine = int.Parse(xmlnode["WeaponBullet"].InnerText);
-                Aimtime = float.Parse(xmlnode["AimTime"].InnerText);
-                BulletSpeed = float.Parse(xmlnode["WeaponBulletSpeed"].InnerText);
+                Aimtime = float.Parse(xmlnode["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                BulletSpeed = float.Parse(xmlnode["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                 Angle = MaxAngle = int.Parse(xmlnode["Angle"].InnerText);
                 Distance = int.Parse(xmlnode["Distance"].InnerText);
-                Damage = int.Parse(xmlnode["Damage"].InnerText) + Mathf.RoundToInt(int.Parse(xmlnode["Damage"].InnerText) * float.Parse(xmlnode["IncreaseDamageFactor"].InnerText) * XmlSaveLoad.Game_Data.PlayDistance * XmlSaveLoad.Game_Data.DifficultFactor);
+                Damage = int.Parse(xmlnode["Damage"].InnerText) + Mathf.RoundToInt(int.Parse(xmlnode["Damage"].InnerText) * float.Parse(xmlnode["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture) * XmlSaveLoad.Game_Data.PlayDistance * XmlSaveLoad.Game_Data.DifficultFactor);
                 StatusEffect[0] = int.Parse(xmlnode["IncreaseBreakType01"].InnerText);
                 StatusEffect[1] = int.Parse(xmlnode["IncreaseBreakType02"].InnerText);
                 StatusEffect[2] = int.Parse(xmlnode["IncreaseBreakType03"].InnerText);

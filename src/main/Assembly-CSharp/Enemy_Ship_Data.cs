@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class Enemy_Ship_Data : Enemy_Ship_Table
 {
@@ -70,7 +71,7 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 				break;
 					
 			case "IncreaseHPFactor": 
-				IncreaseHPFactor = float.Parse(xn["IncreaseHPFactor"].InnerText); 
+				IncreaseHPFactor = float.Parse(xn["IncreaseHPFactor"].InnerText, CultureInfo.InvariantCulture); 
 				break;
 
 			case "Power": 
@@ -98,23 +99,23 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 				break;
 			
 			case "MoveSpeed": 
-				MoveSpeed = float.Parse(xn["MoveSpeed"].InnerText); 
+				MoveSpeed = float.Parse(xn["MoveSpeed"].InnerText, CultureInfo.InvariantCulture); 
 				break;
 
 			case "MoveSpeedAccel": 
-				MoveAccel = float.Parse(xn["MoveSpeedAccel"].InnerText); 
+				MoveAccel = float.Parse(xn["MoveSpeedAccel"].InnerText, CultureInfo.InvariantCulture); 
 				break;
 
 			case "VesselRotateAngle": 
-				Rotate_Motility = float.Parse(xn["VesselRotateAngle"].InnerText); 
+				Rotate_Motility = float.Parse(xn["VesselRotateAngle"].InnerText, CultureInfo.InvariantCulture); 
 				break;
 
 			case "RotateAccel":
-				Rotate_Accel = float.Parse(xn["RotateAccel"].InnerText); 
+				Rotate_Accel = float.Parse(xn["RotateAccel"].InnerText, CultureInfo.InvariantCulture); 
 				break;
 
 			case "RotateAngle": 
-				Rotate_Speed = float.Parse(xn["RotateAngle"].InnerText); 
+				Rotate_Speed = float.Parse(xn["RotateAngle"].InnerText, CultureInfo.InvariantCulture); 
 				break;
 
 			case "SerchRange": 
@@ -234,15 +235,15 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 				break;
 
 			case "AntiaircraftGunViewRange":
-				AntiaircraftGunViewRange = float.Parse(xn["AntiaircraftGunViewRange"].InnerText);
+				AntiaircraftGunViewRange = float.Parse(xn["AntiaircraftGunViewRange"].InnerText, CultureInfo.InvariantCulture);
 				break;
 
 			case "AntiaircraftGunBulletSpeed":
-				AntiaircraftGunBulletSpeed = float.Parse(xn["AntiaircraftGunBulletSpeed"].InnerText);
+				AntiaircraftGunBulletSpeed = float.Parse(xn["AntiaircraftGunBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
 				break;
 
 			case "AntiaircraftGunUseDamage":
-				AntiaircraftGunUseDamage = float.Parse(xn["AntiaircraftGunUseDamage"].InnerText);
+				AntiaircraftGunUseDamage = float.Parse(xn["AntiaircraftGunUseDamage"].InnerText, CultureInfo.InvariantCulture);
 				break;
 
 			case "IdleSoundIndex":
@@ -427,18 +428,18 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 				MiddlePartsType = item["MiddlePartsType"].InnerText;
 				BackPartsType = item["BackPartsType"].InnerText;
 				Health_Point = int.Parse(item["HP"].InnerText);
-				IncreaseHPFactor = float.Parse(item["IncreaseHPFactor"].InnerText);
+				IncreaseHPFactor = float.Parse(item["IncreaseHPFactor"].InnerText, CultureInfo.InvariantCulture);
 				Power_Point = int.Parse(item["Power"].InnerText);
 				Power_RecoveryInterval = int.Parse(item["PowerRecovery"].InnerText);
 				DestroyPowerResist = int.Parse(item["DestroyPowerResist"].InnerText);
 				RewardGold = int.Parse(item["RewardGold"].InnerText);
 				RewardParticle = int.Parse(item["RewardParticle"].InnerText);
 				ResultScore = int.Parse(item["ResultScore"].InnerText);
-				MoveSpeed = float.Parse(item["MoveSpeed"].InnerText);
-				MoveAccel = float.Parse(item["MoveSpeedAccel"].InnerText);
-				Rotate_Motility = float.Parse(item["VesselRotateAngle"].InnerText);
-				Rotate_Accel = float.Parse(item["RotateAccel"].InnerText);
-				Rotate_Speed = float.Parse(item["RotateAngle"].InnerText);
+				MoveSpeed = float.Parse(item["MoveSpeed"].InnerText, CultureInfo.InvariantCulture);
+				MoveAccel = float.Parse(item["MoveSpeedAccel"].InnerText, CultureInfo.InvariantCulture);
+				Rotate_Motility = float.Parse(item["VesselRotateAngle"].InnerText, CultureInfo.InvariantCulture);
+				Rotate_Accel = float.Parse(item["RotateAccel"].InnerText, CultureInfo.InvariantCulture);
+				Rotate_Speed = float.Parse(item["RotateAngle"].InnerText, CultureInfo.InvariantCulture);
 				View_Range = int.Parse(item["SerchRange"].InnerText);
 				
 				
@@ -508,9 +509,9 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 				MaxBreakResistType03 = int.Parse(item["MaxBreakResistType03"].InnerText);
 				BreakRecoveryTime = int.Parse(item["BreakRecoveryTime"].InnerText);
 				
-				AntiaircraftGunViewRange = float.Parse(item["AntiaircraftGunViewRange"].InnerText);
-				AntiaircraftGunBulletSpeed = float.Parse(item["AntiaircraftGunBulletSpeed"].InnerText);
-				AntiaircraftGunUseDamage = float.Parse(item["AntiaircraftGunUseDamage"].InnerText);
+				AntiaircraftGunViewRange = float.Parse(item["AntiaircraftGunViewRange"].InnerText, CultureInfo.InvariantCulture);
+				AntiaircraftGunBulletSpeed = float.Parse(item["AntiaircraftGunBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+				AntiaircraftGunUseDamage = float.Parse(item["AntiaircraftGunUseDamage"].InnerText, CultureInfo.InvariantCulture);
 				
 				IdleSoundIndex = int.Parse(item["IdleSoundIndex"].InnerText);
 				DieSoundIndex = int.Parse(item["DieSoundIndex"].InnerText);

@@ -2,6 +2,7 @@ using System.Xml;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 // 함선 장비 아이템. 빈 슬롯은 Index == null 인 기본값이다.
 public struct ShipItemStatus
@@ -62,7 +63,7 @@ public struct ShipItemStatus
 			for (int i = 0; i < 3; i++)
 			{
 				ItemEffectCondition[i] = xn["ItemEffectCondition0" + (i + 1)].InnerText;
-				Value[i] = float.Parse(xn["Value0" + (i + 1)].InnerText);
+				Value[i] = float.Parse(xn["Value0" + (i + 1)].InnerText, CultureInfo.InvariantCulture);
 				ItemEffectDescription[i] = xn["EffectDescription0" + (i + 1)].InnerText;
 			}
 			SellGoldPrice = int.Parse(xn["SellGoldPrice"].InnerText);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Text;
 using System;
+using System.Globalization;
 
 public partial class Bridge_Manager : MonoBehaviour {
 
@@ -358,7 +359,7 @@ public partial class Bridge_Manager : MonoBehaviour {
             researchFrame.FindChild("Scroll View/" + count.ToString("00") + "_Slot/Image").GetComponent<UISprite>().spriteName = xn["ResearchIndex"].InnerText; 
 
             UILabel CostCount = researchFrame.FindChild("Scroll View/" + count.ToString("00") + "_Slot/CostFrame/DLabel").GetComponent<UILabel>();
-            float ResearchPrice = int.Parse(xn["DefaultCostPrice"].InnerText) + ((level) * (level - 1) * float.Parse(xn["PriceFactor"].InnerText));
+            float ResearchPrice = int.Parse(xn["DefaultCostPrice"].InnerText) + ((level) * (level - 1) * float.Parse(xn["PriceFactor"].InnerText, CultureInfo.InvariantCulture));
             CostCount.text = ResearchPrice.ToString("n0");
             count++;
         }

@@ -42,7 +42,7 @@ class Enemy_Sniper : Enemy_Weapon
 
                 Damage = int.Parse(xmlnode_Weapon["Damage"].InnerText)
                     + Mathf.RoundToInt(int.Parse(xmlnode_Weapon["Damage"].InnerText)
-                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText)
+                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture)
                     * XmlSaveLoad.Game_Data.PlayDistance
                     * XmlSaveLoad.Game_Data.DifficultFactor);
 
@@ -166,8 +166,8 @@ class Enemy_TurretMinigun : Enemy_Weapon
             {
                 this.Index = xmlnode_Weapon["Index"].InnerText;
                 Magazine = int.Parse(xmlnode_Weapon["WeaponBullet"].InnerText);
-                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText);
-                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText);
+                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                 MaxAngle = Angle = int.Parse(xmlnode_Weapon["Angle"].InnerText);
 
                 TurnSpeed = int.Parse( xmlnode_Weapon["TriggerTurnAngle"].InnerText);
@@ -176,7 +176,7 @@ class Enemy_TurretMinigun : Enemy_Weapon
 
                 Damage = int.Parse(xmlnode_Weapon["Damage"].InnerText)
                     + Mathf.RoundToInt(int.Parse(xmlnode_Weapon["Damage"].InnerText)
-                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText)
+                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture)
                     * XmlSaveLoad.Game_Data.PlayDistance
                     * XmlSaveLoad.Game_Data.DifficultFactor);
 
@@ -288,14 +288,14 @@ class Enemy_Boom : Enemy_Weapon
             {
                 this.Index = xmlnode_Weapon["Index"].InnerText;
                 Magazine = int.Parse(xmlnode_Weapon["WeaponBullet"].InnerText);
-                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText);
-                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText);
+                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                 MaxAngle = Angle = int.Parse(xmlnode_Weapon["Angle"].InnerText);
                 Distance = int.Parse(xmlnode_Weapon["Distance"].InnerText);
 
                 Damage = int.Parse(xmlnode_Weapon["Damage"].InnerText)
                     + Mathf.RoundToInt(int.Parse(xmlnode_Weapon["Damage"].InnerText)
-                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText)
+                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture)
                     * XmlSaveLoad.Game_Data.PlayDistance
                     * XmlSaveLoad.Game_Data.DifficultFactor);
 
@@ -432,14 +432,14 @@ class Enemy_Flame : Enemy_Weapon
             {
                 this.Index = xmlnode_Weapon["Index"].InnerText;
                 Magazine = int.Parse(xmlnode_Weapon["WeaponBullet"].InnerText);
-                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText);
-                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText);
+                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                 MaxAngle = Angle = int.Parse(xmlnode_Weapon["Angle"].InnerText);
                 Distance = int.Parse(xmlnode_Weapon["Distance"].InnerText);
 
                 Damage = int.Parse(xmlnode_Weapon["Damage"].InnerText)
                     + Mathf.RoundToInt(int.Parse(xmlnode_Weapon["Damage"].InnerText)
-                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText)
+                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture)
                     * XmlSaveLoad.Game_Data.PlayDistance
                     * XmlSaveLoad.Game_Data.DifficultFactor);
 
@@ -583,14 +583,14 @@ class Enemy_Electric : Enemy_Weapon
             {
                 this.Index = xmlnode_Weapon["Index"].InnerText;
                 Magazine = int.Parse(xmlnode_Weapon["WeaponBullet"].InnerText);
-                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText);
-                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText);
+                Aimtime = float.Parse(xmlnode_Weapon["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                BulletSpeed = float.Parse(xmlnode_Weapon["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                 MaxAngle = Angle = int.Parse(xmlnode_Weapon["Angle"].InnerText);
                 Distance = int.Parse(xmlnode_Weapon["Distance"].InnerText);
 
                 Damage = int.Parse(xmlnode_Weapon["Damage"].InnerText)
                     + Mathf.RoundToInt(int.Parse(xmlnode_Weapon["Damage"].InnerText)
-                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText)
+                    * float.Parse(xmlnode_Weapon["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture)
                     * XmlSaveLoad.Game_Data.PlayDistance
                     * XmlSaveLoad.Game_Data.DifficultFactor);
 

@@ -29,7 +29,7 @@ class Enemy_Kappa_Laser : Enemy_Weapon
                     MaxAngle = Angle = int.Parse(node["Angle"].InnerText);
                     TurnAngle = int.Parse(node["TurnAngle"].InnerText);
                     Distance = int.Parse(node["Distance"].InnerText);
-                    Damage = int.Parse(node["Damage"].InnerText) + Mathf.RoundToInt(int.Parse(node["Damage"].InnerText) * float.Parse(node["IncreaseDamageFactor"].InnerText) * XmlSaveLoad.Game_Data.PlayDistance * XmlSaveLoad.Game_Data.DifficultFactor);
+                    Damage = int.Parse(node["Damage"].InnerText) + Mathf.RoundToInt(int.Parse(node["Damage"].InnerText) * float.Parse(node["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture) * XmlSaveLoad.Game_Data.PlayDistance * XmlSaveLoad.Game_Data.DifficultFactor);
                     StatusEffect[0] = int.Parse(node["IncreaseBreakType01"].InnerText);
                     StatusEffect[1] = int.Parse(node["IncreaseBreakType02"].InnerText);
                     StatusEffect[2] = int.Parse(node["IncreaseBreakType03"].InnerText);
@@ -53,12 +53,12 @@ class Enemy_Kappa_Laser : Enemy_Weapon
                 {
                     this.Index = node["Index"].InnerText;
                     Magazine = int.Parse(node["WeaponBullet"].InnerText);
-                    Aimtime = float.Parse(node["AimTime"].InnerText);
-                    BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText);
+                    Aimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                    BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                     MaxAngle = Angle = int.Parse(node["Angle"].InnerText);
                     TurnAngle = int.Parse(node["TurnAngle"].InnerText);
                     Distance = int.Parse(node["Distance"].InnerText);
-                    Damage = int.Parse(node["Damage"].InnerText) + Mathf.RoundToInt(int.Parse(node["Damage"].InnerText) * float.Parse(node["IncreaseDamageFactor"].InnerText) * XmlSaveLoad.Game_Data.PlayDistance * XmlSaveLoad.Game_Data.DifficultFactor);
+                    Damage = int.Parse(node["Damage"].InnerText) + Mathf.RoundToInt(int.Parse(node["Damage"].InnerText) * float.Parse(node["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture) * XmlSaveLoad.Game_Data.PlayDistance * XmlSaveLoad.Game_Data.DifficultFactor);
                     StatusEffect[0] = int.Parse(node["IncreaseBreakType01"].InnerText);
                     StatusEffect[1] = int.Parse(node["IncreaseBreakType02"].InnerText);
                     StatusEffect[2] = int.Parse(node["IncreaseBreakType03"].InnerText);

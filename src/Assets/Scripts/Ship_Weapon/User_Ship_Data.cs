@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 //함선 대미지 테이블 detail
 public class User_Ship_Data : User_Ship_Table
@@ -145,16 +146,16 @@ public class User_Ship_Data : User_Ship_Table
         Ship_Description = xn["Description"].InnerText;
 
         Health_Point = int.Parse(xn["HP"].InnerText);
-        IncreaseHPFactor = float.Parse(xn["IncreaseHPFactor"].InnerText);
+        IncreaseHPFactor = float.Parse(xn["IncreaseHPFactor"].InnerText, CultureInfo.InvariantCulture);
         Power_Point = int.Parse(xn["Power"].InnerText);
         Power_RecoveryInterval = int.Parse(xn["PowerRecovery"].InnerText);
         DestroyPowerResist = int.Parse(xn["DestroyPowerResist"].InnerText);
 
-        MoveSpeed = float.Parse(xn["MoveSpeed"].InnerText);
-        MoveAccel = float.Parse( xn["MoveSpeedAccel"].InnerText);
-        Rotate_Motility = float.Parse(xn["VesselRotateAngle"].InnerText);
-        Rotate_Accel = float.Parse(xn["RotateAccel"].InnerText);
-        Rotate_Speed = float.Parse(xn["RotateAngle"].InnerText);
+        MoveSpeed = float.Parse(xn["MoveSpeed"].InnerText, CultureInfo.InvariantCulture);
+        MoveAccel = float.Parse( xn["MoveSpeedAccel"].InnerText, CultureInfo.InvariantCulture);
+        Rotate_Motility = float.Parse(xn["VesselRotateAngle"].InnerText, CultureInfo.InvariantCulture);
+        Rotate_Accel = float.Parse(xn["RotateAccel"].InnerText, CultureInfo.InvariantCulture);
+        Rotate_Speed = float.Parse(xn["RotateAngle"].InnerText, CultureInfo.InvariantCulture);
 
         View_Range = int.Parse(xn["SerchRange"].InnerText);
 
@@ -215,9 +216,9 @@ public class User_Ship_Data : User_Ship_Table
 
         WarpBreakRecovery = int.Parse(xn["WarpBreakRecovery"].InnerText);
 
-        AntiaircraftGunViewRange = float.Parse(xn["AntiaircraftGunViewRange"].InnerText);
-        AntiaircraftGunBulletSpeed = float.Parse(xn["AntiaircraftGunBulletSpeed"].InnerText);
-        AntiaircraftGunUseDamage = float.Parse(xn["AntiaircraftGunUseDamage"].InnerText);
+        AntiaircraftGunViewRange = float.Parse(xn["AntiaircraftGunViewRange"].InnerText, CultureInfo.InvariantCulture);
+        AntiaircraftGunBulletSpeed = float.Parse(xn["AntiaircraftGunBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+        AntiaircraftGunUseDamage = float.Parse(xn["AntiaircraftGunUseDamage"].InnerText, CultureInfo.InvariantCulture);
 
         //Unit Phoneme Sound Index
         IdleSoundIndex = int.Parse(xn["IdleSoundIndex"].InnerText);

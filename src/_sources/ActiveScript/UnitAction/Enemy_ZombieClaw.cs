@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 internal class Enemy_ZombieClaw : Enemy_Weapon
 {
@@ -26,15 +27,15 @@ internal class Enemy_ZombieClaw : Enemy_Weapon
 				
 				Magazine = int.Parse(node["WeaponBullet"].InnerText);
 				
-				Aimtime = float.Parse(node["AimTime"].InnerText);
+				Aimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
 				
-				BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText);
+				BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
 				
 				MaxAngle = Angle = int.Parse(node["Angle"].InnerText);
 				
 				Distance = int.Parse(node["Distance"].InnerText);
 				//PlayerDistance는 거리 XML를 불러올때 실행된다.
-				Damage = int.Parse(node["Damage"].InnerText) + Mathf.RoundToInt(int.Parse(node["Damage"].InnerText)*float.Parse(node["IncreaseDamageFactor"].InnerText)*XmlSaveLoad.Game_Data.PlayDistance*XmlSaveLoad.Game_Data.DifficultFactor);
+				Damage = int.Parse(node["Damage"].InnerText) + Mathf.RoundToInt(int.Parse(node["Damage"].InnerText)*float.Parse(node["IncreaseDamageFactor"].InnerText, CultureInfo.InvariantCulture)*XmlSaveLoad.Game_Data.PlayDistance*XmlSaveLoad.Game_Data.DifficultFactor);
 				
 				StatusEffect[0] = int.Parse(node["IncreaseBreakType01"].InnerText);
 				

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 public class Enemy_Unit : MonoBehaviour
 {
 	private GameMng IngameMng; // 게임메니저 스크립트를 받아오는 변수
@@ -95,11 +96,11 @@ public class Enemy_Unit : MonoBehaviour
 	        if (node["Index"].InnerText == Index)
 	        {
 		        Name = node["Namekor"].InnerText;
-                health = MaxHealth = CurrentHealth = int.Parse(node["HP"].InnerText) + Mathf.RoundToInt ( int.Parse ( node[ "HP" ].InnerText ) * float.Parse ( node[ "IncreaseHPFactor" ].InnerText ) * XmlSaveLoad.Game_Data.PlayDistance * XmlSaveLoad.Game_Data.DifficultFactor );
+                health = MaxHealth = CurrentHealth = int.Parse(node["HP"].InnerText) + Mathf.RoundToInt ( int.Parse ( node[ "HP" ].InnerText ) * float.Parse ( node[ "IncreaseHPFactor" ].InnerText , CultureInfo.InvariantCulture) * XmlSaveLoad.Game_Data.PlayDistance * XmlSaveLoad.Game_Data.DifficultFactor );
                 CurrentShield = MaxShield = int.Parse ( node[ "Shield" ].InnerText );
-		        Agent.speed = MoveSpeed = float.Parse(node["MoveSpeed"].InnerText);
-		        MinMoveDistance = float.Parse(node["MinMoveRange"].InnerText);
-		        MoveDistance = float.Parse(node["MoveRange"].InnerText);
+		        Agent.speed = MoveSpeed = float.Parse(node["MoveSpeed"].InnerText, CultureInfo.InvariantCulture);
+		        MinMoveDistance = float.Parse(node["MinMoveRange"].InnerText, CultureInfo.InvariantCulture);
+		        MoveDistance = float.Parse(node["MoveRange"].InnerText, CultureInfo.InvariantCulture);
 		        ViewDistance = int.Parse(node["ViewRange"].InnerText);
 		        TurnSpeed = int.Parse(node["TurnSpeed"].InnerText);
 		        RewardGold = int.Parse(node["RewardGold"].InnerText);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 
 public class Enemy_SkillAIScript 
 {
@@ -49,17 +50,17 @@ public class Enemy_SkillAIScript
 				SkillCheck	= false;
 				
 				// 스킬 온/오프 기본 시간
-				SkillOnCheckTime_Min = float.Parse(xn["MinOnSkillTiming"].InnerText);
-				SkillOnCheckTime_Max = float.Parse(xn["MaxOnSkillTiming"].InnerText);
-				SkillOffCheckTime_Min = float.Parse(xn["MinOffSkillTiming"].InnerText);
-				SkillOffCheckTime_Max = float.Parse(xn["MaxOffSkillTiming"].InnerText);
+				SkillOnCheckTime_Min = float.Parse(xn["MinOnSkillTiming"].InnerText, CultureInfo.InvariantCulture);
+				SkillOnCheckTime_Max = float.Parse(xn["MaxOnSkillTiming"].InnerText, CultureInfo.InvariantCulture);
+				SkillOffCheckTime_Min = float.Parse(xn["MinOffSkillTiming"].InnerText, CultureInfo.InvariantCulture);
+				SkillOffCheckTime_Max = float.Parse(xn["MaxOffSkillTiming"].InnerText, CultureInfo.InvariantCulture);
 
 				//스킬 온오프 조건
 				for(int i=0 ; i < 3 ; i++ ){
-					if(xn["SkillOnCondition0" + (i+1)].InnerText != "0"){ OnCondition[i]  = new SkillConditionValue( int.Parse(xn["SkillOnCondition0" + (i+1)].InnerText) , int.Parse(xn["OnValue0" + (i+1)].InnerText) , float.Parse(xn["OnValueTime0" + (i+1)].InnerText)); }
+					if(xn["SkillOnCondition0" + (i+1)].InnerText != "0"){ OnCondition[i]  = new SkillConditionValue( int.Parse(xn["SkillOnCondition0" + (i+1)].InnerText) , int.Parse(xn["OnValue0" + (i+1)].InnerText) , float.Parse(xn["OnValueTime0" + (i+1)].InnerText, CultureInfo.InvariantCulture)); }
 				}
 				for(int i=0 ; i < 3 ; i++ ){
-					if(xn["SkillOffCondition0" + (i+1)].InnerText != "0"){OffCondition[i] = new SkillConditionValue( int.Parse(xn["SkillOffCondition0" + (i+1)].InnerText) , int.Parse(xn["OffValue0" + (i+1)].InnerText) , float.Parse(xn["OffValueTime0" + (i+1)].InnerText));}
+					if(xn["SkillOffCondition0" + (i+1)].InnerText != "0"){OffCondition[i] = new SkillConditionValue( int.Parse(xn["SkillOffCondition0" + (i+1)].InnerText) , int.Parse(xn["OffValue0" + (i+1)].InnerText) , float.Parse(xn["OffValueTime0" + (i+1)].InnerText, CultureInfo.InvariantCulture));}
 				}
 			}
 		}
@@ -75,17 +76,17 @@ public class Enemy_SkillAIScript
 		SkillCheck	= false;
 		
 		// 스킬 온/오프 기본 시간
-		SkillOnCheckTime_Min = float.Parse(xn["MinOnSkillTiming"].InnerText);
-		SkillOnCheckTime_Max = float.Parse(xn["MaxOnSkillTiming"].InnerText);
-		SkillOffCheckTime_Min = float.Parse(xn["MinOffSkillTiming"].InnerText);
-		SkillOffCheckTime_Max = float.Parse(xn["MaxOffSkillTiming"].InnerText);
+		SkillOnCheckTime_Min = float.Parse(xn["MinOnSkillTiming"].InnerText, CultureInfo.InvariantCulture);
+		SkillOnCheckTime_Max = float.Parse(xn["MaxOnSkillTiming"].InnerText, CultureInfo.InvariantCulture);
+		SkillOffCheckTime_Min = float.Parse(xn["MinOffSkillTiming"].InnerText, CultureInfo.InvariantCulture);
+		SkillOffCheckTime_Max = float.Parse(xn["MaxOffSkillTiming"].InnerText, CultureInfo.InvariantCulture);
 		
 		//스킬 온오프 조건
 		for(int i=0 ; i < 3 ; i++ ){
-			if(xn["SkillOnCondition0" + (i+1)].InnerText != "0"){ OnCondition[i]  = new SkillConditionValue( int.Parse(xn["SkillOnCondition0" + (i+1)].InnerText) , int.Parse(xn["OnValue0" + (i+1)].InnerText) , float.Parse(xn["OnValueTime0" + (i+1)].InnerText)); }
+			if(xn["SkillOnCondition0" + (i+1)].InnerText != "0"){ OnCondition[i]  = new SkillConditionValue( int.Parse(xn["SkillOnCondition0" + (i+1)].InnerText) , int.Parse(xn["OnValue0" + (i+1)].InnerText) , float.Parse(xn["OnValueTime0" + (i+1)].InnerText, CultureInfo.InvariantCulture)); }
 		}
 		for(int i=0 ; i < 3 ; i++ ){
-			if(xn["SkillOffCondition0" + (i+1)].InnerText != "0"){OffCondition[i] = new SkillConditionValue( int.Parse(xn["SkillOffCondition0" + (i+1)].InnerText) , int.Parse(xn["OffValue0" + (i+1)].InnerText) , float.Parse(xn["OffValueTime0" + (i+1)].InnerText));}
+			if(xn["SkillOffCondition0" + (i+1)].InnerText != "0"){OffCondition[i] = new SkillConditionValue( int.Parse(xn["SkillOffCondition0" + (i+1)].InnerText) , int.Parse(xn["OffValue0" + (i+1)].InnerText) , float.Parse(xn["OffValueTime0" + (i+1)].InnerText, CultureInfo.InvariantCulture));}
 		}
 		if(!SkillCheck){ SkillRandomTimeInterval = UnityEngine.Random.Range (SkillOnCheckTime_Min, SkillOnCheckTime_Max); SkillRandomTime = Time.time + SkillRandomTimeInterval; }
 		else		   { SkillRandomTimeInterval = UnityEngine.Random.Range (SkillOffCheckTime_Min, SkillOffCheckTime_Max); SkillRandomTime = Time.time + SkillRandomTimeInterval; }

@@ -1,5 +1,6 @@
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 public struct SpaceStation
 {
@@ -53,13 +54,13 @@ public struct SpaceStation
         StoreMinSellCount = int.Parse(xn["StoreBuyMinSellCount"].InnerText);
         StoreMaxSellCount = int.Parse(xn["StoreBuyMaxSellCount"].InnerText);
         DefaultShipServiceGold = int.Parse(xn["VesselServiceGoldDefaultPrice"].InnerText);
-        DefaultShipServiceGoldFactor = float.Parse(xn["VesselServiceGoldPriceFactor"].InnerText);
+        DefaultShipServiceGoldFactor = float.Parse(xn["VesselServiceGoldPriceFactor"].InnerText, CultureInfo.InvariantCulture);
         DefaultShipServiceParticle = int.Parse(xn["VesselServiceParticleDefaultPrice"].InnerText);
-        DefaultShipServiceParticleFactor = float.Parse(xn["VesselServiceParticlePriceFactor"].InnerText);
+        DefaultShipServiceParticleFactor = float.Parse(xn["VesselServiceParticlePriceFactor"].InnerText, CultureInfo.InvariantCulture);
         DefaultUnitServiceGold = int.Parse(xn["UnitServiceGoldDefaultPrice"].InnerText);
-        DefaultUnitServiceGoldFactor = float.Parse(xn["UnitServiceGoldPriceFactor"].InnerText);
+        DefaultUnitServiceGoldFactor = float.Parse(xn["UnitServiceGoldPriceFactor"].InnerText, CultureInfo.InvariantCulture);
         DefaultUnitServiceParticle = int.Parse(xn["UnitServiceParticleDefaultPrice"].InnerText);
-        DefaultUnitServiceParticleFactor = float.Parse(xn["UnitServiceParticlePriceFactor"].InnerText);
+        DefaultUnitServiceParticleFactor = float.Parse(xn["UnitServiceParticlePriceFactor"].InnerText, CultureInfo.InvariantCulture);
         TextAsset SettingXml_SP = Resources.Load("XML/Text/Resource_String_Bridge") as TextAsset;
 
         XmlDocument XmlData_SP = new XmlDocument();

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public struct Equip
 {
@@ -74,13 +75,13 @@ public struct Equip
                 EquipMagazine = int.Parse(WeaponNode["Ammo"].InnerText);
                 EquipUseCount = int.Parse(WeaponNode["BunchCount"].InnerText);
                 EquipExplosionDistance = int.Parse(WeaponNode["ExplodeRange"].InnerText);
-                EquipShield = float.Parse(WeaponNode["Shield"].InnerText);
-                EquipMinAimtime = float.Parse(WeaponNode["MinAimTime"].InnerText);
-                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(WeaponNode["AimTime"].InnerText);
-                EquipReloadTime = float.Parse(WeaponNode["ReloadTime"].InnerText);
-                EquipBulletSpeed = float.Parse(WeaponNode["WeaponBulletSpeed"].InnerText);
-                EquipMinAngle = float.Parse(WeaponNode["MinAngle"].InnerText);
-                EquipMaxAngle = EquipCurrentAngle = float.Parse(WeaponNode["MaxAngle"].InnerText);
+                EquipShield = float.Parse(WeaponNode["Shield"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAimtime = float.Parse(WeaponNode["MinAimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(WeaponNode["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipReloadTime = float.Parse(WeaponNode["ReloadTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipBulletSpeed = float.Parse(WeaponNode["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAngle = float.Parse(WeaponNode["MinAngle"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAngle = EquipCurrentAngle = float.Parse(WeaponNode["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
                 EquipDistance = int.Parse(WeaponNode["Distance"].InnerText);
                 EquipDamage = int.Parse(WeaponNode["Damage"].InnerText);
                 EquipBasicEffect[0] = new BasicEffect(WeaponNode["EffectIndex01"].InnerText);
@@ -168,13 +169,13 @@ public struct Equip
                 EquipMagazine = int.Parse(WeaponNode["Ammo"].InnerText);
                 EquipUseCount = int.Parse(WeaponNode["BunchCount"].InnerText);
                 EquipExplosionDistance = int.Parse(WeaponNode["ExplodeRange"].InnerText);
-                EquipShield = float.Parse(WeaponNode["Shield"].InnerText);
-                EquipMinAimtime = float.Parse(WeaponNode["MinAimTime"].InnerText);
-                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(WeaponNode["AimTime"].InnerText);
-                EquipReloadTime = float.Parse(WeaponNode["ReloadTime"].InnerText);
-                EquipBulletSpeed = float.Parse(WeaponNode["WeaponBulletSpeed"].InnerText);
-                EquipMinAngle = float.Parse(WeaponNode["MinAngle"].InnerText);
-                EquipMaxAngle = EquipCurrentAngle = float.Parse(WeaponNode["MaxAngle"].InnerText);
+                EquipShield = float.Parse(WeaponNode["Shield"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAimtime = float.Parse(WeaponNode["MinAimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(WeaponNode["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipReloadTime = float.Parse(WeaponNode["ReloadTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipBulletSpeed = float.Parse(WeaponNode["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAngle = float.Parse(WeaponNode["MinAngle"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAngle = EquipCurrentAngle = float.Parse(WeaponNode["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
                 EquipDistance = int.Parse(WeaponNode["Distance"].InnerText);
                 EquipDamage = int.Parse(WeaponNode["Damage"].InnerText);
                 EquipBasicEffect[0] = new BasicEffect(WeaponNode["EffectIndex01"].InnerText);
@@ -325,13 +326,13 @@ public struct Equip
                 EquipMagazine = int.Parse(WeaponNode["Ammo"].InnerText);
                 EquipUseCount = int.Parse(WeaponNode["BunchCount"].InnerText);
                 EquipExplosionDistance = int.Parse(WeaponNode["ExplodeRange"].InnerText);
-                EquipShield = float.Parse(WeaponNode["Shield"].InnerText);
-                EquipMinAimtime = float.Parse(WeaponNode["MinAimTime"].InnerText);
-                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(WeaponNode["AimTime"].InnerText);
-                EquipReloadTime = float.Parse(WeaponNode["ReloadTime"].InnerText);
-                EquipBulletSpeed = float.Parse(WeaponNode["WeaponBulletSpeed"].InnerText);
-                EquipMinAngle = float.Parse(WeaponNode["MinAngle"].InnerText);
-                EquipMaxAngle = EquipCurrentAngle = float.Parse(WeaponNode["MaxAngle"].InnerText);
+                EquipShield = float.Parse(WeaponNode["Shield"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAimtime = float.Parse(WeaponNode["MinAimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(WeaponNode["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipReloadTime = float.Parse(WeaponNode["ReloadTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipBulletSpeed = float.Parse(WeaponNode["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAngle = float.Parse(WeaponNode["MinAngle"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAngle = EquipCurrentAngle = float.Parse(WeaponNode["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
                 EquipDistance = int.Parse(WeaponNode["Distance"].InnerText);
                 EquipDamage = int.Parse(WeaponNode["Damage"].InnerText);
                 EquipBasicEffect[0] = new BasicEffect(WeaponNode["EffectIndex01"].InnerText);
@@ -507,7 +508,7 @@ public struct BasicEffect
             if (EffectNode["StatusIndex"].InnerText == Index)
             {
                 this.Index = EffectNode["StatusIndex"].InnerText;
-                TurnTiming = float.Parse(EffectNode["TurnTiming"].InnerText);
+                TurnTiming = float.Parse(EffectNode["TurnTiming"].InnerText, CultureInfo.InvariantCulture);
                 Distance = int.Parse(EffectNode["Distance"].InnerText);
                 Value = int.Parse(EffectNode["Value"].InnerText);
             }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class InShip_FireWeapon : UserShip_Weapon
 {
@@ -249,49 +250,49 @@ public class InShip_FireWeapon : UserShip_Weapon
                                     Weapon_Index = node["Index"].InnerText;
                                     break;
                                 case ("AimTime"):
-                                    Weapon_Aimtime = float.Parse(node["AimTime"].InnerText);
+                                    Weapon_Aimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("WeaponBulletSpeed"):
-                                    Bullet_to_Bullet_Speed = float.Parse(node["WeaponBulletSpeed"].InnerText);
+                                    Bullet_to_Bullet_Speed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("WeaponTime"):
-                                    Weapon_Time = float.Parse(node["WeaponTime"].InnerText);
+                                    Weapon_Time = float.Parse(node["WeaponTime"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("UseDamage"):
-                                    Weapon_Damage = float.Parse(node["UseDamage"].InnerText);
+                                    Weapon_Damage = float.Parse(node["UseDamage"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("IncreaseDamgeFactor"):
-                                    Weapon_IncreaseDamgeFactor = float.Parse(node["IncreaseDamgeFactor"].InnerText);
+                                    Weapon_IncreaseDamgeFactor = float.Parse(node["IncreaseDamgeFactor"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("ViewRange"):
-                                    Weapon_View_Distance = float.Parse(node["ViewRange"].InnerText);
+                                    Weapon_View_Distance = float.Parse(node["ViewRange"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("MaxAngle"):
-                                    Weapon_HAngle = float.Parse(node["MaxAngle"].InnerText);
+                                    Weapon_HAngle = float.Parse(node["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("BulletRotate"):
-                                    Weapon_Angle_Speed = float.Parse(node["BulletRotate"].InnerText);
+                                    Weapon_Angle_Speed = float.Parse(node["BulletRotate"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("BulletSpeed"):
-                                    Bullet_Speed = float.Parse(node["BulletSpeed"].InnerText);
+                                    Bullet_Speed = float.Parse(node["BulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("BulletInduce"):
-                                    Guide_Time = float.Parse(node["BulletInduce"].InnerText);
+                                    Guide_Time = float.Parse(node["BulletInduce"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("BulletLifeTime"):
-                                    Destroy_Time = float.Parse(node["BulletLifeTime"].InnerText);
+                                    Destroy_Time = float.Parse(node["BulletLifeTime"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("DestroyPower"):
-                                    DestroyPower = float.Parse(node["DestroyPower"].InnerText);
+                                    DestroyPower = float.Parse(node["DestroyPower"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("BreakeType01"):
-                                    BreakeType01 = float.Parse(node["BreakeType01"].InnerText);
+                                    BreakeType01 = float.Parse(node["BreakeType01"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("BreakeType02"):
-                                    BreakeType02 = float.Parse(node["BreakeType02"].InnerText);
+                                    BreakeType02 = float.Parse(node["BreakeType02"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("BreakeType03"):
-                                    BreakeType03 = float.Parse(node["BreakeType03"].InnerText);
+                                    BreakeType03 = float.Parse(node["BreakeType03"].InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case ("FireOnSoundIndex"):
                                     FireOnSoundIndex = int.Parse(node["FireOnSoundIndex"].InnerText);
