@@ -48,7 +48,8 @@ public class InShip_AllySaveStatus : MonoBehaviour {
             {
                 foreach (FileInfo fi in dir.GetFiles())
                 {
-                    fi.Delete();
+                    if (fi.Name == "ShipStatus.xml")
+                        fi.Delete();
                 }
             }
         }
