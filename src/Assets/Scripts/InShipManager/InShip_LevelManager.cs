@@ -64,7 +64,8 @@ public partial class InShip_LevelManager : MonoBehaviour
 					}
 					else
 					{
-						Vector3 tempVec3 = new Vector3 (Mathf.Cos (((int)Random.Range (0, 360)) * Mathf.PI / 180), 0f, Mathf.Sin (((int)Random.Range (0, 360)) * Mathf.PI / 180)) * Random.Range (tempObjectCreatePointStatus.CreateMinDistance * 0.5f, (tempObjectCreatePointStatus.CreateMinDistance + tempObjectCreatePointStatus.CreateMaxDistance) * 0.5f + 1f);
+						int tempCreateAngle = (int)Random.Range (0, 360);
+						Vector3 tempVec3 = new Vector3 (Mathf.Cos (tempCreateAngle * Mathf.PI / 180), 0f, Mathf.Sin (tempCreateAngle * Mathf.PI / 180)) * Random.Range (tempObjectCreatePointStatus.CreateMinDistance * 0.5f, (tempObjectCreatePointStatus.CreateMinDistance + tempObjectCreatePointStatus.CreateMaxDistance) * 0.5f + 1f);
 
 						for (int j = 0; j < LevelMissionDB.ObjectStatusList.Count; j++)
 						{
@@ -179,7 +180,8 @@ public partial class InShip_LevelManager : MonoBehaviour
 					}
 					else
 					{
-						Vector3 tempVec3 = new Vector3 (Mathf.Cos (((int)Random.Range (0, 360)) * Mathf.PI / 180), 0f, Mathf.Sin (((int)Random.Range (0, 360)) * Mathf.PI / 180)) * Random.Range (tempObjectCreatePointStatus.CreateMinDistance * 0.5f, (tempObjectCreatePointStatus.CreateMinDistance + tempObjectCreatePointStatus.CreateMaxDistance) * 0.5f + 1f);
+						int tempCreateAngle = (int)Random.Range (0, 360);
+						Vector3 tempVec3 = new Vector3 (Mathf.Cos (tempCreateAngle * Mathf.PI / 180), 0f, Mathf.Sin (tempCreateAngle * Mathf.PI / 180)) * Random.Range (tempObjectCreatePointStatus.CreateMinDistance * 0.5f, (tempObjectCreatePointStatus.CreateMinDistance + tempObjectCreatePointStatus.CreateMaxDistance) * 0.5f + 1f);
 
 						for (int j = 0; j < LevelMissionDB.ObjectStatusList.Count; j++)
 						{
@@ -294,7 +296,8 @@ public partial class InShip_LevelManager : MonoBehaviour
 					}
 					else
 					{
-						Vector3 tempVec3 = new Vector3 (Mathf.Cos (((int)Random.Range (0, 360)) * Mathf.PI / 180), 0f, Mathf.Sin (((int)Random.Range (0, 360)) * Mathf.PI / 180)) * Random.Range (tempObjectCreatePointStatus.CreateMinDistance * 0.5f, (tempObjectCreatePointStatus.CreateMinDistance + tempObjectCreatePointStatus.CreateMaxDistance) * 0.5f + 1f);
+						int tempCreateAngle = (int)Random.Range (0, 360);
+						Vector3 tempVec3 = new Vector3 (Mathf.Cos (tempCreateAngle * Mathf.PI / 180), 0f, Mathf.Sin (tempCreateAngle * Mathf.PI / 180)) * Random.Range (tempObjectCreatePointStatus.CreateMinDistance * 0.5f, (tempObjectCreatePointStatus.CreateMinDistance + tempObjectCreatePointStatus.CreateMaxDistance) * 0.5f + 1f);
 
 						for (int j = 0; j < LevelMissionDB.ObjectStatusList.Count; j++)
 						{
@@ -412,7 +415,8 @@ public partial class InShip_LevelManager : MonoBehaviour
 					}
 					else
 					{
-						Vector3 tempVec3 = new Vector3 (Mathf.Cos (((int)Random.Range (0, 360)) * Mathf.PI / 180), 0f, Mathf.Sin (((int)Random.Range (0, 360)) * Mathf.PI / 180)) * Random.Range (tempObjectCreatePointStatus.CreateMinDistance * 0.5f, (tempObjectCreatePointStatus.CreateMinDistance + tempObjectCreatePointStatus.CreateMaxDistance) * 0.5f + 1f);
+						int tempCreateAngle = (int)Random.Range (0, 360);
+						Vector3 tempVec3 = new Vector3 (Mathf.Cos (tempCreateAngle * Mathf.PI / 180), 0f, Mathf.Sin (tempCreateAngle * Mathf.PI / 180)) * Random.Range (tempObjectCreatePointStatus.CreateMinDistance * 0.5f, (tempObjectCreatePointStatus.CreateMinDistance + tempObjectCreatePointStatus.CreateMaxDistance) * 0.5f + 1f);
 
 						for (int j = 0; j < LevelMissionDB.ObjectStatusList.Count; j++)
 						{
