@@ -52,6 +52,7 @@ public class Player_Unit : MonoBehaviour
     public float MainWeaponAngleDebuff;
     public float SubWeaponAngleDebuff;
     public float MoveSpeedDebuff;
+    public float MoveSpeedBuff;
     public float DodgeDebuff;
     //지속뎀
     public float DotDamage;
@@ -748,7 +749,7 @@ public class Player_Unit : MonoBehaviour
             #region GUI 체력 및 이동속도 표시
             //기본 이속(MoveSpeed) = 기본 이속 + 아이템 효과
             //현재 이속(Agent.speed) = Agent에 할당 되는 이속            
-            Agent.speed = MoveSpeed - MoveSpeedDebuff;
+            Agent.speed = MoveSpeed + MoveSpeedBuff - MoveSpeedDebuff;
             #endregion
 
             #region 데미지 처리
@@ -1230,9 +1231,9 @@ public class Player_Unit : MonoBehaviour
                         //가진 피해를 퍼센트로 이속 보정
                         case "208":
                             if (KillUnit)
-                                Agent.speed = MoveSpeed + MoveSpeed * Mathf.RoundToInt(DamageGain * Accessory.EquipBasicEffect[1].Value * 0.01f);
+                                MoveSpeedBuff = MoveSpeed * Mathf.RoundToInt(DamageGain * Accessory.EquipBasicEffect[1].Value * 0.01f) * 0.01f;
                             else
-                                Agent.speed = MoveSpeed;
+                                MoveSpeedBuff = 0;
                             DamageGain = 0;
                             break;
                         case "212":
