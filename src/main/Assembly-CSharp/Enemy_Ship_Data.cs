@@ -657,12 +657,9 @@ public class Enemy_Ship_Data : Enemy_Ship_Table
 		this.Rotate_Accel = CopyData.Rotate_Accel;
 		this.Rotate_Speed = CopyData.Rotate_Speed;
 		this.View_Range = CopyData.View_Range;
-		foreach(int item in CopyData.Enemy_AI_Index)
-			this.Enemy_AI_Index.Add(item);
-		foreach(int item in CopyData.Enemy_Skill_Index)
-			this.Enemy_Skill_Index.Add(item);
-		foreach(int item in CopyData.Skill_Index)
-			this.Skill_Index.Add(item);
+		this.Enemy_AI_Index = new List<int>(CopyData.Enemy_AI_Index);
+		this.Enemy_Skill_Index = new List<int>(CopyData.Enemy_Skill_Index);
+		this.Skill_Index = new List<int>(CopyData.Skill_Index);
 		this.WeaponSlot01 = CopyData.WeaponSlot01;
 		this.WeaponSlot02 = CopyData.WeaponSlot02;
 		this.WeaponSlot03 = CopyData.WeaponSlot03;

@@ -28,15 +28,18 @@ public class User_Ship_Data : User_Ship_Table
         View_Range = CopyData.View_Range;
 
         //AI
+        Enemy_AI_Index.Clear();
         foreach (int Index in CopyData.Enemy_AI_Index)
         {
             Enemy_AI_Index.Add(Index);
         }
 
+        Enemy_Skill_Index.Clear();
         foreach (int Index in CopyData.Enemy_Skill_Index)
         {
             Enemy_Skill_Index.Add(Index);
         }
+        Skill_Index.Clear();
         foreach (int Index in CopyData.Skill_Index)
         {
             Skill_Index.Add(Index);
@@ -63,14 +66,17 @@ public class User_Ship_Data : User_Ship_Table
         //Unit Phoneme Sound Index
         IdleSoundIndex = CopyData.IdleSoundIndex;
         DieSoundIndex = CopyData.DieSoundIndex;
+        BreakSoundIndex.Clear();
         foreach (int Index in CopyData.BreakSoundIndex)
         {
             BreakSoundIndex.Add(Index);
         }
+        SkillOnSoundIndex.Clear();
         foreach (int Index in CopyData.SkillOnSoundIndex)
         {
             SkillOnSoundIndex.Add(Index);
         }
+        SkillOffSoundIndex.Clear();
         foreach (int Index in CopyData.SkillOffSoundIndex)
         {
             SkillOffSoundIndex.Add(Index);
