@@ -2302,8 +2302,6 @@ public class InShip_Skill : MonoBehaviour {
 				}
 				_SetSkill[skillNum].toggleCondition = true; 
 				_SetSkill[skillNum].reuseCheck = false; 
-				SMC.smoothMove.skillAccelBuff = 0;
-				SMC.smoothMove.skillSpeedBuff = 0;
 				_SetSkill[skillNum].coolTime = Time.time + _SetSkill[skillNum].coolTimeInterval; // 재사용 대기시간 초기화
 			}
 		}
@@ -2414,8 +2412,6 @@ public class InShip_Skill : MonoBehaviour {
 				}
 				_SetSkill[skillNum].toggleCondition = true; 
 				_SetSkill[skillNum].reuseCheck = false; 
-				SMC.smoothMove.skillAccelBuff = 0;
-				SMC.smoothMove.skillSpeedBuff = 0;
 				_SetSkill[skillNum].coolTime = Time.time + _SetSkill[skillNum].coolTimeInterval; // 재사용 대기시간 초기화
 			}
 		}
@@ -2477,8 +2473,6 @@ public class InShip_Skill : MonoBehaviour {
 				_SetSkill[skillNum].toggleCondition = true;
 				_SetSkill[skillNum].reuseCheck = false;
 				SMC.smoothMove.skillStop = false;
-				SMC.smoothMove.skillAccelBuff = 0;
-				SMC.smoothMove.skillSpeedBuff = 0;
 				_SetSkill[skillNum].coolTime = Time.time + _SetSkill[skillNum].coolTimeInterval;
 			}
 		}
